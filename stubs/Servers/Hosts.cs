@@ -1,0 +1,12 @@
+// Stand-in for a hosts file: the GAME_HOSTS value pointing the host names the scripts hard-code at the local servers.
+namespace Servers
+{
+	public static class Hosts
+	{
+		// "dust-monitor.example=127.0.0.1:p,adserver.example=127.0.0.1:p,billing.example=127.0.0.1:p"
+		public static string For(DustServer dust, AdServer ad, Billing billing)
+		{
+			return "dust-monitor.example=" + dust.Address + ",adserver.example=" + ad.Address + ",billing.example=" + billing.Address;
+		}
+	}
+}
