@@ -85,7 +85,7 @@ namespace UnityEngine
 
 		public static void RunSeconds(float seconds)
 		{
-			for (float t = 0f; t < seconds - 1E-06f; t += FrameStep) Frame();
+			RunFrames((int)Math.Ceiling(seconds / FrameStep - 1E-03));
 		}
 
 		static bool Live(MonoBehaviour b) { return !b.destroyed && b.enabledFlag && b.awoken && b.gameObject.activeInHierarchy; }

@@ -114,7 +114,7 @@ namespace UnityEngine
 		{
 			for (Type t = type; t != null && t != typeof(MonoBehaviour) && t != typeof(Behaviour) && t != typeof(Component) && t != typeof(object); t = t.BaseType)
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-					if (!f.IsNotSerialized && !f.IsInitOnly && Copyable(f.FieldType))
+					if (!f.IsDefined(typeof(NonSerializedAttribute)) && !f.IsInitOnly && Copyable(f.FieldType))
 						f.SetValue(dst, CopyValue(f.GetValue(src), map, depth));
 		}
 
@@ -124,7 +124,7 @@ namespace UnityEngine
 			if (typeof(Object).IsAssignableFrom(t) || t.IsPrimitive || t.IsEnum || t == typeof(string)) return true;
 			if (t.IsArray) return t.GetArrayRank() == 1 && Copyable(t.GetElementType());
 			if (t.IsGenericType) return t.GetGenericTypeDefinition() == typeof(List<>) && Copyable(t.GetGenericArguments()[0]);
-			return t.IsSerializable && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
+			return t.IsDefined(typeof(SerializableAttribute), false) && !typeof(Delegate).IsAssignableFrom(t) && t.Assembly != typeof(object).Assembly;
 		}
 
 		static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
@@ -147,7 +147,8 @@ namespace UnityEngine
 			}
 			// Unity stops nesting at depth 7
 			if (depth >= 7) return null;
-			object obj = Activator.CreateInstance(t, true);
+			object obj = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null
+				? Activator.CreateInstance(t, true) : System.Runtime.CompilerServices.RuntimeHelpers.GetUninitializedObject(t);
 			CopyFields(v, obj, map, t, depth + 1);
 			return obj;
 		}

@@ -12,7 +12,7 @@ namespace UnityEngine
 {
 	public class WWW : IDisposable
 	{
-		static HttpClient client = new HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+		static HttpClient client = new HttpClient(new HttpClientHandler { UseProxy = false }) { Timeout = TimeSpan.FromSeconds(10) };
 		Task task;
 		string err;
 		byte[] body = new byte[0];
