@@ -6,7 +6,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 using System;
 using UnityEngine.UI;
 using System.Linq;
-using Tapjoy;
 
 public class GameData
 {

@@ -116,7 +116,7 @@ public class RecepiObj : MonoBehaviour
 
         if (fishSaveData.level > 0)
         {
-            if (GameData.Instance._collectionMN._fishStoreMode == CollectionMN.FishStoreMode.Cooking)
+            if (GameData.Instance._collectionMN._fishStoreMode == CollectionMN.FishStoreMode.purchase)
             {
                 if (GameData.Instance._emptyOvenMN._ovenItem._ovenState == OvenItmeMN.OvenState.empty)
                 {

@@ -644,10 +644,10 @@ public class OrderObj : MonoBehaviour
                                 break;
 
                             case 6: //마이크로 더스트X
-                                _bonusEffect[0] += (float)fishLoadData2.microdustDC * -1.0f * GameData.Instance._playerData.microDust;
+                                _bonusEffect[0] += (float)fishLoadData2.microdustDC * -1.0f * (float)GameData.Instance._playerData.microDust;
                                 break;
                             case 7: //마이크로 더스트X
-                                _bonusEffect[0] += (float)fishLoadData2.microdustDC * -1.0f * GameData.Instance._playerData.microDust;
+                                _bonusEffect[0] += (float)fishLoadData2.microdustDC * -1.0f * (float)GameData.Instance._playerData.microDust;
                                 break;
                             case 8:
                                 _bonusEffect[1] += (int)((float)fishLoadData2.fameExpUp * GameData.Instance._playerData.totalFameExp);

@@ -1037,7 +1037,7 @@ public class UIMN : MonoBehaviour {
 
 		_labelList[52].text = Localization.Get(staffLoadData.nameCode);
 
-		int totalStat = GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense , staffSaveData.exp , staffSaveData.crush , staffSaveData.fatigue);
+		int totalStat = (int)GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense , staffSaveData.exp , staffSaveData.crush , staffSaveData.fatigue);
 
 		string param0 = totalStat.ToString();
 		_labelList[53].text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_TOTALSTAT"), param0);

@@ -298,7 +298,7 @@ public class CollectionMN : MonoBehaviour
         _spriteAnim._texture = _recipyTexture[GameData.Instance._emptyOvenMN.currentMecroFishType - 1];
         _spriteAnim.InitTexture();
 
-        if (GameData.Instance._emptyOvenMN._ovenItem._ovenState != OvenItem.OvenState.Empty)
+        if (GameData.Instance._emptyOvenMN._ovenItem._ovenState != OvenItmeMN.OvenState.empty)
         {
             GameData.Instance._uiMN.ChkNowGrilledState(true);
         }

@@ -291,7 +291,7 @@ public class BC21ADLib : MonoBehaviour
                     ReqADAlert();     // 전면 내려오고 얼럿
 
                     if (useBanner[0])
-                        Singleton<PelraRaPlugin>.Instance.showBannerMain(true);
+                        Singleton<PelraRaPlugin>.Instance.showBannerMain(true, false);
                     yield break;
                 }
                 else { code = GetADCode(type, json); }

@@ -1,0 +1,5 @@
+// A store receipt: Payload is the store's raw receipt.
+public class PurchaseReceipt
+{
+	public string Payload;
+}

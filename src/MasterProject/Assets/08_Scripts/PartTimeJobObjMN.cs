@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// A part-time job entry.
+public class PartTimeJobObjMN : MonoBehaviour
+{
+}

@@ -1,0 +1,6 @@
+using UnityEngine;
+
+// A buff entry.
+public class StaffBuffObjMN : MonoBehaviour
+{
+}

@@ -1,0 +1,10 @@
+using UnityEngine;
+
+// Sprite loading.
+public class SpriteLoadMN : MonoBehaviour
+{
+	void Awake()
+	{
+		GameData.Instance._spriteLoadMN = this;
+	}
+}
