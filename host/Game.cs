@@ -1,0 +1,122 @@
+// The start: Unity's part. Sets the settings, registers the scene builders, loads scene 0 and runs the commands read from standard input.
+using System;
+using System.Globalization;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+
+namespace Host
+{
+	public static class Game
+	{
+		// Frames run after each command so that its effects happen (a deferred LoadLevel, then the new scene's Start).
+		public static int FramesPerCommand = 3;
+
+		static object gameServer;
+
+		public static void Main(string[] args)
+		{
+			Start();
+			string line;
+			while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
+			{
+				if (!Command(line)) break;
+			}
+		}
+
+		// Starts the stand-in servers the settings leave out, registers both scenes, loads the given scene and runs its first frame.
+		public static void Start(int scene = 0)
+		{
+			Settings();
+			Engine.RegisterScene(0, () => new Scene(Tables.Intro).Build());
+			Engine.RegisterScene(1, () => new Scene(Tables.Game).Build());
+			Engine.LoadScene(scene);
+			Engine.RunFrames(1);
+		}
+
+		static void Settings()
+		{
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
+			{
+				Servers.GameServer server = new Servers.GameServer();
+				server.Start();
+				gameServer = server;
+				Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+			}
+			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_HOSTS")))
+			{
+				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.Start());
+			}
+		}
+
+		// Runs one command line; false when the run should end.
+		public static bool Command(string line)
+		{
+			string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0) return true;
+			GameObject go = null;
+			if (w[0] == "send" || w[0] == "click" || w[0] == "type")
+			{
+				go = w.Length > 1 ? Engine.FindByPath(w[1]) : null;
+				if (go == null)
+				{
+					Console.WriteLine("no object: " + (w.Length > 1 ? w[1] : ""));
+					return true;
+				}
+			}
+			switch (w[0])
+			{
+			case "send":
+				Send(go, w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
+				break;
+			case "click":
+				go.SendMessage("OnClick");
+				break;
+			case "type":
+				go.GetComponent<UIInput>().value = string.Join(" ", w.Skip(2));
+				break;
+			case "back":
+				Input.PressBack();
+				break;
+			case "gui":
+				GUILayout.Press(string.Join(" ", w.Skip(1)));
+				break;
+			case "wait":
+				Engine.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture));
+				break;
+			case "echo":
+				UILabel.Echo = w.Length > 1 && w[1] == "on";
+				break;
+			case "quit":
+				return false;
+			default:
+				Console.WriteLine("unknown command: " + w[0]);
+				return true;
+			}
+			Engine.RunFrames(FramesPerCommand);
+			return !Engine.QuitRequested;
+		}
+
+		// SendMessage with the argument converted to the type the receiving method takes.
+		static void Send(GameObject go, string method, string arg)
+		{
+			if (arg == null)
+			{
+				go.SendMessage(method);
+				return;
+			}
+			object value = arg;
+			foreach (MonoBehaviour c in go.GetComponents<MonoBehaviour>())
+			{
+				MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+				if (m != null && m.GetParameters().Length == 1)
+				{
+					Type t = m.GetParameters()[0].ParameterType;
+					value = t.IsEnum ? Enum.Parse(t, arg) : Convert.ChangeType(arg, t, CultureInfo.InvariantCulture);
+					break;
+				}
+			}
+			go.SendMessage(method, value);
+		}
+	}
+}
