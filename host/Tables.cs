@@ -7,10 +7,11 @@ namespace Host
 		public static readonly string[] Intro =
 		{
 			"IntroMN: IntroMN Fire",
-			"IntroMN._introAnim *5",
+			"IntroMN._introAnim *5 off",
 			"IntroMN._introAnim[2] +TweenScale +TweenPosition",
 			"IntroMN._logdingPanel *2",
-			"IntroMN._mentObj *5 +TweenAlpha",
+			"IntroMN._mentObj *5 +TweenAlpha off",
+			"IntroMN._introBlock off",
 			"IntroMN._titleType *4",
 			"IntroMN._ment *5",
 			"IntroMN._introTimerLimit = 2 2 2",
