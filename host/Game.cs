@@ -12,7 +12,10 @@ namespace Host
 		// Frames run after each command so that its effects happen (a deferred LoadLevel, then the new scene's Start).
 		public static int FramesPerCommand = 3;
 
-		static object gameServer;
+		static Servers.GameServer gameServer;
+		static Servers.DustServer dustServer;
+		static Servers.AdServer adServer;
+		static Servers.Billing billing;
 
 		public static void Main(string[] args)
 		{
@@ -38,14 +41,19 @@ namespace Host
 		{
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_SERVER_URL")))
 			{
-				Servers.GameServer server = new Servers.GameServer();
-				server.Start();
-				gameServer = server;
-				Environment.SetEnvironmentVariable("GAME_SERVER_URL", server.Url);
+				gameServer = new Servers.GameServer();
+				gameServer.Start();
+				Environment.SetEnvironmentVariable("GAME_SERVER_URL", gameServer.Url);
 			}
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_HOSTS")))
 			{
-				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.Start());
+				dustServer = new Servers.DustServer();
+				adServer = new Servers.AdServer();
+				billing = new Servers.Billing();
+				dustServer.Start();
+				adServer.Start();
+				billing.Start();
+				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.For(dustServer, adServer, billing));
 			}
 		}
 
