@@ -61,6 +61,7 @@ namespace Host
 			"CouponMN: CouponMN",
 			"SpriteLoadMN: SpriteLoadMN",
 			"PackageMN: PackageMN",
+			"UIMN._labelList *74",
 			"ServerMN._url = $GAME_SERVER_URL",
 		};
 	}
