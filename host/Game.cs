@@ -27,14 +27,14 @@ namespace Host
 			}
 		}
 
-		// Starts the stand-in servers the settings leave out, registers both scenes, loads the given scene and runs its first frame.
+		// Starts the stand-in servers the settings leave out, registers both scenes and loads the given scene (Awake);
+		// its first frame runs with the first command.
 		public static void Start(int scene = 0)
 		{
 			Settings();
 			Engine.RegisterScene(0, () => new Scene(Tables.Intro).Build());
 			Engine.RegisterScene(1, () => new Scene(Tables.Game).Build());
 			Engine.LoadScene(scene);
-			Engine.RunFrames(1);
 		}
 
 		static void Settings()

@@ -25,11 +25,13 @@ public class IntroTest
 	public void SecondLaunchSkipsTheStory()
 	{
 		Run.Fresh();
+		Run.Cmd("wait 1");
 		Run.Again();
 		IntroMN intro = Run.Find<IntroMN>("IntroMN");
 		Run.Cmd("wait 2.5");
 		Assert.Equal(IntroMN.IntroState.logo, intro._introState);
 		Assert.True(intro._introBlock.activeSelf);
+		Assert.Equal(Application.systemLanguage.ToString(), Localization.language);
 	}
 
 	[Fact]

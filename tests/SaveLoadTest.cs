@@ -9,6 +9,7 @@ public class SaveLoadTest
 	public void ChangedGoldAndNicknameSurviveSaveAndLoad()
 	{
 		Run.Fresh(1);
+		Run.Cmd("wait 1");
 		GameData gd = GameData.Instance;
 		gd._isNowTutorial = false;
 		gd._playerData.gold = 123456;
