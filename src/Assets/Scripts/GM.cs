@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections;
+using System.Collections.Generic;
 
 // The game master: gold and diamonds, fever, day and night, game timers, end of game.
 public class GM : MonoBehaviour
@@ -16,10 +17,105 @@ public class GM : MonoBehaviour
 	public float _fatigueTimer;				// staff fatigue tick
 	public float _fatigueTimerLimit;
 	public float _fatigueDCTimer;
+	public float _feverTime;				// fever running time and its length
+	public float _feverTimeLimit;
+	public float _feverClientRate;			// customer delay factor during fever
+	public float _dailyTimer;				// time of the current day or night and its length
+	public float _dailyTimerLimit;
+	public List<GameObject> _morningNight = new List<GameObject>();	// 0 day, 1 night pictures
+	public float _challengeModeTimerLimit;
+	public float _specialGuestPopupTimerLimit;
+	public bool _seasonPopupChk;			// season sale popup open
+	public float _seasonPopupTimer;
+	public float _seasonPopupTimerLimit;
+	public float _bankurupcySelectTimerLimit;
 
 	void Awake()
 	{
 		GameData.Instance._gm = this;
+	}
+
+	void Update()
+	{
+		GameData gd = GameData.Instance;
+		if (_specialGuestPopupChk)
+		{
+			_specialGuestPopupTimer += Time.unscaledDeltaTime;
+			if (_specialGuestPopupTimer > _specialGuestPopupTimerLimit)
+			{
+				gd._uiMN.SpecialGuestEnd();
+			}
+		}
+		if (_seasonPopupChk)
+		{
+			_seasonPopupTimer += Time.unscaledDeltaTime;
+			if (_seasonPopupTimer > _seasonPopupTimerLimit)
+			{
+				SeasonPopupTimerSet(false);
+				gd._uiMN.CloseSeasonAPopup();
+			}
+		}
+		if (gd._gameLoadingState != 4)
+		{
+			return;
+		}
+		if (_feverStartChk)
+		{
+			_feverTime += Time.deltaTime;
+			if (_feverTime > _feverTimeLimit)
+			{
+				_feverTimeChk = false;
+				FeverOnOff();
+			}
+		}
+		_dailyTimer += Time.deltaTime;
+		if (_dailyTimer > _dailyTimerLimit)
+		{
+			_dailyTimer = 0f;
+			_dailyChk = !_dailyChk;
+			MorningNightChange();
+		}
+		if (gd._orderMN._nowChallengeMode)
+		{
+			_challengeModeTimer += Time.deltaTime;
+			if (_challengeModeTimer > _challengeModeTimerLimit)
+			{
+				ChallengeModeEnd();
+			}
+		}
+		_fatigueTimer -= Time.deltaTime;
+		if (_fatigueTimer <= 0f)
+		{
+			_fatigueTimer = _fatigueTimerLimit;
+			gd._staffMN.WorkingStaffFatigue(false);
+		}
+		_fatigueDCTimer -= Time.deltaTime;
+		if (_fatigueDCTimer <= 0f)
+		{
+			_fatigueDCTimer = _fatigueTimerLimit;
+			gd._staffMN.WorkingStaffFatigue(true);
+		}
+		// Out of gold: after a while the player chooses between the ad revival and bankruptcy.
+		if (!_bankurupcySelectTimerChk)
+		{
+			if (gd._playerData.gold <= 0 && !gd._taxMN._isBankruptcy)
+			{
+				_bankurupcySelectTimerChk = true;
+				_bankurupcySelectTimer = 0f;
+			}
+		}
+		else if (gd._playerData.gold > 0)
+		{
+			_bankurupcySelectTimerChk = false;
+		}
+		else if (_bankurupcySelectTimer < _bankurupcySelectTimerLimit)
+		{
+			_bankurupcySelectTimer += Time.unscaledDeltaTime;
+			if (_bankurupcySelectTimer >= _bankurupcySelectTimerLimit)
+			{
+				gd._uiMN.OpenBankurupcySelectPopup();
+			}
+		}
 	}
 
 	// Adds gold (negative spends; gold may go below zero, bankruptcy follows) and refreshes the gold label.
@@ -46,34 +142,122 @@ public class GM : MonoBehaviour
 		GameData.Instance._uiMN._labelList[5].text = pd.diamond.ToString();
 	}
 
+	// Starts fever when it is asked for (_feverTimeChk), ends it when not: customers come faster, ovens grill
+	// faster, sales pay _feverCostRate times.
 	public void FeverOnOff()
 	{
+		GameData gd = GameData.Instance;
+		if (_feverTimeChk && !_feverStartChk)
+		{
+			_feverStartChk = true;
+			_feverTime = 0f;
+			gd._feverTimer = _feverClientRate;
+			gd._kitchenMN.AllOvenGrilledSpeedChange(true);
+		}
+		else if (!_feverTimeChk && _feverStartChk)
+		{
+			_feverStartChk = false;
+			gd._feverTimer = 1f;
+			gd._kitchenMN.AllOvenGrilledSpeedChange(false);
+		}
+		else
+		{
+			return;
+		}
+		for (int i = 0; i < gd._kitchenMN._ovenSpace.Count; i++)
+		{
+			EmptyOvenMN oven = gd._kitchenMN._ovenSpace[i].GetComponent<EmptyOvenMN>();
+			if (oven._typeOven > 0 && oven._typeOven < 100)
+			{
+				oven._ovenItem.OvenTimerInit();
+			}
+		}
+		gd._uiMN.FeverPopupOnOff(_feverStartChk);
 	}
 
+	// Shows the day or the night picture.
 	public void MorningNightChange()
 	{
+		GameData.Instance._uiMN.ListOrder(_morningNight, _dailyChk ? 1 : 0);
 	}
 
+	// After a fame level change: the special package offer.
 	public void SpecialPopupTrigger()
 	{
+		GameData.Instance._uiMN.OpenSpecialPackage();
 	}
 
+	// The season sale popup closes by itself after a while.
 	public void SeasonPopupTimerSet(bool on)
 	{
+		_seasonPopupChk = on;
+		_seasonPopupTimer = 0f;
 	}
 
+	// A customer left: a running special guest challenge ends, normal customers come again.
 	public void ChallengeModeEnd()
 	{
+		if (GameData.Instance._orderMN._nowChallengeMode)
+		{
+			_challengeModeTimer = 0f;
+			GameData.Instance._orderMN.EndChallengeMode();
+		}
 	}
 
+	// Ends every running event: fever, challenge, the timed popups, night.
 	public void ResetAllEvent()
 	{
+		_feverTimeChk = false;
+		FeverOnOff();
+		ChallengeModeEnd();
+		_specialGuestPopupChk = false;
+		_specialGuestPopupTimer = 0f;
+		SeasonPopupTimerSet(false);
+		_bankurupcySelectTimerChk = false;
+		_bankurupcySelectTimer = 0f;
+		_dailyChk = false;
+		_dailyTimer = 0f;
+		MorningNightChange();
 	}
 
-	// Loads the real game after the tutorial.
+	// Loads the other data after the tutorial (the real save) or before it (the tutorial save), then play goes on.
 	public IEnumerator LoadData()
 	{
-		yield break;
+		GameData gd = GameData.Instance;
+		if (gd._isNowTutorial)
+		{
+			yield return StartCoroutine(gd.LoadTutoData());
+		}
+		else
+		{
+			yield return StartCoroutine(gd.LoadData());
+		}
+		if (gd._fishLoadDataList.Count == 0)
+		{
+			yield return StartCoroutine(gd._collectionMN.LoadFishData());
+		}
+		gd._researchCenterMN.InitResearchCenterMN();
+		gd._kitchenMN.InitKitchenData();
+		yield return StartCoroutine(gd._kitchenMN.InitGrilledFish());
+		yield return StartCoroutine(gd._orderMN.InitClient());
+		if (!gd._isNowTutorial && gd._tutorialDia > 0)
+		{
+			DiaGet(gd._tutorialDia);
+			gd._tutorialDia = 0;
+		}
+		gd._famouesMN.CalculatePlayerFameous(0);
+		GoldGet(0);
+		DiaGet(0);
+		gd._uiMN.UIApply();
+		if (gd._isNowTutorial)
+		{
+			gd._tutorialMN.InitTutorial();
+		}
+		else
+		{
+			gd._gameLoadingState = 4;
+		}
+		Time.timeScale = 1f;
 	}
 
 	// Popup target after a cloud save was found.
@@ -82,15 +266,24 @@ public class GM : MonoBehaviour
 		StartCoroutine(GameData.Instance.LoadFromCloud());
 	}
 
+	// Builds the game scene again (after a cloud load).
 	public void LoadSceneAgain()
 	{
+		Time.timeScale = 1f;
+		Application.LoadLevel(1);
 	}
 
+	// Asks before leaving the game.
 	public void EndGame()
 	{
+		string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
+		GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "EndGameDone", 0);
 	}
 
+	// Saves and quits.
 	public void EndGameDone()
 	{
+		GameData.Instance.SaveData();
+		Application.Quit();
 	}
 }

@@ -21,11 +21,17 @@ public class Fish : MonoBehaviour
 		currentParentOvenOrder = ovenOrder;
 	}
 
+	public bool _stop;					// no longer moves by itself
+
 	public void AllStop(bool stop)
 	{
+		_stop = stop;
 	}
 
+	// Back to the oven's place, ready for reuse.
 	public void ResetFish(int state)
 	{
+		transform.localPosition = Vector3.zero;
+		transform.localScale = Vector3.one;
 	}
 }

@@ -4,4 +4,29 @@ using UnityEngine;
 public class OvenSelectPos : MonoBehaviour
 {
 	public int currentPosition;
+
+	// Selects the oven; an empty space opens the oven shop, an idle oven the recipes, a busy one gets the tap.
+	void OnClick()
+	{
+		EmptyOvenMN oven = GameData.Instance._kitchenMN._ovenSpace[currentPosition].GetComponent<EmptyOvenMN>();
+		GameData.Instance._emptyOvenMN = oven;
+		GameData.Instance._currentSelectOven = currentPosition;
+		GameData.Instance._currentSelectOvenType = oven._typeOven;
+		if (!oven._purchased)
+		{
+			return;
+		}
+		if (oven._typeOven == 0)
+		{
+			GameData.Instance._uiMN.OpenEmptySpacePopup();
+		}
+		else if (oven._ovenItem._ovenState == OvenItmeMN.OvenState.empty)
+		{
+			GameData.Instance._uiMN.OpenRecipePopup();
+		}
+		else
+		{
+			oven._ovenItem.OvenClick();
+		}
+	}
 }
