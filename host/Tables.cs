@@ -11,7 +11,9 @@ namespace Host
 			"IntroMN._introAnim[2] +TweenScale +TweenPosition",
 			"IntroMN._logdingPanel *2",
 			"IntroMN._mentObj *5 +TweenAlpha off",
-			"IntroMN._introBlock off",
+			"IntroMN._introBlock off +UIButtonMessage",
+			"IntroMN._skipBtn +UIButtonMessage",
+			"IntroMN._allSkipBtn +UIButtonMessage",
 			"IntroMN._titleType *4",
 			"IntroMN._ment *5",
 			"IntroMN._introTimerLimit = 2 2 2",
@@ -19,6 +21,12 @@ namespace Host
 			"IntroMN._introChnage.duration = 1",
 			"IntroMN.Fire.after = 2",
 			"IntroMN.Fire.message = LogoEnd",
+			"IntroMN._skipBtn.UIButtonMessage.target = @IntroMN",
+			"IntroMN._skipBtn.UIButtonMessage.functionName = NextIntro",
+			"IntroMN._allSkipBtn.UIButtonMessage.target = @IntroMN",
+			"IntroMN._allSkipBtn.UIButtonMessage.functionName = EndIntro",
+			"IntroMN._introBlock.UIButtonMessage.target = @IntroMN",
+			"IntroMN._introBlock.UIButtonMessage.functionName = LoadGame",
 		};
 
 		// Scene 1: the game, every manager GameData names, on an object named after it.

@@ -16,7 +16,7 @@ public class IntroTest
 		Run.Cmd("wait 20");
 		Assert.Equal(4, intro.currentIntro);
 		Assert.True(intro._introBlock.activeSelf);
-		Run.Cmd("send IntroMN LoadGame");
+		Run.Cmd("click IntroMN/_introBlock");
 		Assert.NotNull(Engine.FindByPath("UIMN"));
 		Assert.Null(Engine.FindByPath("IntroMN"));
 	}
@@ -40,11 +40,11 @@ public class IntroTest
 		Run.Fresh();
 		IntroMN intro = Run.Find<IntroMN>("IntroMN");
 		Run.Cmd("wait 2.5");
-		Run.Cmd("send IntroMN NextIntro");
+		Run.Cmd("click IntroMN/_skipBtn");
 		Run.Cmd("wait 1");
 		Assert.Equal(1, intro.currentIntro);
 		Assert.Equal(IntroMN.IntroState.s2, intro._introState);
-		Run.Cmd("send IntroMN EndIntro");
+		Run.Cmd("click IntroMN/_allSkipBtn");
 		Assert.True(intro._introBlock.activeSelf);
 		Assert.False(intro._skipBtn.activeSelf);
 	}
