@@ -17,7 +17,6 @@ namespace Host
 			"IntroMN._titleType *4",
 			"IntroMN._ment *5",
 			"IntroMN._introTimerLimit = 2 2 2",
-			"IntroMN._logoTimerLimit = 2",
 			"IntroMN._introChnage.duration = 1",
 			"IntroMN.Fire.after = 2",
 			"IntroMN.Fire.message = LogoEnd",
