@@ -20,6 +20,7 @@ public class OvenItmeMN : MonoBehaviour
 	public float _rareTimerLimit;		// grill phase durations
 	public float _mediumTimerLimit;
 	public float _wellDoneTimerLimit;
+	public Fish _fish;					// the fish on the oven
 
 	// Puts a raw fish of kind index (0-based) on the oven.
 	public void SettingFish(int index)
