@@ -1,0 +1,287 @@
+// Jobs of the staff (StaffMN and its parts): hiring, the list and dictionary, work on ovens and as manager, fatigue and
+// salary, reopen slots, buffs; then the rules they rest on.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class StaffTests
+{
+	static GameData Gd { get { return GameData.Instance; } }
+	static StaffMN Staff { get { return Gd._staffMN; } }
+
+	// The game scene with its kitchen and the staff tables loaded, as the loading screen does, ending in play state 4.
+	static void Start()
+	{
+		Run.Fresh(1);
+		Run.Cmd("send ResearchCenterMN InitResearchCenterMN");
+		Run.Cmd("send KitchenMN InitKitchenData");
+		Run.Cmd("send StaffMN LoadStaffData");
+		Run.Cmd("wait 0.5");
+		Gd._gameLoadingState = 4;
+	}
+
+	static GameData.StaffSaveData Save(int index)
+	{
+		return Gd._playerData._staffDataList[index];
+	}
+
+	static string Notice()
+	{
+		return Gd._uiMN._labelList[0].text;
+	}
+
+	// Opens the staff popup and taps the owned staff's entry.
+	static void Select(int index)
+	{
+		Run.Cmd("send UIMN OpenStaffInfoPopup");
+		Staff._getStaffList.First(o => o.GetComponent<StaffListObj>().index == index).SendMessage("OnClick");
+	}
+
+	[Fact]
+	public void HiringADrawnCandidateAddsTheStaffAndPaysTheDraw()
+	{
+		Start();
+		Run.Cmd("send GotChaMN GotChaGold");
+		Assert.Equal(19000L, Gd._playerData.gold);
+		Assert.Equal(3, Staff._listInterviewer.Count);
+		Run.Cmd("click StaffMN/_staffGotchaParent/_staffGotchaObj(Clone)");
+		int index = Gd._staffGotChaObj.index;
+		Assert.True(Staff._hireBtn.activeSelf);
+		Run.Cmd("send StaffMN HireStaffBtn");
+		Assert.True(Save(index).purchased);
+		Assert.Equal(1, Gd._playerData.gotchaCount);
+		Assert.Empty(Staff._listInterviewer);
+		Assert.Equal("STAFF_HIRE_COMPLETE", Gd._uiMN._labelList[8].text);
+		Assert.Equal(1, Gd._achievementMN._staffCount);
+	}
+
+	[Fact]
+	public void StaffListShowsOwnedStaffAndSelectingOneShowsItsDetails()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 3");
+		Run.Cmd("send StaffMN GetStaff 10");
+		Run.Cmd("send UIMN OpenStaffInfoPopup");
+		Assert.Equal(new[] { 3, 10 }, Staff._getStaffList.Select(o => o.GetComponent<StaffListObj>().index).OrderBy(i => i));
+		Assert.Equal(24, Staff._staffDictonary.Count);
+		int[] grades = Staff._staffDictonary.Select(o => o.GetComponent<StaffListObj>().grade).ToArray();
+		Assert.Equal(grades.OrderBy(g => g), grades);
+		StaffListObj entry = Staff._getStaffList.First(o => o.GetComponent<StaffListObj>().index == 3).GetComponent<StaffListObj>();
+		Assert.Equal(0, entry._gradeIcon.FindIndex(g => g.activeSelf));
+		entry.gameObject.SendMessage("OnClick");
+		Assert.Same(entry, Gd._staffListObj);
+		Assert.Equal("STAFF_NAME_3", Staff._staffInfo[1].text);
+		Assert.Equal("-", Staff._staffInfo[0].text);
+	}
+
+	[Fact]
+	public void StaffOnOvenGrillsFasterAndFreeingAndFiringAskFirst()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 5");
+		EmptyOvenMN oven = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Gd._emptyOvenMN = oven;
+		Select(5);
+		Run.Cmd("send StaffMN StepType_Hire");
+		StaffObjMN obj = oven._ovenItem._staffObjMN;
+		Assert.Equal(5, obj.type);
+		Assert.Equal(1, Save(5).workingType);
+		Assert.Equal(0, Save(5).currentOrder);
+
+		// skill 0 (speed, 2 points of 1%) and the staff's own speed from its status
+		oven._ovenItem._rareTimerLimit = 10f;
+		obj.CalculateResult();
+		float total = Staff.CalculateTotalStatus(Save(5).sense, Save(5).exp, Save(5).crush, 0);
+		Assert.Equal(10f * (1f - 0.004f * total) * 0.98f, oven._ovenItem._rareTimerLimit, 3);
+
+		Run.Cmd("send StaffMN FireStep");
+		Assert.Equal(5, obj.type);
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.Equal(0, obj.type);
+		Assert.Equal(0, Save(5).workingType);
+		Assert.Equal(-1, Save(5).currentOrder);
+
+		Run.Cmd("send StaffMN TotalFireStaff");
+		Assert.True(Save(5).purchased);
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.False(Save(5).purchased);
+		Assert.Empty(Staff._getStaffList);
+	}
+
+	[Fact]
+	public void ManagerSpeedsTheOvensAndGrillsForTheOrders()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 21");
+		Select(21);
+		Run.Cmd("send StaffMN Manager_Hire");
+		ManagerMN manager = Gd._managerMN;
+		Assert.True(manager.isManagerHire);
+		Assert.Equal(2, Save(21).workingType);
+		Assert.Equal(0.04f, manager.delayTime);
+		Assert.True(Gd._kitchenMN._rareTimer[0] < Gd._kitchenMN._tempRareTimer[0]);
+
+		// it counts the fish the orders need against the fish on the ovens
+		GameObject order = new GameObject("order");
+		order.AddComponent<OrderObj>().purhcaseCount = 2;
+		Gd._orderMN._currentOrderList.Add(order);
+		Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem._ovenState = OvenItmeMN.OvenState.fishOn;
+		Run.Cmd("wait 0.2");
+		Assert.Equal(2, Gd._totalNeedFishCount);
+		Assert.Equal(1, Gd._nowGrilledCount);
+
+		Run.Cmd("send StaffMN FireManager");
+		Assert.False(manager.isManagerHire);
+		Assert.Equal(0, Save(21).workingType);
+		Assert.Equal(Gd._kitchenMN._tempRareTimer[0], Gd._kitchenMN._rareTimer[0]);
+	}
+
+	[Fact]
+	public void WorkRaisesFatigueRestLowersItAPaidClearEndsItAndSalariesCountWorkers()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 1");
+		Run.Cmd("send StaffMN GetStaff 2");
+		Select(1);
+		Run.Cmd("send StaffMN Manager_Hire");
+		Run.Cmd("send StaffMN WorkingStaffFatigue False");
+		Run.Cmd("send StaffMN WorkingStaffFatigue False");
+		Assert.Equal(2f, Save(1).fatigue);
+		Assert.Equal(0.2f, Save(1).exp, 3);
+		Assert.Equal(0f, Save(2).fatigue);
+
+		GameData.StaffSaveData idle = Save(2);
+		idle.fatigue = 5f;
+		Gd._playerData._staffDataList[2] = idle;
+		Run.Cmd("send StaffMN WorkingStaffFatigue True");
+		Assert.Equal(3f, Save(2).fatigue);
+		Assert.Equal(2f, Save(1).fatigue);
+
+		Assert.Equal(Staff.CaluculateStaffSalary(Save(1).sense, 0.2f, Save(1).crush, 2), Staff.CalculateStaffSalary(), 4);
+
+		Select(1);
+		Run.Cmd("send StaffMN FatigueClear_Dia");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.Equal(0f, Save(1).fatigue);
+		Assert.Equal(20000L - 110, Gd._playerData.gold);
+	}
+
+	[Fact]
+	public void ASlotBoughtWithDiamondsOpensAndTakesTheChosenStaff()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 4");
+		Gd._playerData.diamond = 25;
+		Run.Cmd("send StaffMN/_reOpenStaffSlot[2] ClickStaffSlot");
+		Assert.Equal("STAFF_SLOT_DIA", Notice());
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.True(Gd._playerData._canGetClientSlot[2]);
+		Assert.Equal(5L, Gd._playerData.diamond);
+
+		Run.Cmd("send StaffMN/_reOpenStaffSlot[2] ClickStaffSlot");
+		Select(4);
+		Run.Cmd("send StaffMN ChoiceReOpenStaffGet");
+		Assert.Equal(4, Gd._playerData._reOpenClienIndex[2]);
+		Run.Cmd("send StaffMN ChoiceReOpenStaffGet");
+		Assert.Equal("STAFF_REOPEN_CHOICE", Notice());
+	}
+
+	[Fact]
+	public void TheManagersSkillReachesPricesAndArrivals()
+	{
+		Start();
+		Assert.Equal(0f, Gd._staffBuffMN.ManagerResult(2));
+		Run.Cmd("send StaffMN GetStaff 7");
+		Select(7);
+		Run.Cmd("send StaffMN Manager_Hire");
+		Assert.Equal(2f, Gd._staffBuffMN.ManagerResult(2), 3);
+		Assert.Equal(0f, Gd._staffBuffMN.ManagerResult(3));
+		Run.Cmd("send StaffMN FireManager");
+		Assert.Equal(0f, Gd._staffBuffMN.ManagerResult(2));
+		Run.Cmd("send StaffMN GetStaff 8");
+		Select(8);
+		Run.Cmd("send StaffMN Manager_Hire");
+		Assert.Equal(2f, Gd._staffBuffMN.ManagerResult(3));
+	}
+
+	// Rules and error paths
+
+	[Fact]
+	public void DrawsAreRefusedWithoutMoneyOrWithAFullList()
+	{
+		Start();
+		Run.Cmd("send GotChaMN GotChaDia");
+		Assert.Equal("DIA_LACK", Notice());
+		Assert.Empty(Staff._listInterviewer);
+		Gd._playerData.gold = 999;
+		Run.Cmd("send GotChaMN GotChaGold");
+		Assert.Equal("GOLD_LACK", Notice());
+		Assert.Equal(999L, Gd._playerData.gold);
+		Gd._playerData.gold = 20000;
+		for (int i = 1; i <= 20; i++)
+		{
+			GameData.StaffSaveData s = Save(i);
+			s.purchased = true;
+			Gd._playerData._staffDataList[i] = s;
+		}
+		Run.Cmd("send GotChaMN GotChaGold");
+		Assert.Equal("STAFF_LIST_FULL", Notice());
+		Assert.Equal(20000L, Gd._playerData.gold);
+		Assert.Empty(Staff._listInterviewer);
+	}
+
+	[Fact]
+	public void ADuplicateGivesExperienceInsteadOfASecondStaff()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 6");
+		Run.Cmd("send GotChaMN GotChaGold");
+		Run.Cmd("click StaffMN/_staffGotchaParent/_staffGotchaObj(Clone)");
+		Gd._staffGotChaObj.index = 6;
+		Run.Cmd("send StaffMN HireStaffBtn");
+		Assert.Equal(10f, Save(6).exp);
+		Assert.Equal("STAFF_HIRE_ALREADY", Notice());
+		Assert.Single(Staff._getStaffList);
+	}
+
+	[Fact]
+	public void BusyStaffCannotBePlacedHiredAsManagerOrFired()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 1");
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Select(1);
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send StaffMN Manager_Hire");
+		Assert.Equal("STAFF_WORK_NOW", Notice());
+		Assert.False(Gd._managerMN.isManagerHire);
+		Run.Cmd("send StaffMN TotalFireStaff");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.Equal("STAFF_FIRE_ERR0", Notice());
+		Assert.True(Save(1).purchased);
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>();
+		Run.Cmd("send StaffMN StepType_Hire");
+		Assert.Equal("STAFF_POSITION_ERR0", Notice());
+	}
+
+	[Fact]
+	public void ExhaustedStaffGrillSlowerAndFailMore()
+	{
+		Start();
+		Assert.Equal("0%", Staff.CurrentRateString(20f, 1));
+		Assert.Equal("5%", Staff.CurrentRateString(21f, 1));
+		Assert.Equal("25%", Staff.CurrentRateString(71f, 1));
+		Run.Cmd("send StaffMN GetStaff 17");
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Select(17);
+		Run.Cmd("send StaffMN StepType_Hire");
+		GameData.StaffSaveData s = Save(17);
+		s.fatigue = 60f;
+		Gd._playerData._staffDataList[17] = s;
+		OvenItmeMN item = Gd._emptyOvenMN._ovenItem;
+		item._rareTimerLimit = 10f;
+		item._staffObjMN.CalculateResult();
+		Assert.Equal(10f * 1.2f * 0.95f, item._rareTimerLimit, 3);
+		Assert.Equal(0.03f, Staff.CurrentRate(17));
+	}
+}
