@@ -16,6 +16,7 @@ namespace Host
 		static Servers.DustServer dustServer;
 		static Servers.AdServer adServer;
 		static Servers.Billing billing;
+		static Servers.FacebookGraph graph;
 
 		public static void Main(string[] args)
 		{
@@ -50,10 +51,12 @@ namespace Host
 				dustServer = new Servers.DustServer();
 				adServer = new Servers.AdServer();
 				billing = new Servers.Billing();
+				graph = new Servers.FacebookGraph();
 				dustServer.Start();
 				adServer.Start();
 				billing.Start();
-				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.For(dustServer, adServer, billing));
+				graph.Start();
+				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.For(dustServer, adServer, billing, graph));
 			}
 		}
 

@@ -1,4 +1,4 @@
-// Stand-in for the TNK Factory ad plugin (TnkAd.Plugin): no video ad is loaded, the offerwall prints, points are 0.
+// Stand-in for the TNK Factory ad plugin (TnkAd.Plugin): a video ad is loaded and plays through (its end comes back by the handler object), the offerwall prints, points are 0.
 using System;
 
 namespace TnkAd
@@ -9,12 +9,12 @@ namespace TnkAd
 
 		public bool hasVideoAd(string placement)
 		{
-			return false;
+			return true;
 		}
 
 		public void showVideoAd(string placement)
 		{
-			Console.WriteLine("[TnkAd] no video ad: " + placement);
+			Console.WriteLine("[TnkAd] video ad played to the end: " + placement);
 		}
 
 		public void showAdList(string title)

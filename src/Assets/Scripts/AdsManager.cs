@@ -1,9 +1,12 @@
 using UnityEngine;
 
-// Banner and rewarded ads.
+// Banner and rewarded ads: a rewarded ad plays through TNK and its end grants the reward it was shown for, once.
 public class AdsManager : MonoBehaviour
 {
 	public int _adsType;
+	public TNKMN _tnkMN;
+
+	bool microdustReward;	// a watched ad cuts microdust
 
 	void Awake()
 	{
@@ -13,13 +16,35 @@ public class AdsManager : MonoBehaviour
 	// A rewarded ad's end: 0 watched to the end, 1 skipped.
 	public void Callback(int result)
 	{
+		if (result == 0 && microdustReward)
+		{
+			double md = GameData.Instance._playerData.microDust;
+			GameData.Instance._taxMN.ApplyTaxData(2, 0, (float)(-md * (0.2f + GameData.Instance._researchCenterMN.AdsMicrodustDecrease())));
+			GameData.Instance._microdustMN.InitMicrodust();
+			GameData.Instance._firebaseMN.LogEvent("dustAds", string.Empty);
+		}
+		microdustReward = false;
 	}
 
+	// Microdust popup's ad button: shows a rewarded ad for a microdust cut.
 	public void PopupDecreaseMicrodust()
 	{
+		if (GameData.Instance._playerData.microDust <= 0)
+		{
+			GameData.Instance._uiMN.NoticePopupOpen(0, Localization.Get("UI_TITLE_222"), null, string.Empty, 1);
+			return;
+		}
+		if (!_tnkMN.AdsChk())
+		{
+			GameData.Instance._uiMN.ToastPopup(Localization.Get("ADS_NOT_READY"));
+			return;
+		}
+		microdustReward = true;
+		_tnkMN.ShowInterstitial();
 	}
 
 	public void RemoveBannerAds()
 	{
+		Singleton<PelraRaPlugin>.Instance.hideBanner();
 	}
 }

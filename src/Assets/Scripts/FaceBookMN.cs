@@ -449,7 +449,7 @@ public class FaceBookMN : MonoBehaviour
                 new Uri(_url),
                 Localization.Get("UI_TITLE_205"),
                 Localization.Get("UI_TITLE_203"),
-                new Uri(_scraperUrl),
+                _scraperUrl == "" ? null : new Uri(_scraperUrl),
                 ShareCallback);
         }
         else

@@ -1,0 +1,162 @@
+// Jobs of issue 10: store purchases (unpaid and paid), shop items for gold, house ads, rewarded ads, offerwalls, Facebook, cloud save.
+using UnityEngine;
+using Xunit;
+
+public class PurchaseAdsSocialTests
+{
+	static GameData.PlayerData Pd { get { return GameData.Instance._playerData; } }
+
+	static void Game()
+	{
+		Run.Fresh(1);
+		Run.Cmd("wait 1");
+		GameData.Instance._isNowTutorial = false;
+	}
+
+	[Fact]
+	public void UnpaidPurchasesGrantNothing()
+	{
+		Game();
+		long dia = Pd.diamond;
+		int issued = Servers.Billing.Issued.Count;
+		Run.Cmd("send DiaBuy PurchaseDiaOrGold");
+		Run.Cmd("send SlotBuy ClickStaffSlot");
+		Run.Cmd("send InappPurchaseMN BuyPackage 0");
+		Run.Cmd("wait 1");
+		Assert.Equal(dia, Pd.diamond);
+		Assert.False(Pd._canGetClientSlot[1]);
+		Assert.True(Pd._specialPackage[0]);
+		Assert.Equal(issued, Servers.Billing.Issued.Count);
+	}
+
+	[Fact]
+	public void PaidDiamondsAreCheckedByTheServerAndGrantedOnce()
+	{
+		Game();
+		long dia = Pd.diamond;
+		Servers.Billing.PayForTest();
+		Run.Cmd("send DiaBuy PurchaseDiaOrGold");
+		Run.Cmd("wait 1");
+		Assert.Equal(dia + 100, Pd.diamond);
+		Assert.Equal("dia_0", GameData.Instance._inappPurchaseMN.productName);
+		Run.Cmd("send InappPurchaseMN CallBackBuyDone");
+		Assert.Equal(dia + 100, Pd.diamond);
+	}
+
+	[Fact]
+	public void PaidSlotAndPackageAreGranted()
+	{
+		Game();
+		Servers.Billing.PayForTest();
+		Run.Cmd("send SlotBuy ClickStaffSlot");
+		Run.Cmd("wait 1");
+		Assert.True(Pd._canGetClientSlot[1]);
+		long dia = Pd.diamond;
+		Servers.Billing.PayForTest();
+		Run.Cmd("send InappPurchaseMN BuyPackage 0");
+		Run.Cmd("wait 1");
+		Assert.False(Pd._specialPackage[0]);
+		Assert.Equal(dia + 300, Pd.diamond);
+	}
+
+	[Fact]
+	public void AReceiptTheBillingNeverIssuedFailsTheServerCheck()
+	{
+		Game();
+		long dia = Pd.diamond;
+		GameData.Instance._inappPurchaseMN.BuyDia(0, 0, false);
+		GameData.Instance._serverMN.StartCoroutine(GameData.Instance._serverMN.PostRecipt(new PurchaseReceipt { Payload = "{\"orderId\":\"forged\"}" }));
+		Run.Cmd("wait 1");
+		Assert.Equal(dia, Pd.diamond);
+	}
+
+	[Fact]
+	public void RewardedAdCutsMicrodustOnce()
+	{
+		Game();
+		Pd.microDust = 1000;
+		Pd._reserachLevel.AddRange(new[] { 0, 0, 0, 0, 0, 0 });	// research levels the loading (another issue) sets
+		Run.Cmd("send AdsManager PopupDecreaseMicrodust");
+		Run.Cmd("send TNKMN EndAdsShow False");
+		double after = Pd.microDust;
+		Assert.True(after < 1000);
+		Run.Cmd("send TNKMN EndAdsShow False");
+		Assert.Equal(after, Pd.microDust);
+	}
+
+	[Fact]
+	public void SkippedAdGrantsNothing()
+	{
+		Game();
+		Pd.microDust = 1000;
+		Run.Cmd("send AdsManager PopupDecreaseMicrodust");
+		Run.Cmd("send TNKMN EndAdsShow True");
+		Assert.Equal(1000, Pd.microDust);
+	}
+
+	[Fact]
+	public void HouseAdsWithNoAdListedLetTheGameGoOn()
+	{
+		Game();
+		BC21ADLib.ReqADFront();
+		BC21ADLib.ReqADIcon();
+		Run.Cmd("wait 3");
+		Assert.True(BC21ADLib.IsClosedADFront);
+		BC21ADLib.ReqADEnd();
+		Run.Cmd("wait 1");
+		Run.Cmd("gui getCPMData");
+		Run.Cmd("gui hideBanner");
+		Assert.False(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void OfferwallsWithZeroBalanceGrantNothing()
+	{
+		Game();
+		long dia = Pd.diamond;
+		Run.Cmd("send TapJoyMN ShowTapJoyAds");
+		Run.Cmd("send TapJoyMN RewardShow");
+		Run.Cmd("send TNKMN ShowAds");
+		Run.Cmd("send TNKMN GetPoint");
+		Run.Cmd("send TNKMN TNK_SetPoint 0");
+		Assert.Equal(dia, Pd.diamond);
+	}
+
+	[Fact]
+	public void FacebookLoginUploadShareInvite()
+	{
+		Game();
+		Run.Cmd("send FaceBookMN FaceBookLogin");
+		Assert.True(Pd.facebookLogin);
+		Run.Cmd("send FaceBookMN FBSShotAndUpload");
+		Run.Cmd("wait 2");
+		Run.Cmd("send FaceBookMN UploadScreenShot");
+		Run.Cmd("wait 2");
+		Assert.False(GameData.Instance._famouesMN.facebookUpload);
+		Run.Cmd("send FaceBookMN ShareLink");
+		Assert.True(Pd.shareFacebookLink);
+		Run.Cmd("send FaceBookMN FriendList");
+		Run.Cmd("send FaceBookMN FriendList");
+		Assert.Equal(2, Pd._faceBookFriendList.Count);
+		long dia = Pd.diamond;
+		Run.Cmd("send FaceBookMN LikeSend");
+		Run.Cmd("send FaceBookMN LikeResult");
+		Assert.Equal(dia + 10, Pd.diamond);
+	}
+
+	[Fact]
+	public void NewerCloudSaveIsWrittenAndAsksToRestart()
+	{
+		Game();
+		Pd._totalPlayTime = 5000;
+		Pd.gold = 777;
+		Run.Cmd("send SocialMN GoogleCloudSave");
+		Run.Fresh(1);
+		Run.Cmd("wait 1");
+		Run.Cmd("send SocialMN CloudLoad");
+		Assert.Equal(777, GameData.Instance._tmpCloudData.gold);
+		Run.Cmd("send GM LoadCloudSave");
+		Run.Cmd("wait 2");
+		Assert.True(GameData.Instance._loadSuccess);
+	}
+}
