@@ -99,7 +99,6 @@ public class PurchaseAdsSocialTests
 	{
 		Game();
 		BC21ADLib.ReqADFront();
-		BC21ADLib.ReqADIcon();
 		Run.Cmd("wait 3");
 		Assert.True(BC21ADLib.IsClosedADFront);
 		BC21ADLib.ReqADEnd();

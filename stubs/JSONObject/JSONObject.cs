@@ -14,7 +14,7 @@ public class JSONObject
 	{
 		try
 		{
-			using (JsonDocument doc = JsonDocument.Parse(text))
+			using (JsonDocument doc = JsonDocument.Parse(text ?? ""))
 			{
 				Read(doc.RootElement);
 			}

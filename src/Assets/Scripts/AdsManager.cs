@@ -16,14 +16,14 @@ public class AdsManager : MonoBehaviour
 	// A rewarded ad's end: 0 watched to the end, 1 skipped.
 	public void Callback(int result)
 	{
-		if (result == 0 && microdustReward)
+		bool reward = result == 0 && microdustReward;
+		microdustReward = false;
+		if (reward)
 		{
 			double md = GameData.Instance._playerData.microDust;
 			GameData.Instance._taxMN.ApplyTaxData(2, 0, (float)(-md * (0.2f + GameData.Instance._researchCenterMN.AdsMicrodustDecrease())));
-			GameData.Instance._microdustMN.InitMicrodust();
 			GameData.Instance._firebaseMN.LogEvent("dustAds", string.Empty);
 		}
-		microdustReward = false;
 	}
 
 	// Microdust popup's ad button: shows a rewarded ad for a microdust cut.
