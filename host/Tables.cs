@@ -70,6 +70,9 @@ namespace Host
 			"PackageMN: PackageMN",
 			"UIMN._labelList *74",
 			"ServerMN._url = $GAME_SERVER_URL",
+			// back key and language (issue 4)
+			"UIMN._popUpBtn *2",
+			"UIMN._languageSelectList *5",
 		};
 	}
 }

@@ -20,7 +20,8 @@ public static class Localization
 		set
 		{
 			Load();
-			mLanguage = value;
+			// An empty choice falls back to the default, as in NGUI
+			mLanguage = string.IsNullOrEmpty(value) ? (mLanguages.Count > 0 ? mLanguages[0] : "English") : value;
 		}
 	}
 

@@ -86,8 +86,11 @@ public class GM : MonoBehaviour
 	{
 	}
 
+	// The exit confirm's yes (back key) and the crack-fail popup: ends the game.
 	public void EndGame()
 	{
+		EndGameDone();
+		Application.Quit();
 	}
 
 	public void EndGameDone()

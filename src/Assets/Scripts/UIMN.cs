@@ -1873,6 +1873,17 @@ public class UIMN : MonoBehaviour {
 		}
 	}
 
+	// 언어 선택 (0 Korean, 1 English, 2 Japanese, 3 ChineseTraditional, 4 ChineseSimplified, as in OpenLangugeSet)
+	public void LanguageSelect (int num) {
+		_languageNumber = num;
+		string[] names = { "Korean", "English", "Japanese", "ChineseTraditional", "ChineseSimplified" };
+		GameData.Instance._playerData._language = names[_languageNumber];
+		PlayerPrefs.SetString ("LanguageChange", names[_languageNumber]);
+		Localization.language = names[_languageNumber];
+		GameData.Instance._famouesMN.LanguageChangeFamouseList ();
+		GameData.Instance._serverMN.ChangeRecommandCodeLan ();
+	}
+
 	public void CloseLanguagePopup () {
 		_labelList [73].text = GameData.Instance._playerData._language;
 		_languagePopup.SetActive (false);
