@@ -7,7 +7,8 @@ public class BackKeyLanguageTests
 	static UIMN ui;
 	static BackKeyMN back;
 
-	// The game scene after the loading: playing (state 4) with the back key in its normal state, as the loading leaves it.
+	// The game scene with the loading state given (4: playing) and the back key in its normal state, as the loading leaves them.
+	// (The loading, LoadingMN, is not in yet: until it is, this sets what it would leave.)
 	static void MainScreen(int loadingState = 4)
 	{
 		Run.Fresh(1);
@@ -59,19 +60,19 @@ public class BackKeyLanguageTests
 		Run.Cmd("back");
 		Assert.False(ui._noticePopupState);
 		GameData.Instance._gameLoadingState = 4;
-		foreach (string state in new[] { "intro", "none" })
-		{
-			back._backKeyState = (BackKeyMN.BackKeyState)System.Enum.Parse(typeof(BackKeyMN.BackKeyState), state);
-			Run.Cmd("back");
-			Assert.False(ui._noticePopupState);
-		}
+		back._backKeyState = BackKeyMN.BackKeyState.intro;
+		Run.Cmd("back");
+		Assert.False(ui._noticePopupState);
+		Run.Cmd("send BackKeyMN None");
+		Run.Cmd("back");
+		Assert.False(ui._noticePopupState);
 	}
 
 	// Tutorial state: back asks to end the tutorial (EndTutorialDone on TutorialMN); a second back closes that question.
 	[Fact]
 	public void BackInTutorialAsksToEndItThenClosesTheQuestion()
 	{
-		MainScreen();
+		MainScreen(5);
 		Run.Cmd("send BackKeyMN Tutorial");
 		Run.Cmd("back");
 		Assert.True(ui._noticePopupState);
