@@ -13,6 +13,7 @@ public class BackKeyLanguageTests
 	{
 		Run.Fresh(1);
 		Run.Cmd("wait 0.2");
+		GameData.Instance._orderMN.enabled = false;	// no customers: they need the loading's tables
 		GameData.Instance._gameLoadingState = loadingState;
 		Run.Cmd("send BackKeyMN Normal");
 		ui = GameData.Instance._uiMN;
