@@ -288,6 +288,8 @@ namespace Host
 			"UIMN._staffBottmTapBtn *3",
 			"UIMN._staffNullIcon *1",
 			"UIMN._staffGotChaGrade *6",
+			// back key and language (issue 4)
+			"UIMN._languageSelectList *5",
 		};
 	}
 }

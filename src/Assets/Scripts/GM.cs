@@ -273,11 +273,11 @@ public class GM : MonoBehaviour
 		Application.LoadLevel(1);
 	}
 
-	// Asks before leaving the game.
+	// The exit confirm's yes (back key) and the crack-fail popup: ends the game.
 	public void EndGame()
 	{
-		string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
-		GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "EndGameDone", 0);
+		EndGameDone();
+		Application.Quit();
 	}
 
 	// Saves and quits.
