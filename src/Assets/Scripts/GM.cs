@@ -70,10 +70,24 @@ public class GM : MonoBehaviour
 	{
 	}
 
-	// Loads the real game after the tutorial.
+	// After the tutorial: loads the real save, carries the tutorial's diamonds over and plays on.
+	// Going back into the tutorial: loads the tutorial save and starts it.
 	public IEnumerator LoadData()
 	{
-		yield break;
+		GameData gd = GameData.Instance;
+		if (gd._isNowTutorial)
+		{
+			yield return StartCoroutine(gd.LoadTutoData());
+			gd._tutorialMN.InitTutorial();
+			yield break;
+		}
+		yield return StartCoroutine(gd.LoadData());
+		gd._tutorialMN._tutorialState = false;
+		gd._tutorialMN._tutorialPopup.SetActive(false);
+		DiaGet(gd._tutorialDia);
+		gd._backKeyMN.Normal();
+		gd._gameLoadingState = 4;
+		Time.timeScale = 1f;
 	}
 
 	// Popup target after a cloud save was found.
