@@ -213,6 +213,7 @@ namespace Host
 			"UIMN._tweenPos *29 off",
 			"UIMN._noticePopupGroup off",
 			"StaffMN._characterPhoto *3",
+			"GodBlessMN._godBlessTween *2",
 			"UIMN._tweenPos[0].transform.localPosition = 1800,-1200,0",
 			"UIMN._tweenPos[1].transform.localPosition = 3600,-2400,0",
 			"UIMN._tweenPos[2].transform.localPosition = 5400,-3600,0",
