@@ -255,6 +255,9 @@ public class GM : MonoBehaviour
 		}
 		else
 		{
+			gd._tutorialMN._tutorialState = false;
+			gd._tutorialMN._tutorialPopup.SetActive(false);
+			gd._backKeyMN.Normal();
 			gd._gameLoadingState = 4;
 		}
 		Time.timeScale = 1f;
