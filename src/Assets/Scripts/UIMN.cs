@@ -690,6 +690,7 @@ public class UIMN : MonoBehaviour {
 			specialGuestResult = false;
 		}
 
+		GameData.Instance._playerData._specialGuestData[index] = specialGuest;
 		_specialGuestName.text = Localization.Get("ORDER_" + index.ToString());
 		_specialGuestTrust.text = specialGuest.trustLevel.ToString();
 
