@@ -23,8 +23,16 @@ public class FirebaseMN : MonoBehaviour
 		}
 	}
 
-	// Subscribes to the push topic of code (region + 1; 99 = off, 0 = on).
+	int _topic = -1;			// the topic subscribed to
+
+	// Moves the push subscription to topic code (99 = notifications off, 0 = on).
 	public void SetLocalTopic(int code)
 	{
+		if (_topic >= 0)
+		{
+			Firebase.Messaging.FirebaseMessaging.Unsubscribe(_topic.ToString());
+		}
+		_topic = code;
+		Firebase.Messaging.FirebaseMessaging.Subscribe(code.ToString());
 	}
 }
