@@ -12,7 +12,7 @@ namespace Host
 		// Frames run after each command so that its effects happen (a deferred LoadLevel, then the new scene's Start).
 		public static int FramesPerCommand = 3;
 
-		static Servers.GameServer gameServer;
+		public static Servers.GameServer gameServer;
 		static Servers.DustServer dustServer;
 		static Servers.AdServer adServer;
 		static Servers.Billing billing;

@@ -1377,7 +1377,7 @@ public class ServerMN : MonoBehaviour {
                         _rewardObjList.Add(reward);
                     }
                 }
-
+                FirstReward();
 
 
 
