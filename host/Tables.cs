@@ -81,7 +81,7 @@ namespace Host
 			"FallingFish._fishTexture *2",
 			"LoadingMN._clientCount = 3",
 			"LoadingMN._fishDelay = 1",
-			"LoadingMN._serverLoopTime = 60",
+			"LoadingMN._serverLoopTime = 30",
 			"LoadingMN._fallingFish.TweenPosition.duration = 4",
 			"OrderMN._clientWaitingPoint *5",
 			"StaffMN._characterTexture *4",

@@ -131,13 +131,14 @@ public class LoadingServerTests
 	{
 		string device = Returning(Unique("S"));
 		GD._playerData.maxGold = 987654;
-		Run.Cmd("wait 61");
+		Run.Cmd("wait 31");
 		Run.Cmd("send ServerMN ShowRankTop");
 		Run.Cmd("wait 2");
 		Assert.Contains(GD._serverMN._rankList, r => r.GetComponent<RankObj>().Gold == 987654);
 
+		Run.Cmd("send UIMN CloseAllPopup");
 		Host.Game.gameServer.BlackList(device);
-		Run.Cmd("wait 61");
+		Run.Cmd("wait 31");
 		Assert.Equal("LOADING_ERR_3", Label(0));
 		Assert.Equal(0, GD._gameLoadingState);
 		Run.Cmd("click _popUpBtn[0]");
