@@ -40,7 +40,7 @@ public class LoadingServerTests
 		GD._playerData.maxGold = gold;
 		GD.SaveData();
 		Run.Again(1);
-		Run.Cmd("wait 1");
+		Run.Cmd("wait 2");
 		return device;
 	}
 
@@ -159,7 +159,7 @@ public class LoadingServerTests
 		GD.SaveData();
 
 		Run.Again(1);
-		Run.Cmd("wait 1");
+		Run.Cmd("wait 2");
 		Assert.Equal(4, GD._gameLoadingState);
 		Assert.False(GD._noticeMN._noticePopup.activeSelf);
 	}

@@ -55,6 +55,12 @@ public class LoadingMN : MonoBehaviour
 		yield return StartCoroutine(gd._famouesMN.LoadFameData());
 		yield return StartCoroutine(gd._storeMN.LoadStoreData());
 		yield return StartCoroutine(gd._staffMN.LoadStaffData());
+
+		// a saved game: GM builds the kitchen, orders and HUD from it
+		if (!gd._isNowTutorial)
+		{
+			yield return StartCoroutine(gd._gm.LoadData());
+		}
 		gd._gameLoadingState = 2;
 
 		yield return StartCoroutine(gd._serverMN.LoadServerData());
@@ -67,10 +73,6 @@ public class LoadingMN : MonoBehaviour
 			gd._uiMN.OpenInputNamePopup();
 			break;
 		case 2:
-			if (!gd._isNowTutorial)
-			{
-				yield return StartCoroutine(gd._gm.LoadData());
-			}
 			StartGame();
 			break;
 		}
@@ -122,9 +124,10 @@ public class LoadingMN : MonoBehaviour
 			StartCoroutine(gd._serverMN.LoadServerData());
 		}
 
+		// a new player: GM loads the tutorial save and the kitchen, then TutorialMN.InitTutorial
 		if (gd._isNowTutorial)
 		{
-			gd._tutorialMN.InitTutorial();
+			StartCoroutine(gd._gm.LoadData());
 		}
 		else
 		{
