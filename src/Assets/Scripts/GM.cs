@@ -255,6 +255,9 @@ public class GM : MonoBehaviour
 		}
 		else
 		{
+			gd._tutorialMN._tutorialState = false;
+			gd._tutorialMN._tutorialPopup.SetActive(false);
+			gd._backKeyMN.Normal();
 			gd._gameLoadingState = 4;
 		}
 		Time.timeScale = 1f;
@@ -273,11 +276,11 @@ public class GM : MonoBehaviour
 		Application.LoadLevel(1);
 	}
 
-	// Asks before leaving the game.
+	// The exit confirm's yes (back key) and the crack-fail popup: ends the game.
 	public void EndGame()
 	{
-		string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
-		GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "EndGameDone", 0);
+		EndGameDone();
+		Application.Quit();
 	}
 
 	// Saves and quits.
