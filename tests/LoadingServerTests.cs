@@ -13,60 +13,24 @@ public class LoadingServerTests
 		return GD._uiMN._labelList[i].text;
 	}
 
-	// A first launch on a new device, up to the nickname popup.
-	static string Launch()
-	{
-		string device = "dev-" + Guid.NewGuid().ToString("N");
-		Environment.SetEnvironmentVariable("GAME_DEVICE_ID", device);
-		Run.Fresh(1);
-		Run.Cmd("wait 1");
-		return device;
-	}
-
-	static void Register(string name)
-	{
-		Run.Cmd("type _nameInput " + name);
-		Run.Cmd("send ServerMN SaveName");
-		Run.Cmd("wait 1");
-	}
-
-	// A player who registered and finished the tutorial (saved), launched again.
-	static string Returning(string name, long gold = 30000)
-	{
-		string device = Launch();
-		Register(name);
-		GD._isNowTutorial = false;
-		GD._playerData.gold = gold;
-		GD._playerData.maxGold = gold;
-		GD.SaveData();
-		Run.Again(1);
-		Run.Cmd("wait 2");
-		return device;
-	}
-
-	static string Unique(string prefix)
-	{
-		return prefix + Guid.NewGuid().ToString("N").Substring(0, 7 - prefix.Length);
-	}
-
 	[Fact]
 	public void NewPlayerNamesThemselvesAndTheTutorialBegins()
 	{
-		Launch();
+		Run.Launch();
 		Assert.Equal(1, GD._serverLoadState);
 		Assert.True(GD._uiMN._tweenPos[21].gameObject.activeSelf);
-		Register("A");
+		Run.Register("A");
 		Assert.Equal("UI_TITLE_162", Label(61));
-		string name = Unique("N");
-		Register(name);
+		string name = Run.Unique("N");
+		Run.Register(name);
 		Assert.Equal(name, Label(58));
 		Assert.True(GD._isNowTutorial);
 		Assert.Equal(4, GD._gameLoadingState);
 		Assert.True(GD._tutorialMN._tutorialState);
 		Assert.True(GD._index > 0);
 
-		Launch();
-		Register(name);
+		Run.Launch();
+		Run.Register(name);
 		Assert.Equal("UI_TITLE_166", Label(61));
 		Assert.NotEqual(4, GD._gameLoadingState);
 	}
@@ -74,8 +38,8 @@ public class LoadingServerTests
 	[Fact]
 	public void ReturningPlayerPlaysWithSavedGoldAndName()
 	{
-		string name = Unique("R");
-		Returning(name, 45678);
+		string name = Run.Unique("R");
+		Run.Returning(name, 45678);
 		Assert.Equal(2, GD._serverLoadState);
 		Assert.Equal(4, GD._gameLoadingState);
 		Assert.False(GD._isNowTutorial);
@@ -87,7 +51,7 @@ public class LoadingServerTests
 	[Fact]
 	public void GoldFishTappedOnTheLoadingScreenGivesTenGold()
 	{
-		Launch();
+		Run.Launch();
 		Run.Cmd("wait 2");
 		FallingFish gold = null;
 		foreach (GameObject f in GD._loadingMN._fallingFishList)
@@ -129,7 +93,7 @@ public class LoadingServerTests
 	[Fact]
 	public void StatusLoopUploadsAndQuitsABlackListedDevice()
 	{
-		string device = Returning(Unique("S"));
+		string device = Run.Returning(Run.Unique("S"));
 		GD._playerData.maxGold = 987654;
 		Run.Cmd("wait 31");
 		Run.Cmd("send ServerMN ShowRankTop");
@@ -148,7 +112,7 @@ public class LoadingServerTests
 	[Fact]
 	public void NoticesShowOnceEach()
 	{
-		Returning(Unique("T"));
+		Run.Returning(Run.Unique("T"));
 		NoticeMN notice = GD._noticeMN;
 		Assert.True(notice._noticePopup.activeSelf);
 		string first = notice._noticeText.text;
@@ -167,7 +131,7 @@ public class LoadingServerTests
 	[Fact]
 	public void CouponsGrantOnConfirmAndRefuseBadCodes()
 	{
-		Returning(Unique("C"), 1000);
+		Run.Returning(Run.Unique("C"), 1000);
 		Run.Cmd("type _codeInput GOLD10000");
 		Run.Cmd("send CouponMN ChkCoupon");
 		Run.Cmd("click _popUpBtn[1]");
@@ -196,8 +160,8 @@ public class LoadingServerTests
 	[Fact]
 	public void RankingListsUploadedPlayersAndCachesWithinTheCooldown()
 	{
-		Returning(Unique("K"), 5000000);
-		Returning(Unique("K"), 4000000);
+		Run.Returning(Run.Unique("K"), 5000000);
+		Run.Returning(Run.Unique("K"), 4000000);
 		Run.Cmd("send ServerMN ShowRankTop");
 		Run.Cmd("wait 2");
 		ServerMN server = GD._serverMN;
@@ -207,7 +171,7 @@ public class LoadingServerTests
 		Assert.Equal(4000000L, mine.Gold);
 		Assert.Equal(mine.Rank.ToString(), mine._index.text);
 
-		Returning(Unique("K"), 9000000);
+		Run.Returning(Run.Unique("K"), 9000000);
 		Run.Cmd("send ServerMN ShowRankTop");
 		Run.Cmd("wait 2");
 		Assert.Equal(1, GD._serverMN._rankList[0].GetComponent<RankObj>().Rank);
@@ -221,7 +185,7 @@ public class LoadingServerTests
 	[Fact]
 	public void MailboxRewardsAndWelcomeRewardAreClaimedOnce()
 	{
-		Returning(Unique("M"), 1000);
+		Run.Returning(Run.Unique("M"), 1000);
 		Run.Cmd("send UIMN RewardTap");
 		Run.Cmd("wait 1");
 		ServerMN server = GD._serverMN;
@@ -248,9 +212,9 @@ public class LoadingServerTests
 	[Fact]
 	public void ReferralGivesTenDiamondsOnceAndRefusesOwnAndUnknownCodes()
 	{
-		Returning(Unique("F"));
+		Run.Returning(Run.Unique("F"));
 		string friend = GD._userNum;
-		Returning(Unique("F"));
+		Run.Returning(Run.Unique("F"));
 		string own = GD._userNum;
 		long dia = GD._playerData.diamond;
 
@@ -274,8 +238,8 @@ public class LoadingServerTests
 	[Fact]
 	public void AFailedSaveIsSentToTheErrorLog()
 	{
-		string name = Unique("E");
-		Returning(name);
+		string name = Run.Unique("E");
+		Run.Returning(name);
 		Directory.CreateDirectory(Path.Combine(Run.DataDir, "SaveFile" + GD._playerData._nowSaveNumber + ".dat"));
 		GD.SaveData();
 		Run.Cmd("wait 1");
@@ -285,7 +249,7 @@ public class LoadingServerTests
 	[Fact]
 	public void DustMonitorSetsTheGradeOrTurnsItselfOff()
 	{
-		Returning(Unique("D"));
+		Run.Returning(Run.Unique("D"));
 		Run.Cmd("send MicrodustMN SetDustLocalChoose 3");
 		Run.Cmd("wait 1");
 		Assert.Equal(160.0, GD._nowDustValue);

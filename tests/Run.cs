@@ -37,4 +37,40 @@ static class Run
 	{
 		return Engine.FindByPath(name).GetComponent<T>();
 	}
+
+	// A first launch on a new device, up to the nickname popup.
+	public static string Launch()
+	{
+		string device = "dev-" + Guid.NewGuid().ToString("N");
+		Environment.SetEnvironmentVariable("GAME_DEVICE_ID", device);
+		Fresh(1);
+		Cmd("wait 1");
+		return device;
+	}
+
+	public static void Register(string name)
+	{
+		Cmd("type _nameInput " + name);
+		Cmd("send ServerMN SaveName");
+		Cmd("wait 1");
+	}
+
+	// A player who registered and finished the tutorial (saved), launched again.
+	public static string Returning(string name, long gold = 30000)
+	{
+		string device = Launch();
+		Register(name);
+		GameData.Instance._isNowTutorial = false;
+		GameData.Instance._playerData.gold = gold;
+		GameData.Instance._playerData.maxGold = gold;
+		GameData.Instance.SaveData();
+		Again(1);
+		Cmd("wait 2");
+		return device;
+	}
+
+	public static string Unique(string prefix)
+	{
+		return prefix + Guid.NewGuid().ToString("N").Substring(0, 7 - prefix.Length);
+	}
 }
