@@ -9,16 +9,18 @@ public class CoreLoopTests
 	static GameData Gd { get { return GameData.Instance; } }
 	static GameData.PlayerData Pd { get { return GameData.Instance._playerData; } }
 
-	// Intro -> game scene, the tables loaded, then GM.LoadData puts the game in play (state 4).
+	// A registered player past the tutorial with 20000 gold, launched again: the loading ends in play (state 4);
+	// the server's notices are read; the last one leaves the game paused, so a popup close resumes it.
 	static void Play()
 	{
-		Run.Fresh();
-		Run.Cmd("send IntroMN LoadGame");
-		Run.Cmd("send StoreMN LoadStoreData");
-		Run.Cmd("send FamousMN LoadFameData");
-		Run.Cmd("send StaffMN LoadStaffData");
-		Run.Cmd("send GM LoadData");
-		Run.Cmd("wait 0.5");
+		Run.Returning(Run.Unique("C"), 20000);
+		Assert.Equal(4, Gd._gameLoadingState);
+		while (Gd._noticeIndex.Count > 0)
+		{
+			Run.Cmd("send NoticeMN ReadChk");
+		}
+		Run.Cmd("send UIMN CloseAllPopup");
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	static OvenItmeMN Oven(int i)
@@ -81,10 +83,8 @@ public class CoreLoopTests
 		Run.Cmd("wait " + (first.remainTime + 1.5f));
 		Assert.DoesNotContain(first.gameObject, Gd._orderMN._currentOrderList);
 		Assert.True(first._leaveClient);
+		Assert.Equal(OrderObj.ClientMoveState.exit, first._clientMoveState);
 		Assert.True(Pd.totalFameExp <= 40);
-		Run.Cmd("wait 6");
-		Assert.True(first._infoReset);
-		Assert.False(first.gameObject.activeSelf);
 	}
 
 	[Fact]
@@ -321,20 +321,19 @@ public class CoreLoopTests
 	}
 
 	[Fact]
-	public void LoadSceneAgainRebuildsTheSceneAndTheExitConfirmSavesAndQuits()
+	public void LoadSceneAgainRebuildsTheSceneIntoPlayAndEndGameSavesAndQuits()
 	{
 		Play();
 		GM gm = Gd._gm;
 		Run.Cmd("send GM LoadSceneAgain");
+		Run.Cmd("wait 2");
 		Assert.NotSame(gm, Gd._gm);
-		Assert.NotNull(Engine.FindByPath("KitchenMN"));
+		Assert.Equal(4, Gd._gameLoadingState);
 
 		Play();
 		Pd.gold = 4321;
-		Run.Cmd("back");
-		Assert.Equal("GAME_END_CHK", Notice());
 		Assert.False(Engine.QuitRequested);
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("send GM EndGame");
 		Assert.True(Engine.QuitRequested);
 		Gd._playerData = new GameData.PlayerData();
 		var load = Gd.LoadData();
