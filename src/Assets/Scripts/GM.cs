@@ -22,6 +22,47 @@ public class GM : MonoBehaviour
 		GameData.Instance._gm = this;
 	}
 
+	void Update()
+	{
+		WeekTimer();
+	}
+
+	// The week clock: play time fills TaxMN's week; at its end the ledger closes (bankrupt when gold ran out).
+	// The first tick in play takes the saved week, month and year.
+	void WeekTimer()
+	{
+		TaxMN tax = GameData.Instance._taxMN;
+		GameData.PlayerData pd = GameData.Instance._playerData;
+		if (GameData.Instance._gameLoadingState != 4 || GameData.Instance._isNowTutorial || tax._isBankruptcy)
+		{
+			return;
+		}
+		if (!_weekLoaded)
+		{
+			_weekLoaded = true;
+			tax._countWeek = pd.currentWeek;
+			tax.month = pd.currentMonth;
+			tax.year = pd.currentYear;
+			WeekLabel();
+		}
+		tax._currentSpendTime += Time.deltaTime;
+		tax._timerGaze.fillAmount = tax._currentSpendTime / tax._monthToMinute;
+		if (tax._currentSpendTime > tax._monthToMinute)
+		{
+			tax.NextTaxData();
+			WeekLabel();
+		}
+	}
+
+	bool _weekLoaded;
+
+	void WeekLabel()
+	{
+		TaxMN tax = GameData.Instance._taxMN;
+		tax._currentMonth.text = (tax.month + 1).ToString();
+		tax._currentWeek.text = (tax._countWeek + 1).ToString();
+	}
+
 	// Adds gold (negative spends; gold may go below zero, bankruptcy follows) and refreshes the gold label.
 	public void GoldGet(long value, bool effect = false)
 	{

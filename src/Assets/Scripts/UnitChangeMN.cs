@@ -8,8 +8,9 @@ public class UnitChangeMN : MonoBehaviour
 		GameData.Instance._unitChangeMN = this;
 	}
 
+	// With thousands separators, as the other gold labels are written ({0:n0}).
 	public string ChangeUnit(long value)
 	{
-		return value.ToString();
+		return string.Format("{0:n0}", value);
 	}
 }
