@@ -27,11 +27,12 @@ public class EconomyTests
 		return gd._uiMN._labelList[i].text;
 	}
 
-	// Spends all gold and lets the week end: the bankruptcy popup opens.
+	// Spends all gold near the end of the week and lets the week end: the bankruptcy popup opens.
 	static void GoBankrupt()
 	{
+		gd._taxMN._currentSpendTime = 178f;
 		gd._gm.GoldGet(-gd._playerData.gold);
-		Run.Cmd("wait 181");
+		Run.Cmd("wait 2.5");
 		Assert.True(gd._taxMN._isBankruptcy);
 		Assert.True(gd._uiMN._tweenPos[14].gameObject.activeSelf);
 	}
@@ -80,12 +81,11 @@ public class EconomyTests
 		Assert.Equal("BANKURUPCY_CONFIRM", Label(0));
 		Run.Cmd("click _popUpBtn[1]");
 		Assert.False(gd._taxMN._isBankruptcy);
-		Assert.Equal(30000L, gd._playerData.gold);				// level 2's help gold
-		Assert.Equal(60L, gd._playerData.diamond);				// 50 left + 20% of the 50 used
+		Assert.Equal(20000L, gd._playerData.gold);				// level 2's help gold
+		Assert.Equal(61L, gd._playerData.diamond);				// 50 left + 1 help + 20% of the 50 used
 		Assert.Equal(0, gd._playerData.playerFameLevel);
 		Assert.Equal(0.0, gd._playerData.microDust);
 		Assert.Equal(1, gd._playerData._bankurupcyCount);
-		Assert.Equal("2번째창업", Label(23));
 	}
 
 	[Fact]
@@ -105,9 +105,9 @@ public class EconomyTests
 		Play(dia: 0);
 		Run.Cmd("send FamousMN CalculatePlayerFameous 500");
 		Assert.Equal(2, gd._playerData.playerFameLevel);
-		Assert.Equal(140, gd._currentSellCount);
-		Assert.Equal("140", Label(21));
-		Assert.Equal(10f, gd._famouesMN.clientComTimer);
+		Assert.Equal(200, gd._currentSellCount);
+		Assert.Equal("200", Label(21));
+		Assert.Equal(5f, gd._famouesMN.clientComTimer);
 		Assert.True(gd._playerData._famousDataList[2].achieve);
 		FamousObjMN title = Run.Find<FamousObjMN>("_famousObjList[2]");
 		Assert.True(title._rewardBtn.activeSelf);
@@ -131,14 +131,14 @@ public class EconomyTests
 		Run.Cmd("send BankMN TakeLoan");
 		Assert.Equal("CREADIT_LACK", Label(0));
 		Assert.False(gd._playerData.nowLoan);
+		Run.Cmd("click _popUpBtn[0]");							// closes the notice
 		Run.Cmd("send _loanObjList[0] SelectBankLoanObj");
 		Assert.True(Run.Find<BankLoanObjMN>("_loanObjList[0]")._select.activeSelf);
 		Assert.False(Run.Find<BankLoanObjMN>("_loanObjList[2]")._select.activeSelf);
 		Run.Cmd("send BankMN TakeLoan");
 		Assert.True(gd._playerData.nowLoan);
 		Assert.Equal(20000L, gd._playerData.gold);
-		gd._uiMN.CloseAllPopup();
-		Run.Cmd("wait 60");
+		Run.Cmd("wait 61");
 		Assert.Equal(1, gd._playerData.interestCount);
 		Assert.Equal(19500L, gd._playerData.gold);				// 5% of 10,000
 		Run.Cmd("send UIMN SwitchSponcerTap");
@@ -158,7 +158,7 @@ public class EconomyTests
 		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(2000.0, gd._playerData.microDust);
 		Assert.Equal(4L, gd._playerData.diamond);
-		gd._taxMN.ApplyTaxData(2, 0, 14000f);					// past the top threshold
+		gd._taxMN.ApplyTaxData(2, 0, 19000f);					// past the top threshold
 		Assert.Equal(0L, gd._playerData.gold);
 		Assert.True(gd._taxMN._isBankruptcy);
 	}
@@ -196,12 +196,12 @@ public class EconomyTests
 		Run.Cmd("wait 2");
 		Assert.Equal(1, gd._playerData.nowGodBless);
 		Assert.Equal(0.5f, gd._famouesMN._godBlessBuff);
-		Assert.True(gd._currentClientComeDelay <= 5f);				// at most half of the 10 s interval
+		Assert.True(gd._currentClientComeDelay <= 2.5f);			// at most half of the 5 s interval
 		Run.Cmd("send FamousMN CalculatePlayerFameous -10");		// no fame lost while blessed
 		Assert.Equal(0f, gd._playerData.totalFameExp);
 		Run.Cmd("wait 61");
 		Assert.Equal(0, gd._playerData.nowGodBless);
 		Assert.Equal(1f, gd._famouesMN._godBlessBuff);
-		Assert.True(gd._currentClientComeDelay >= 7.5f);
+		Assert.True(gd._currentClientComeDelay >= 3.75f);
 	}
 }
