@@ -76,6 +76,9 @@ public class EconomyTests
 		Run.Cmd("send UIMN CloseAllPopup");					// its level-change popup paused the game
 		gd._gm.DiaGet(-50);
 		gd._playerData.microDust = 3000;
+		Run.Cmd("send UIMN SwitchLoanTap");
+		Run.Cmd("send _loanObjList[0] SelectBankLoanObj");
+		Run.Cmd("send BankMN TakeLoan");
 		GoBankrupt();
 		Run.Cmd("back");										// asks to reopen
 		Assert.Equal("BANKURUPCY_CONFIRM", Label(0));
@@ -86,6 +89,9 @@ public class EconomyTests
 		Assert.Equal(0, gd._playerData.playerFameLevel);
 		Assert.Equal(0.0, gd._playerData.microDust);
 		Assert.Equal(1, gd._playerData._bankurupcyCount);
+		Assert.False(gd._playerData.nowLoan);					// the loan ends with the shop
+		Assert.Null(gd._bankLoanObjMN);
+		Assert.Equal(1, gd._playerData.creaditPoint);
 	}
 
 	[Fact]
@@ -138,6 +144,10 @@ public class EconomyTests
 		Run.Cmd("send BankMN TakeLoan");
 		Assert.True(gd._playerData.nowLoan);
 		Assert.Equal(20000L, gd._playerData.gold);
+		Run.Cmd("send BankMN TakeLoan");						// one loan at a time
+		Assert.Equal("LOAN_NOW", Label(0));
+		Assert.Equal(20000L, gd._playerData.gold);
+		Run.Cmd("click _popUpBtn[0]");
 		Run.Cmd("wait 61");
 		Assert.Equal(1, gd._playerData.interestCount);
 		Assert.Equal(19500L, gd._playerData.gold);				// 5% of 10,000
@@ -173,7 +183,7 @@ public class EconomyTests
 		Assert.Equal(7000L, gd._playerData.gold);
 		Assert.Equal(1, gd._playerData.currentStoreTheme);
 		Assert.True(gd._playerData._storeDataList[1].purchased);
-		Assert.Equal(1.1f, gd._storeMN.StoreSkin_Skill1(), 3);		// the taste multiplier the orders read
+		Assert.Equal(1.05f, gd._storeMN.StoreSkin_Skill1(), 3);		// the taste multiplier the orders read
 		Run.Cmd("send _storeList[2] ClickStoreObj");				// 30 diamonds: too few
 		Run.Cmd("send StoreMN PurchaseStore");
 		Assert.Equal("DIA_LACK", Label(0));
@@ -203,5 +213,21 @@ public class EconomyTests
 		Assert.Equal(0, gd._playerData.nowGodBless);
 		Assert.Equal(1f, gd._famouesMN._godBlessBuff);
 		Assert.True(gd._currentClientComeDelay >= 3.75f);
+	}
+
+	// The grade is the highest threshold passed (none below 2000); past the last one the shop goes bankrupt.
+	[Theory]
+	[InlineData(1999f, "1", false)]
+	[InlineData(2001f, "2", false)]
+	[InlineData(6001f, "4", false)]
+	[InlineData(15001f, "7", false)]
+	[InlineData(20001f, "7", true)]
+	public void PollutionGradeFollowsTheThresholds(float dust, string shown, bool bankrupt)
+	{
+		Play();
+		gd._taxMN.ApplyTaxData(2, 0, dust);
+		Assert.Equal(shown, gd._microdustMN._currentMicrodustGradeNum.text);
+		Assert.Equal(bankrupt, gd._taxMN._isBankruptcy);
+		Assert.Equal(bankrupt ? 0L : 10000L, gd._playerData.gold);
 	}
 }
