@@ -344,6 +344,28 @@ namespace Host
 			"GodBlessMN._godBlessTween *2",
 			"GodBlessMN._godBlessTime = 60",
 			"GodBlessMN._godBlessDelay = 120",
+			// loading, sign-up and the server jobs (issue 5)
+			"ServerMN._gameVersion_One = 1.0.45",
+			"ServerMN._gameVersion_And = 1.0.45",
+			"ServerMN._rewardCode = @_labelList[63]",
+			"ServerMN._updateTimerLimit = 60",
+			"ServerMN.rewardTimerLimit = 60",
+			"ServerMN._rankObj +RankObj prefab",
+			"ServerMN._rankObj_Other +RankObj prefab",
+			"ServerMN._rewardObj +RewardObj prefab",
+			"ServerMN._rewardObjGlobal +RewardObj prefab",
+			"RankObj._btnBg *4",
+			"RankObj._labelShadow *4",
+			"LoadingMN._loadingPanelTween *4",
+			"LoadingMN._loadingClient +LoadingClient prefab",
+			"LoadingMN._fallingFish +FallingFish +TweenPosition prefab",
+			"FallingFish._fishTexture *2",
+			"LoadingMN._clientCount = 3",
+			"LoadingMN._fishDelay = 1",
+			"LoadingMN._serverLoopTime = 30",
+			"LoadingMN._fallingFish.TweenPosition.duration = 4",
+			"UIMN._uiTweenAlpha *3 +UISprite",
+			"NoticeMN._noticeType *2",
 		};
 	}
 }
