@@ -1,4 +1,5 @@
 // Jobs of the economy: weekly ledger and bankruptcy, fame and titles, bank, pollution, store skins, god's blessing.
+using System;
 using UnityEngine;
 using Xunit;
 
@@ -6,20 +7,27 @@ public class EconomyTests
 {
 	static GameData gd { get { return GameData.Instance; } }
 
-	// The game scene with the fame and store tables loaded and the shop in play (what the loading screen does).
+	// A registered player past the tutorial, launched again: the loading screen loads the save and the tables, then play.
 	static void Play(long gold = 10000, long dia = 100)
 	{
+		Environment.SetEnvironmentVariable("GAME_DEVICE_ID", "eco-" + Guid.NewGuid().ToString("N"));
 		Run.Fresh(1);
-		Run.Cmd("send FamousMN LoadFameData");
-		Run.Cmd("send StoreMN LoadStoreData");
-		Run.Cmd("send FamousMN InitFamouse");
-		gd._playerData._reserachLevel.AddRange(new int[9]);
+		Run.Cmd("wait 1");
+		Run.Cmd("type _nameInput E" + Guid.NewGuid().ToString("N").Substring(0, 6));
+		Run.Cmd("send ServerMN SaveName");
+		Run.Cmd("wait 1");
 		gd._isNowTutorial = false;
-		gd._gameLoadingState = 4;
-		gd._playerData.gold = 0;
-		gd._gm.GoldGet(gold);
+		gd._playerData.gold = gold;
 		gd._playerData.diamond = dia;
-		Time.timeScale = 1;
+		gd.SaveData();
+		Run.Again(1);
+		Run.Cmd("wait 1");
+		for (int i = 0; i < 5 && gd._noticeIndex.Count > 0; i++)
+		{
+			Run.Cmd("send NoticeMN ReadChk");		// the server's notices, read
+		}
+		Assert.Equal(4, gd._gameLoadingState);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	static string Label(int i)

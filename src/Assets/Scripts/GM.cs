@@ -283,6 +283,7 @@ public class GM : MonoBehaviour
 			gd._tutorialDia = 0;
 		}
 		gd._famouesMN.CalculatePlayerFameous(0);
+		gd._famouesMN.InitFamouse();
 		GoldGet(0);
 		DiaGet(0);
 		gd._uiMN.UIApply();
