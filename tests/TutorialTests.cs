@@ -1,43 +1,113 @@
-// Jobs: the tutorial (TutorialMN): explanation pages, the step list, a guided step and its reward, skip, the end and hand-over, the back key.
+// Jobs: the tutorial (TutorialMN) of a new player, entered through the loading as the game enters it: the explanation pages,
+// the list and the guided steps, their rewards, skip, the end and the hand-over to the real game, the back key.
 using UnityEngine;
 using Xunit;
 
 public class TutorialTests
 {
 	static TutorialMN tm;
+	static GameData.PlayerData pd;
 
-	// The game scene with the tutorial started as the loading code starts it for a new player.
+	// A new device: the loading asks a nickname; registering it starts play and the tutorial's explanation pages.
 	static void Start()
 	{
-		Run.Fresh(1);
-		Run.Cmd("wait 0.5");
-		GameData.Instance._isNowTutorial = true;
-		Run.Cmd("send TutorialMN InitTutorial");
+		Run.Launch();
+		Run.Register(Run.Unique("T"));
 		tm = Run.Find<TutorialMN>("TutorialMN");
+		pd = GameData.Instance._playerData;
+	}
+
+	// Runs a step's commands; "next N" taps the tutorial's Next N times.
+	static void Play(string[] cmds)
+	{
+		foreach (string c in cmds)
+		{
+			if (c.StartsWith("next "))
+			{
+				Next(int.Parse(c.Substring(5)));
+			}
+			else
+			{
+				Run.Cmd(c);
+			}
+		}
 	}
 
 	static void Next(int times)
 	{
-		for (int i = 0; i < times; i++) Run.Cmd("click _nextBtn");
+		for (int i = 0; i < times; i++) Run.Cmd("click TutorialMN/_nextBtn");
 	}
 
-	// The microdust step (2): three ments, open the dust popup, seven ments, close it (its close button plays the popup's
-	// tween back), the reward page.
-	static void PlayStep2()
+	// From the list: choose step n and follow its pages.
+	static void Step(int n, string[] cmds)
 	{
-		Run.Cmd("send TutorialMN TutorialStep_2");
-		Next(3);
-		Run.Cmd("send UIMN OpenMicrodustInfoPopup");
-		Run.Cmd("wait 1");
-		Next(7);
-		Run.Cmd("send _tweenPos[12] Play false");
+		Run.Cmd("send TutorialMN TutorialStep_" + n);
+		Play(cmds);
+	}
+
+	// The tutorial's exit (button or back key) and its confirm's yes.
+	static void End()
+	{
+		Run.Cmd("send TutorialMN EndTutorial");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
 		Run.Cmd("wait 1");
 	}
+
+	static void AssertInTheRealGame()
+	{
+		Assert.False(GameData.Instance._isNowTutorial);
+		Assert.False(tm._tutorialState);
+		Assert.False(tm._tutorialPopup.activeSelf);
+		Assert.Equal(4, GameData.Instance._gameLoadingState);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
+	// Step 0, the first sale: a customer comes; the oven (recipes), the red-bean fish, wait, flip, wait, serve; the fame popup opens and closes.
+	static readonly string[] Step0 =
+	{
+		"next 3", "wait 10", "next 4", "click TutorialMN/_tutorialBtn[2]", "wait 1", "next 2", "click TutorialMN/_tutorialBtn[3]",
+		"wait 0.5", "next 2", "wait 4", "click TutorialMN/_tutorialBtn[2]", "wait 0.5", "next 2", "wait 4", "next 1", "click TutorialMN/_tutorialBtn[2]",
+		"wait 14", "next 2", "send UIMN OpenFamousLevelTitlePopup", "wait 1", "next 4", "send UIMN/_tweenPos[9] Play false",
+		"wait 1", "next 1", "wait 0.5"
+	};
+
+	// Step 1, staff and manager: the staff popup, an interview (draw, hire), the position popup, a sale, a second hire, the manager.
+	static readonly string[] Step1 =
+	{
+		"next 4", "send UIMN OpenStaffInfoPopup", "wait 1", "next 3", "send GotChaMN GotChaGold", "wait 3", "next 14", "click StaffMN/_staffGotchaParent/_staffGotchaObj(Clone)",
+		"send StaffMN HireStaffBtn", "send UIMN CloseInterViewPopup", "wait 1", "next 5", "send UIMN ShowSelectStaffPos",
+		"wait 1", "send UIMN/_tweenPos[19] Play false", "wait 1", "next 1", "wait 10", "click TutorialMN/_tutorialBtn[2]",
+		"wait 1", "click TutorialMN/_tutorialBtn[3]", "wait 1", "next 3", "wait 30", "next 2", "send UIMN OpenStaffInfoPopup",
+		"wait 1", "send GotChaMN GotChaGold", "wait 3", "click StaffMN/_staffGotchaParent/_staffGotchaObj(Clone)", "send StaffMN HireStaffBtn",
+		"send UIMN CloseInterViewPopup", "wait 1", "next 1", "send StaffMN Manager_Hire", "wait 1", "next 8", "send UIMN/_tweenPos[3] Play false",
+		"wait 1", "next 1", "wait 0.5", "next 1"
+	};
+
+	// Step 2, microdust: its popup opens and closes.
+	static readonly string[] Step2 =
+	{
+		"next 3", "send UIMN OpenMicrodustInfoPopup", "wait 1", "next 7", "send UIMN/_tweenPos[12] Play false", "wait 1",
+		"next 1"
+	};
+
+	// Step 4, the bank: its popup opens.
+	static readonly string[] Step4 =
+	{
+		"next 2", "send UIMN OpenBankPopup", "wait 1", "next 3", "wait 0.5", "next 1"
+	};
+
+	// Step 5, bankruptcy: gold runs out (GM opens the choice), the bankruptcy popup opens and closes.
+	static readonly string[] Step5 =
+	{
+		"next 8", "wait 10", "send UIMN OpenBankurupcyPopup", "wait 1", "next 3", "send UIMN/_tweenPos[14] Play false", "wait 1",
+		"next 4", "wait 0.5", "next 2"
+	};
 
 	[Fact]
-	public void ExplanationPagesLeadToTheListAndAStepRewardsOnce()
+	public void NewPlayerGoesThroughThePagesAndTheStepsAndLandsInTheRealGame()
 	{
 		Start();
+		Assert.True(tm._tutorialState && tm.tutorialExplainInit);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Equal("STOTU_1", tm._mentLabel_Simple.text);
 		Next(20);
@@ -47,39 +117,56 @@ public class TutorialTests
 		Run.Cmd("send TutorialMN StartDeepTutorial");
 		Assert.True(tm._tutorialGroup[1].activeSelf);
 
-		GameData.PlayerData pd = GameData.Instance._playerData;
-		PlayStep2();
-		Assert.Equal(12, tm._currentTutorialProgress);
-		Assert.Equal(1, pd._tutorialChk[2]);
-		Assert.Equal(3, pd.tutorialStep);
-		Assert.Equal("TUTO_REWARD_MENT", tm._mentLabel.text);
-		long dia = pd.diamond;
-		Next(1);
+		Step(0, Step0);
+		Assert.Equal(1, pd._tutorialChk[0]);
 		Assert.True(tm._tutorialGroup[1].activeSelf);
-		Assert.True(tm._listClearTutorial[2].activeSelf);
-		Assert.False(tm._listTodoTutorial[2].activeSelf);
+		Step(1, Step1);
+		Assert.Equal(1, pd._tutorialChk[1]);
+		Assert.True(GameData.Instance._managerMN.isManagerHire);
+		Step(2, Step2);
+		Step(4, Step4);
+		Step(5, Step5);
+		Assert.Equal(new[] { 1, 1, 1, 0, 1, 1 }, pd._tutorialChk.ToArray());
+		Assert.True(tm._tutorialGroup[1].activeSelf);
+		Assert.True(tm._listClearTutorial[5].activeSelf);
+		// each step's start (a bankruptcy's reopening help) and its reward gave a diamond: 10, carried over as 6
+		Assert.Equal(10, pd.diamond);
 
-		PlayStep2();
-		Assert.Equal("UI_TITLE_327", tm._mentLabel.text);
-		Assert.Equal(1, pd._tutorialChk[2]);
-		Assert.Equal(dia, pd.diamond);
+		End();
+		AssertInTheRealGame();
+		Assert.Equal(6, GameData.Instance._playerData.diamond);
 	}
 
-	[Fact(Skip = "blocked: TaxMN.RestoreScene needs the store table that loading (issue 5) loads")]
-	public void SkipThenEndLandsInTheRealGame()
+	[Fact]
+	public void SkipDuringThePagesThenEndLandsInTheRealGameAtOnce()
 	{
 		Start();
 		Next(1);
 		Run.Cmd("send TutorialMN SkipTutorial");
 		Assert.True(tm._tutorialGroup[3].activeSelf);
 		Assert.False(tm.tutorialExplainInit);
-		Run.Cmd("send TutorialMN EndTutorial");
-		Assert.True(GameData.Instance._uiMN._noticePopupState);
-		Run.Cmd("click _popUpBtn[1]");
-		Run.Cmd("wait 1");
-		Assert.False(GameData.Instance._isNowTutorial);
-		Assert.False(tm._tutorialState);
-		Assert.Equal(4, GameData.Instance._gameLoadingState);
+		End();
+		AssertInTheRealGame();
+	}
+
+	[Fact]
+	public void ReenteringAStepFromTheListRewardsItOnce()
+	{
+		Start();
+		Run.Cmd("send TutorialMN SkipTutorial");
+		Run.Cmd("send TutorialMN StartDeepTutorial");
+		Step(2, Step2);
+		Assert.Equal(1, pd._tutorialChk[2]);
+		Assert.Equal(3, pd.tutorialStep);
+		Assert.True(tm._listClearTutorial[2].activeSelf);
+		Assert.False(tm._listTodoTutorial[2].activeSelf);
+		long dia = pd.diamond;
+
+		Run.Cmd("send TutorialMN TutorialStep_2");
+		Play(Step2[..^1]);
+		Assert.Equal("UI_TITLE_327", tm._mentLabel.text);
+		Assert.Equal(1, pd._tutorialChk[2]);
+		Assert.Equal(dia + 1, pd.diamond);	// the step's start only (reopening help)
 	}
 
 	[Fact]
@@ -131,13 +218,13 @@ public class TutorialTests
 	}
 
 	// The tutorial's diamonds are carried over capped: more than 7 becomes 6.
-	[Theory(Skip = "blocked: TaxMN.RestoreScene needs the store table that loading (issue 5) loads")]
+	[Theory]
 	[InlineData(7, 7)]
 	[InlineData(8, 6)]
 	public void EndCarriesTheDiamondsOverCapped(long had, long carried)
 	{
 		Start();
-		GameData.Instance._playerData.diamond = had;
+		pd.diamond = had;
 		Run.Cmd("send TutorialMN EndTutorialDone");
 		Assert.Equal(carried, GameData.Instance._tutorialDia);
 		Run.Cmd("wait 1");

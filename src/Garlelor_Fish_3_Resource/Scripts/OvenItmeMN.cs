@@ -71,7 +71,14 @@ public class OvenItmeMN : MonoBehaviour
 	// The tap: flip the fish, or take it to the grilled stack and the selected customer.
 	public void OvenClick()
 	{
-		if (_ovenState == OvenState.fishRotate)
+		// An empty oven (the tutorial's tap, TutorialMN.ModakFirstSelect): select it and choose a recipe.
+		if (_ovenState == OvenState.empty)
+		{
+			GameData.Instance._emptyOvenMN = _mptyOvenMN;
+			GameData.Instance._currentSelectOven = _mptyOvenMN._btnOrder;
+			GameData.Instance._uiMN.OpenRecipePopup();
+		}
+		else if (_ovenState == OvenState.fishRotate)
 		{
 			_frontState = SideState(_timer);
 			_timer = 0f;
