@@ -1,5 +1,4 @@
 // Jobs of the economy: weekly ledger and bankruptcy, fame and titles, bank, pollution, store skins, god's blessing.
-using System;
 using UnityEngine;
 using Xunit;
 
@@ -10,22 +9,13 @@ public class EconomyTests
 	// A registered player past the tutorial, launched again: the loading screen loads the save and the tables, then play.
 	static void Play(long gold = 10000, long dia = 100)
 	{
-		Environment.SetEnvironmentVariable("GAME_DEVICE_ID", "eco-" + Guid.NewGuid().ToString("N"));
-		Run.Fresh(1);
-		Run.Cmd("wait 1");
-		Run.Cmd("type _nameInput E" + Guid.NewGuid().ToString("N").Substring(0, 6));
-		Run.Cmd("send ServerMN SaveName");
-		Run.Cmd("wait 1");
-		gd._isNowTutorial = false;
-		gd._playerData.gold = gold;
+		Run.Returning(Run.Unique("E"), gold);
 		gd._playerData.diamond = dia;
-		gd.SaveData();
-		Run.Again(1);
-		Run.Cmd("wait 1");
 		for (int i = 0; i < 5 && gd._noticeIndex.Count > 0; i++)
 		{
 			Run.Cmd("send NoticeMN ReadChk");		// the server's notices, read
 		}
+		Run.Cmd("send UIMN CloseAllPopup");
 		Assert.Equal(4, gd._gameLoadingState);
 		Assert.Equal(1f, Time.timeScale);
 	}
