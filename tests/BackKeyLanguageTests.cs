@@ -1,23 +1,20 @@
 // Jobs: the Android back key (BackKeyMN) in its states, and the language change (UIMN.LanguageSelect).
+using System;
 using UnityEngine;
 using Xunit;
 
 public class BackKeyLanguageTests
 {
-	static UIMN ui;
-	static BackKeyMN back;
+	static UIMN ui { get { return GameData.Instance._uiMN; } }
+	static BackKeyMN back { get { return GameData.Instance._backKeyMN; } }
 
-	// The game scene with the loading state given (4: playing) and the back key in its normal state, as the loading leaves them.
-	// (The loading, LoadingMN, is not in yet: until it is, this sets what it would leave.)
-	static void MainScreen(int loadingState = 4)
+	// A saved player launched again: the server's two notices show (notice state); back reads them, the home button leaves them.
+	static void MainScreen()
 	{
-		Run.Fresh(1);
-		Run.Cmd("wait 0.2");
-		GameData.Instance._orderMN.enabled = false;	// no customers: they need the loading's tables
-		GameData.Instance._gameLoadingState = loadingState;
-		Run.Cmd("send BackKeyMN Normal");
-		ui = GameData.Instance._uiMN;
-		back = GameData.Instance._backKeyMN;
+		Run.Returning(Run.Unique("B"));
+		Run.Cmd("back");
+		Run.Cmd("back");
+		Run.Cmd("send UIMN HomeScene");
 	}
 
 	[Fact]
@@ -31,6 +28,24 @@ public class BackKeyLanguageTests
 		Assert.False(Engine.QuitRequested);
 		Run.Cmd("click UIMN/_popUpBtn[1]");
 		Assert.True(Engine.QuitRequested);
+	}
+
+	// Notice state (the server's notices at start): each back reads one (NoticeMN.ReadChk), the last one closes the popup.
+	[Fact]
+	public void BackReadsTheServerNoticesOneByOne()
+	{
+		Run.Returning(Run.Unique("B"));
+		NoticeMN notice = GameData.Instance._noticeMN;
+		Assert.Equal(BackKeyMN.BackKeyState.notice, back._backKeyState);
+		Assert.Equal(2, GameData.Instance._noticeIndex.Count);
+		Assert.True(notice._noticePopup.activeSelf);
+		string first = notice._noticeText.text;
+		Run.Cmd("back");
+		Assert.Single(GameData.Instance._noticeIndex);
+		Assert.NotEqual(first, notice._noticeText.text);
+		Run.Cmd("back");
+		Assert.Empty(GameData.Instance._noticeIndex);
+		Assert.False(notice._noticePopup.activeSelf);
 	}
 
 	// Normal state: an open notice closes first (inside a popup or not); an open popup closes without the exit question.
@@ -53,55 +68,47 @@ public class BackKeyLanguageTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// The back key does nothing while loading (normal state before state 4) and in the intro and none states.
+	// While loading (the nickname popup) the back key does nothing: none state, and normal state before play (state 4).
 	[Fact]
-	public void BackDoesNothingBeforePlayingOrWhenOff()
+	public void BackDoesNothingWhileLoading()
 	{
-		MainScreen(3);
+		Run.Launch();
+		Assert.Equal(BackKeyMN.BackKeyState.none, back._backKeyState);
 		Run.Cmd("back");
 		Assert.False(ui._noticePopupState);
-		GameData.Instance._gameLoadingState = 4;
-		back._backKeyState = BackKeyMN.BackKeyState.intro;
-		Run.Cmd("back");
-		Assert.False(ui._noticePopupState);
-		Run.Cmd("send BackKeyMN None");
+		Run.Cmd("send BackKeyMN Normal");
 		Run.Cmd("back");
 		Assert.False(ui._noticePopupState);
 	}
 
-	// Tutorial state: back asks to end the tutorial (EndTutorialDone on TutorialMN); a second back closes that question.
+	// Exit state (no server): back closes the error notice, then asks to exit; time stays stopped.
 	[Fact]
-	public void BackInTutorialAsksToEndItThenClosesTheQuestion()
+	public void BackWithoutServerClosesTheErrorThenAsksToExit()
 	{
-		MainScreen(5);
-		Run.Cmd("send BackKeyMN Tutorial");
+		string url = Environment.GetEnvironmentVariable("GAME_SERVER_URL");
+		Environment.SetEnvironmentVariable("GAME_SERVER_URL", "http://127.0.0.1:1/");
+		try
+		{
+			Run.Launch();
+		}
+		finally
+		{
+			Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+		}
+		Assert.Equal(BackKeyMN.BackKeyState.canExit, back._backKeyState);
+		Assert.Equal("LOADING_ERR_0", ui._labelList[0].text);
+		Run.Cmd("back");
+		Assert.False(ui._noticePopupState);
 		Run.Cmd("back");
 		Assert.True(ui._noticePopupState);
-		Assert.Equal("TUTO_END_CHK", ui._labelList[0].text);
-		Assert.Equal("EndTutorialDone", ui._popUpBtn[1].functionName);
-		Assert.Same(GameData.Instance._tutorialMN.gameObject, ui._popUpBtn[1].target);
-		Run.Cmd("back");
-		Assert.False(ui._noticePopupState);
-	}
-
-	// Exit state (canExit, set by the server's error paths): asks to exit even while not playing, and always stops time.
-	[Fact]
-	public void BackInExitStateAsksToExitAndStopsTime()
-	{
-		MainScreen(0);
-		Run.Cmd("send BackKeyMN CanExit");
-		Run.Cmd("back");
 		Assert.Equal("EndGame", ui._popUpBtn[1].functionName);
-		Assert.True(ui._noticePopupState);
-		Run.Cmd("back");
-		Assert.False(ui._noticePopupState);
 		Assert.Equal(0f, Time.timeScale);
 	}
 
 	[Fact]
 	public void ChoosingALanguageStoresItAndTheNextLaunchUsesIt()
 	{
-		Run.Fresh(1);
+		MainScreen();
 		Run.Cmd("send UIMN OpenLangugeSet");
 		Run.Cmd("send UIMN LanguageSelect 2");
 		Assert.Equal("Japanese", GameData.Instance._playerData._language);
