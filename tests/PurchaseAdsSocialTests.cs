@@ -6,11 +6,10 @@ public class PurchaseAdsSocialTests
 {
 	static GameData.PlayerData Pd { get { return GameData.Instance._playerData; } }
 
-	static void Game()
+	// A saved player relaunched into play, through the real loading.
+	static void Game(long gold = 30000)
 	{
-		Run.Fresh(1);
-		Run.Cmd("wait 1");
-		GameData.Instance._isNowTutorial = false;
+		Run.Returning(Run.Unique("p"), gold);
 	}
 
 	[Fact]
@@ -71,11 +70,26 @@ public class PurchaseAdsSocialTests
 	}
 
 	[Fact]
+	public void MarketFishIsBoughtForGoldAndTooLittleGoldIsRefused()
+	{
+		Game(20000);
+		Run.Cmd("send UIMN OpenPuhcasePopup");
+		Run.Cmd("send PurchaseMN PurchaseSelectFish");
+		Assert.Equal(19000, Pd.gold);
+		Assert.Equal(10, Pd._collectionDataList[0].count);
+		Assert.Equal(1000, GameData.Instance._taxMN._purchaseFishCount);
+		Run.Cmd("send PurchaseMN/_currentPurchaseObjList[1] SelectPurchaseItem");
+		Assert.True(GameData.Instance._purchaseMN._buyBtn[1].activeSelf);
+		Run.Cmd("send PurchaseMN PurchaseSelectFish");
+		Assert.Equal(19000, Pd.gold);
+		Assert.False(Pd._collectionDataList.ContainsKey(1));
+	}
+
+	[Fact]
 	public void RewardedAdCutsMicrodustOnce()
 	{
 		Game();
 		Pd.microDust = 1000;
-		Pd._reserachLevel.AddRange(new[] { 0, 0, 0, 0, 0, 0 });	// research levels the loading (another issue) sets
 		Run.Cmd("send AdsManager PopupDecreaseMicrodust");
 		Run.Cmd("send TNKMN EndAdsShow False");
 		double after = Pd.microDust;

@@ -70,7 +70,7 @@ public class PurchaseObj : MonoBehaviour
     {
         if( GameData.Instance._playerData.gold >= _cost)
         {
-            GameData.Instance._collectionData = GameData.Instance._playerData._collectionDataList[_type];
+            GameData.Instance._collectionData = GameData.Instance._playerData._collectionDataList.GetValueOrDefault(_type);
             GameData.Instance._collectionData.type = _type;
             GameData.Instance._collectionData.count += _addCount;
             GameData.Instance._playerData._collectionDataList[_type] = GameData.Instance._collectionData;
