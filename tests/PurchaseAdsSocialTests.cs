@@ -108,18 +108,44 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(1000, Pd.microDust);
 	}
 
+	// No caller in the code: the game's own (missing) caller would make these static calls.
 	[Fact]
 	public void HouseAdsWithNoAdListedLetTheGameGoOn()
 	{
 		Game();
+		BC21ADLib ads = Run.Find<BC21ADLib>("BC21ADLib");
+		BC21ADLib.Init(BC21ADLib.Orientation.portrait, new Vector2(720, 1280));
 		BC21ADLib.ReqADFront();
 		Run.Cmd("wait 3");
 		Assert.True(BC21ADLib.IsClosedADFront);
+		Run.Cmd("send FamousMN/_adsDaySeven Mid");
+		Assert.False(ads.mid.activeSelf);
+		BC21ADLib.ReqADIcon();
+		BC21ADLib.ReqADIngameIcon(new Vector2(0, 0));
+		Run.Cmd("wait 1");
+		Assert.True(ads.icon[0].activeSelf);
+		Assert.False(ads.icon[1].activeSelf);
 		BC21ADLib.ReqADEnd();
 		Run.Cmd("wait 1");
+		Assert.True(ads.end[0].activeSelf);
+		BC21ADLib.ReqADEnd();
+		Assert.False(ads.end[0].activeSelf);
 		Run.Cmd("gui getCPMData");
 		Run.Cmd("gui hideBanner");
 		Assert.False(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void AdFreeStopsTheAdsAndTheBackKeyAdQuits()
+	{
+		Game();
+		BC21ADLib ads = Run.Find<BC21ADLib>("BC21ADLib");
+		Singleton<PelraRaPlugin>.Instance.setAdFree();
+		BC21ADLib.ReqADIcon();
+		Run.Cmd("wait 1");
+		Assert.False(ads.icon[0].activeSelf);
+		BC21ADLib.ReqADEnd();
+		Assert.True(Engine.QuitRequested);
 	}
 
 	[Fact]

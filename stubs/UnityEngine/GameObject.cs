@@ -50,6 +50,16 @@ namespace UnityEngine
 		// Awake/OnEnable at once on an active object, or at the end of the load batch
 		public Component AddComponent(Type type)
 		{
+			// A RectTransform replaces the Transform, like Unity
+			if (type == typeof(RectTransform) && !(trans is RectTransform))
+			{
+				Transform old = trans;
+				trans = new RectTransform();
+				trans.gameObject = this;
+				components[components.IndexOf(old)] = trans;
+				trans.TakePlace(old);
+				return trans;
+			}
 			Component c = (Component)Activator.CreateInstance(type);
 			c.gameObject = this;
 			components.Add(c);
@@ -184,6 +194,18 @@ namespace UnityEngine
 				localScale = par == null ? scale : Unscale(scale, par.lossyScale);
 			}
 			Engine.ActiveChanged(gameObject, before);
+		}
+
+		// Takes the old transform's place in the hierarchy, with its values
+		internal void TakePlace(Transform old)
+		{
+			localPosition = old.localPosition;
+			localRotation = old.localRotation;
+			localScale = old.localScale;
+			par = old.par;
+			if (par != null) par.children[par.children.IndexOf(old)] = this;
+			children = old.children;
+			foreach (Transform c in children) c.par = this;
 		}
 
 		internal void Attach(Transform newParent)
