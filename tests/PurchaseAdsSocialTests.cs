@@ -190,12 +190,33 @@ public class PurchaseAdsSocialTests
 		Pd._totalPlayTime = 5000;
 		Pd.gold = 777;
 		Run.Cmd("send SocialMN GoogleCloudSave");
-		Run.Fresh(1);
-		Run.Cmd("wait 1");
+		Assert.True(Pd._cloudSaveUse);
+		Assert.Equal(Pd._cloudSaveMsg, GameData.Instance._socialMN._cloudSaveInfoLabel.text);
+
+		Game(1234);	// another device, less played
 		Run.Cmd("send SocialMN CloudLoad");
-		Assert.Equal(777, GameData.Instance._tmpCloudData.gold);
-		Run.Cmd("send GM LoadCloudSave");
-		Run.Cmd("wait 2");
+		UIMN ui = GameData.Instance._uiMN;
+		Assert.Contains("777", ui._labelList[0].text);
+		Assert.Equal("LoadCloudSave", ui._popUpBtn[1].functionName);
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("wait 1.5");
 		Assert.True(GameData.Instance._loadSuccess);
+		Assert.Equal("LoadSceneAgain", ui._popUpBtn[0].functionName);
+		Run.Cmd("click UIMN/_popUpBtn[0]");
+		Run.Cmd("wait 2");
+		Assert.Equal(777, Pd.gold);
+	}
+
+	[Fact]
+	public void OlderCloudSaveIsRefused()
+	{
+		Game();
+		Run.Cmd("send SocialMN GoogleCloudSave");
+		Pd._totalPlayTime += 100;
+		Run.Cmd("send SocialMN CloudLoad");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("wait 1.5");
+		Assert.False(GameData.Instance._loadSuccess);
+		Assert.Equal("CloseAllNoticePopup", GameData.Instance._uiMN._popUpBtn[0].functionName);
 	}
 }
