@@ -6,10 +6,15 @@ public class PurchaseAdsSocialTests
 {
 	static GameData.PlayerData Pd { get { return GameData.Instance._playerData; } }
 
-	// A saved player relaunched into play, through the real loading.
+	// A saved player relaunched into play, through the real loading; the server's notices read and closed.
 	static void Game(long gold = 30000)
 	{
 		Run.Returning(Run.Unique("p"), gold);
+		while (GameData.Instance._noticeIndex.Count > 0)
+		{
+			Run.Cmd("send NoticeMN ReadChk");
+		}
+		Run.Cmd("send UIMN CloseAllPopup");
 	}
 
 	[Fact]
@@ -179,16 +184,15 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(2, Pd._faceBookFriendList.Count);
 		long dia = Pd.diamond;
 		Run.Cmd("send FaceBookMN LikeSend");
-		Run.Cmd("send FaceBookMN LikeResult");
+		Run.Cmd("click UIMN/_popUpBtn[0]");
 		Assert.Equal(dia + 10, Pd.diamond);
 	}
 
 	[Fact]
 	public void NewerCloudSaveIsWrittenAndAsksToRestart()
 	{
-		Game();
-		Pd._totalPlayTime = 5000;
-		Pd.gold = 777;
+		Game(777);
+		Run.Cmd("wait 10");	// played longer than the next device
 		Run.Cmd("send SocialMN GoogleCloudSave");
 		Assert.True(Pd._cloudSaveUse);
 		Assert.Equal(Pd._cloudSaveMsg, GameData.Instance._socialMN._cloudSaveInfoLabel.text);
@@ -212,7 +216,7 @@ public class PurchaseAdsSocialTests
 	{
 		Game();
 		Run.Cmd("send SocialMN GoogleCloudSave");
-		Pd._totalPlayTime += 100;
+		Run.Cmd("wait 1");
 		Run.Cmd("send SocialMN CloudLoad");
 		Run.Cmd("click UIMN/_popUpBtn[1]");
 		Run.Cmd("wait 1.5");

@@ -38,6 +38,7 @@ public class GM : MonoBehaviour
 	void Update()
 	{
 		GameData gd = GameData.Instance;
+		gd._playerData._totalPlayTime += Time.deltaTime;	// play time: the newest save and cloud save have the most
 		if (_specialGuestPopupChk)
 		{
 			_specialGuestPopupTimer += Time.unscaledDeltaTime;
