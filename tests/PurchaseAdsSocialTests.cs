@@ -6,11 +6,15 @@ public class PurchaseAdsSocialTests
 {
 	static GameData.PlayerData Pd { get { return GameData.Instance._playerData; } }
 
-	static void Game()
+	// A saved player relaunched into play, through the real loading; the server's notices read and closed.
+	static void Game(long gold = 30000)
 	{
-		Run.Fresh(1);
-		Run.Cmd("wait 1");
-		GameData.Instance._isNowTutorial = false;
+		Run.Returning(Run.Unique("p"), gold);
+		while (GameData.Instance._noticeIndex.Count > 0)
+		{
+			Run.Cmd("send NoticeMN ReadChk");
+		}
+		Run.Cmd("send UIMN CloseAllPopup");
 	}
 
 	[Fact]
@@ -71,11 +75,26 @@ public class PurchaseAdsSocialTests
 	}
 
 	[Fact]
+	public void MarketFishIsBoughtForGoldAndTooLittleGoldIsRefused()
+	{
+		Game(20000);
+		Run.Cmd("send UIMN OpenPuhcasePopup");
+		Run.Cmd("send PurchaseMN PurchaseSelectFish");
+		Assert.Equal(19000, Pd.gold);
+		Assert.Equal(10, Pd._collectionDataList[0].count);
+		Assert.Equal(1000, GameData.Instance._taxMN._purchaseFishCount);
+		Run.Cmd("send PurchaseMN/_currentPurchaseObjList[1] SelectPurchaseItem");
+		Assert.True(GameData.Instance._purchaseMN._buyBtn[1].activeSelf);
+		Run.Cmd("send PurchaseMN PurchaseSelectFish");
+		Assert.Equal(19000, Pd.gold);
+		Assert.False(Pd._collectionDataList.ContainsKey(1));
+	}
+
+	[Fact]
 	public void RewardedAdCutsMicrodustOnce()
 	{
 		Game();
 		Pd.microDust = 1000;
-		Pd._reserachLevel.AddRange(new[] { 0, 0, 0, 0, 0, 0 });	// research levels the loading (another issue) sets
 		Run.Cmd("send AdsManager PopupDecreaseMicrodust");
 		Run.Cmd("send TNKMN EndAdsShow False");
 		double after = Pd.microDust;
@@ -94,18 +113,44 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(1000, Pd.microDust);
 	}
 
+	// No caller in the code: the game's own (missing) caller would make these static calls.
 	[Fact]
 	public void HouseAdsWithNoAdListedLetTheGameGoOn()
 	{
 		Game();
+		BC21ADLib ads = Run.Find<BC21ADLib>("BC21ADLib");
+		BC21ADLib.Init(BC21ADLib.Orientation.portrait, new Vector2(720, 1280));
 		BC21ADLib.ReqADFront();
 		Run.Cmd("wait 3");
 		Assert.True(BC21ADLib.IsClosedADFront);
+		Run.Cmd("send FamousMN/_adsDaySeven Mid");
+		Assert.False(ads.mid.activeSelf);
+		BC21ADLib.ReqADIcon();
+		BC21ADLib.ReqADIngameIcon(new Vector2(0, 0));
+		Run.Cmd("wait 1");
+		Assert.True(ads.icon[0].activeSelf);
+		Assert.False(ads.icon[1].activeSelf);
 		BC21ADLib.ReqADEnd();
 		Run.Cmd("wait 1");
+		Assert.True(ads.end[0].activeSelf);
+		BC21ADLib.ReqADEnd();
+		Assert.False(ads.end[0].activeSelf);
 		Run.Cmd("gui getCPMData");
 		Run.Cmd("gui hideBanner");
 		Assert.False(Engine.QuitRequested);
+	}
+
+	[Fact]
+	public void AdFreeStopsTheAdsAndTheBackKeyAdQuits()
+	{
+		Game();
+		BC21ADLib ads = Run.Find<BC21ADLib>("BC21ADLib");
+		Singleton<PelraRaPlugin>.Instance.setAdFree();
+		BC21ADLib.ReqADIcon();
+		Run.Cmd("wait 1");
+		Assert.False(ads.icon[0].activeSelf);
+		BC21ADLib.ReqADEnd();
+		Assert.True(Engine.QuitRequested);
 	}
 
 	[Fact]
@@ -139,23 +184,43 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(2, Pd._faceBookFriendList.Count);
 		long dia = Pd.diamond;
 		Run.Cmd("send FaceBookMN LikeSend");
-		Run.Cmd("send FaceBookMN LikeResult");
+		Run.Cmd("click UIMN/_popUpBtn[0]");
 		Assert.Equal(dia + 10, Pd.diamond);
 	}
 
 	[Fact]
 	public void NewerCloudSaveIsWrittenAndAsksToRestart()
 	{
-		Game();
-		Pd._totalPlayTime = 5000;
-		Pd.gold = 777;
+		Game(777);
+		Run.Cmd("wait 10");	// played longer than the next device
 		Run.Cmd("send SocialMN GoogleCloudSave");
-		Run.Fresh(1);
+		Assert.True(Pd._cloudSaveUse);
+		Assert.Equal(Pd._cloudSaveMsg, GameData.Instance._socialMN._cloudSaveInfoLabel.text);
+
+		Game(1234);	// another device, less played
+		Run.Cmd("send SocialMN CloudLoad");
+		UIMN ui = GameData.Instance._uiMN;
+		Assert.Contains("777", ui._labelList[0].text);
+		Assert.Equal("LoadCloudSave", ui._popUpBtn[1].functionName);
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("wait 1.5");
+		Assert.True(GameData.Instance._loadSuccess);
+		Assert.Equal("LoadSceneAgain", ui._popUpBtn[0].functionName);
+		Run.Cmd("click UIMN/_popUpBtn[0]");
+		Run.Cmd("wait 2");
+		Assert.Equal(777, Pd.gold);
+	}
+
+	[Fact]
+	public void OlderCloudSaveIsRefused()
+	{
+		Game();
+		Run.Cmd("send SocialMN GoogleCloudSave");
 		Run.Cmd("wait 1");
 		Run.Cmd("send SocialMN CloudLoad");
-		Assert.Equal(777, GameData.Instance._tmpCloudData.gold);
-		Run.Cmd("send GM LoadCloudSave");
-		Run.Cmd("wait 2");
-		Assert.True(GameData.Instance._loadSuccess);
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("wait 1.5");
+		Assert.False(GameData.Instance._loadSuccess);
+		Assert.Equal("CloseAllNoticePopup", GameData.Instance._uiMN._popUpBtn[0].functionName);
 	}
 }
