@@ -9,15 +9,10 @@ public class StaffTests
 	static GameData Gd { get { return GameData.Instance; } }
 	static StaffMN Staff { get { return Gd._staffMN; } }
 
-	// The game scene with its kitchen and the staff tables loaded, as the loading screen does, ending in play state 4.
+	// A saved player launched again: the loading reads the tables, the staff tables and the save, and opens play.
 	static void Start()
 	{
-		Run.Fresh(1);
-		Run.Cmd("send ResearchCenterMN InitResearchCenterMN");
-		Run.Cmd("send KitchenMN InitKitchenData");
-		Run.Cmd("send StaffMN LoadStaffData");
-		Run.Cmd("wait 0.5");
-		Gd._gameLoadingState = 4;
+		Run.Returning(Run.Unique("S"), 20000);
 	}
 
 	static GameData.StaffSaveData Save(int index)
