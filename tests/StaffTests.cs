@@ -116,14 +116,16 @@ public class StaffTests
 		Assert.Equal(0.04f, manager.delayTime);
 		Assert.True(Gd._kitchenMN._rareTimer[0] < Gd._kitchenMN._tempRareTimer[0]);
 
-		// it counts the fish the orders need against the fish on the ovens
-		GameObject order = new GameObject("order");
-		order.AddComponent<OrderObj>().purhcaseCount = 2;
-		Gd._orderMN._currentOrderList.Add(order);
-		Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem._ovenState = OvenItmeMN.OvenState.fishOn;
-		Run.Cmd("wait 0.2");
-		Assert.Equal(2, Gd._totalNeedFishCount);
-		Assert.Equal(1, Gd._nowGrilledCount);
+		// customers come; with no tap the manager buys fish onto the empty oven, flips and takes each side when it is
+		// done right, and the customers are served at the full price
+		Gd._playerData._specialGuestExplain = true;
+		Run.Cmd("wait 20");
+		int bought = Gd._taxMN._purchaseFishCount / 100;
+		Assert.True(bought >= 2);
+		Assert.True(Gd._taxData.sellFish >= 100);
+		Assert.All(Gd._kitchenMN._fishObjectPool.Take(bought - 1), f => Assert.Equal(0, f._grilledState));
+		Assert.Equal(20000L - bought * 100 + Gd._taxData.sellFish, Gd._playerData.gold);
+		Assert.Equal(Gd._orderMN._currentOrderList.Sum(o => o.GetComponent<OrderObj>().purhcaseCount), Gd._totalNeedFishCount);
 
 		Run.Cmd("send StaffMN FireManager");
 		Assert.False(manager.isManagerHire);
@@ -197,6 +199,22 @@ public class StaffTests
 		Select(8);
 		Run.Cmd("send StaffMN Manager_Hire");
 		Assert.Equal(2f, Gd._staffBuffMN.ManagerResult(3));
+
+		// the gold skill of a staff member at an oven stays on the fish taken to the stack (a sale adds its _price)
+		Gd._currentClientComeDelay = 1000f;
+		Run.Cmd("send StaffMN FireManager");
+		Run.Cmd("send StaffMN GetStaff 12");
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Select(12);
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send UIMN CloseAllPopup");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Run.Cmd("send CollectionMN/_recipeObj[0] PurchaseAndGrilled");
+		Run.Cmd("wait 4.5");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Run.Cmd("wait 4.5");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Assert.Equal(3, Assert.Single(Gd._kitchenMN._grilledFishStack)._price);
 	}
 
 	// Rules and error paths

@@ -61,6 +61,7 @@ public class OvenItmeMN : MonoBehaviour
 		OvenTimerInit();
 		_fish = GameData.Instance._kitchenMN.FishPool().GetComponent<Fish>();
 		_fish._type = index + 1;
+		_fish._price = 0;
 		_fish.currentParentOvenOrder = _mptyOvenMN._btnOrder;
 		GameData.FishSaveData save = GameData.Instance._playerData._fishDataList[index + 1];
 		_fish._taste = (int)save.tasteExp + GameData.Instance._kitchenMN._taste[itemType];
@@ -83,7 +84,6 @@ public class OvenItmeMN : MonoBehaviour
 			fish._frontGrilledState = _frontState;
 			fish._backGrilledState = SideState(_timer);
 			fish._grilledState = fish._frontGrilledState + fish._backGrilledState;
-			fish._price = 0;
 			_fish = null;
 			_ovenState = OvenState.empty;
 			_timer = 0f;

@@ -31,8 +31,8 @@ public class ManagerMN : MonoBehaviour
 		GameData.Instance._managerMN = this;
 	}
 
-	// Auto-grill: one action every delayTime: flip or take a fish that is ready, else put a fish on an empty oven while
-	// the customers need more fish than are grilled.
+	// Auto-grill: one action every delayTime: flip or take a fish whose side is done right, else put a fish on an empty
+	// oven while the customers need more fish than are grilled.
 	void Update()
 	{
 		if (!isManagerHire || !autoGrilledChk || GameData.Instance._isNowTutorial)
@@ -55,7 +55,7 @@ public class ManagerMN : MonoBehaviour
 				continue;
 			}
 			OvenItmeMN item = oven._ovenItem;
-			if (item._ovenState == OvenItmeMN.OvenState.fishRotate || item._ovenState == OvenItmeMN.OvenState.fishFin)
+			if ((item._ovenState == OvenItmeMN.OvenState.fishRotate || item._ovenState == OvenItmeMN.OvenState.fishFin) && item._timer >= item._rareTimerLimit + item._mediumTimerLimit)
 			{
 				GameData.Instance._emptyOvenMN = oven;
 				item.OvenClick();
