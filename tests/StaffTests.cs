@@ -217,6 +217,36 @@ public class StaffTests
 		Assert.Equal(3, Assert.Single(Gd._kitchenMN._grilledFishStack)._price);
 	}
 
+	[Fact]
+	public void StaffCouponsGiveTheNamedStaffOrOneOfTheGrade()
+	{
+		Start();
+		Coupon("STAFF2");
+		Assert.Equal("COUPONE_SUCCES_1", Notice());
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.True(Save(2).purchased);
+		Assert.Equal("STAFF_HIRE_COMPLETE", Gd._uiMN._labelList[8].text);
+		Run.Cmd("send UIMN CloseAllPopup");
+		Assert.Equal(1f, Time.timeScale);
+
+		Coupon("DRAW3");
+		Assert.Equal("COUPONE_SUCCES_2", Notice());
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		GameData.StaffSaveData drawn = Gd._playerData._staffDataList.Values.Single(d => d.purchased && d.index != 2);
+		Assert.Equal(3, Gd._staffLoadDataDic[drawn.index].grade);
+		Assert.Equal(2, Gd._achievementMN._staffCount);
+		Assert.Equal(string.Empty, Gd._couponMN._codeInput.value);
+	}
+
+	// Types a coupon code into the coupon popup and checks it with the game server.
+	static void Coupon(string code)
+	{
+		Run.Cmd("send UIMN OnOffCouponPopup");
+		Run.Cmd("type CouponMN/_codeInput " + code);
+		Run.Cmd("send CouponMN ChkCoupon");
+		Run.Cmd("wait 0.5");
+	}
+
 	// Rules and error paths
 
 	[Fact]
