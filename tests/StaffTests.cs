@@ -184,6 +184,34 @@ public class StaffTests
 	}
 
 	[Fact]
+	public void ABankruptcyKeepsOnlyTheStaffChosenForTheOpenSlot()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 4");
+		Run.Cmd("send StaffMN GetStaff 5");
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Select(5);
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send UIMN CloseAllPopup");
+		Gd._playerData.gold = 0;
+		Run.Cmd("send TaxMN NextTaxData");
+		Assert.Equal(2, Staff._getStaffList_Temp.Count);
+		Run.Cmd("send StaffMN/_reOpenStaffSlot[0] ClickStaffSlot");
+		Staff._getStaffList_Temp.First(o => o.GetComponent<StaffListObj>().index == 5).SendMessage("OnClick");
+		Run.Cmd("send StaffMN ChoiceReOpenStaffGet");
+		Assert.Equal(5, Gd._playerData._reOpenClienIndex[0]);
+		Run.Cmd("send StaffMN/_reOpenStaffSlot[0] ClickStaffSlot");
+		Assert.True(Staff._getStaffList_Temp.First(o => o.GetComponent<StaffListObj>().index == 5).GetComponent<StaffListObj>()._reopenStaffSelect.activeSelf);
+
+		Run.Cmd("send BackKeyMN BankurupcyConfirm");
+		Assert.True(Save(5).purchased);
+		Assert.Equal(0, Save(5).workingType);
+		Assert.False(Save(4).purchased);
+		Assert.Equal(0, Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem._staffObjMN.type);
+		Assert.Equal(new[] { 5 }, Staff._getStaffList.Select(o => o.GetComponent<StaffListObj>().index));
+	}
+
+	[Fact]
 	public void TheManagersSkillReachesPricesAndArrivals()
 	{
 		Start();
