@@ -9,15 +9,10 @@ public class StaffTests
 	static GameData Gd { get { return GameData.Instance; } }
 	static StaffMN Staff { get { return Gd._staffMN; } }
 
-	// The game scene with its kitchen and the staff tables loaded, as the loading screen does, ending in play state 4.
+	// A saved player launched again: the loading reads the tables, the staff tables and the save, and opens play.
 	static void Start()
 	{
-		Run.Fresh(1);
-		Run.Cmd("send ResearchCenterMN InitResearchCenterMN");
-		Run.Cmd("send KitchenMN InitKitchenData");
-		Run.Cmd("send StaffMN LoadStaffData");
-		Run.Cmd("wait 0.5");
-		Gd._gameLoadingState = 4;
+		Run.Returning(Run.Unique("S"), 20000);
 	}
 
 	static GameData.StaffSaveData Save(int index)
@@ -121,14 +116,16 @@ public class StaffTests
 		Assert.Equal(0.04f, manager.delayTime);
 		Assert.True(Gd._kitchenMN._rareTimer[0] < Gd._kitchenMN._tempRareTimer[0]);
 
-		// it counts the fish the orders need against the fish on the ovens
-		GameObject order = new GameObject("order");
-		order.AddComponent<OrderObj>().purhcaseCount = 2;
-		Gd._orderMN._currentOrderList.Add(order);
-		Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem._ovenState = OvenItmeMN.OvenState.fishOn;
-		Run.Cmd("wait 0.2");
-		Assert.Equal(2, Gd._totalNeedFishCount);
-		Assert.Equal(1, Gd._nowGrilledCount);
+		// customers come; with no tap the manager buys fish onto the empty oven, flips and takes each side when it is
+		// done right, and the customers are served at the full price
+		Gd._playerData._specialGuestExplain = true;
+		Run.Cmd("wait 20");
+		int bought = Gd._taxMN._purchaseFishCount / 100;
+		Assert.True(bought >= 2);
+		Assert.True(Gd._taxData.sellFish >= 100);
+		Assert.All(Gd._kitchenMN._fishObjectPool.Take(bought - 1), f => Assert.Equal(0, f._grilledState));
+		Assert.Equal(20000L - bought * 100 + Gd._taxData.sellFish, Gd._playerData.gold);
+		Assert.Equal(Gd._orderMN._currentOrderList.Sum(o => o.GetComponent<OrderObj>().purhcaseCount), Gd._totalNeedFishCount);
 
 		Run.Cmd("send StaffMN FireManager");
 		Assert.False(manager.isManagerHire);
@@ -187,6 +184,34 @@ public class StaffTests
 	}
 
 	[Fact]
+	public void ABankruptcyKeepsOnlyTheStaffChosenForTheOpenSlot()
+	{
+		Start();
+		Run.Cmd("send StaffMN GetStaff 4");
+		Run.Cmd("send StaffMN GetStaff 5");
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Select(5);
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send UIMN CloseAllPopup");
+		Gd._playerData.gold = 0;
+		Run.Cmd("send TaxMN NextTaxData");
+		Assert.Equal(2, Staff._getStaffList_Temp.Count);
+		Run.Cmd("send StaffMN/_reOpenStaffSlot[0] ClickStaffSlot");
+		Staff._getStaffList_Temp.First(o => o.GetComponent<StaffListObj>().index == 5).SendMessage("OnClick");
+		Run.Cmd("send StaffMN ChoiceReOpenStaffGet");
+		Assert.Equal(5, Gd._playerData._reOpenClienIndex[0]);
+		Run.Cmd("send StaffMN/_reOpenStaffSlot[0] ClickStaffSlot");
+		Assert.True(Staff._getStaffList_Temp.First(o => o.GetComponent<StaffListObj>().index == 5).GetComponent<StaffListObj>()._reopenStaffSelect.activeSelf);
+
+		Run.Cmd("send BackKeyMN BankurupcyConfirm");
+		Assert.True(Save(5).purchased);
+		Assert.Equal(0, Save(5).workingType);
+		Assert.False(Save(4).purchased);
+		Assert.Equal(0, Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem._staffObjMN.type);
+		Assert.Equal(new[] { 5 }, Staff._getStaffList.Select(o => o.GetComponent<StaffListObj>().index));
+	}
+
+	[Fact]
 	public void TheManagersSkillReachesPricesAndArrivals()
 	{
 		Start();
@@ -202,6 +227,52 @@ public class StaffTests
 		Select(8);
 		Run.Cmd("send StaffMN Manager_Hire");
 		Assert.Equal(2f, Gd._staffBuffMN.ManagerResult(3));
+
+		// the gold skill of a staff member at an oven stays on the fish taken to the stack (a sale adds its _price)
+		Gd._currentClientComeDelay = 1000f;
+		Run.Cmd("send StaffMN FireManager");
+		Run.Cmd("send StaffMN GetStaff 12");
+		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>();
+		Select(12);
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send UIMN CloseAllPopup");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Run.Cmd("send CollectionMN/_recipeObj[0] PurchaseAndGrilled");
+		Run.Cmd("wait 4.5");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Run.Cmd("wait 4.5");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Assert.Equal(3, Assert.Single(Gd._kitchenMN._grilledFishStack)._price);
+	}
+
+	[Fact]
+	public void StaffCouponsGiveTheNamedStaffOrOneOfTheGrade()
+	{
+		Start();
+		Coupon("STAFF2");
+		Assert.Equal("COUPONE_SUCCES_1", Notice());
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.True(Save(2).purchased);
+		Assert.Equal("STAFF_HIRE_COMPLETE", Gd._uiMN._labelList[8].text);
+		Run.Cmd("send UIMN CloseAllPopup");
+		Assert.Equal(1f, Time.timeScale);
+
+		Coupon("DRAW3");
+		Assert.Equal("COUPONE_SUCCES_2", Notice());
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		GameData.StaffSaveData drawn = Gd._playerData._staffDataList.Values.Single(d => d.purchased && d.index != 2);
+		Assert.Equal(3, Gd._staffLoadDataDic[drawn.index].grade);
+		Assert.Equal(2, Gd._achievementMN._staffCount);
+		Assert.Equal(string.Empty, Gd._couponMN._codeInput.value);
+	}
+
+	// Types a coupon code into the coupon popup and checks it with the game server.
+	static void Coupon(string code)
+	{
+		Run.Cmd("send UIMN OnOffCouponPopup");
+		Run.Cmd("type CouponMN/_codeInput " + code);
+		Run.Cmd("send CouponMN ChkCoupon");
+		Run.Cmd("wait 0.5");
 	}
 
 	// Rules and error paths
