@@ -218,6 +218,38 @@ public class CoreLoopTests
 		Assert.Equal(Gd._kitchenMN._microDustDecreaseRate[0], slot.cleanerTotal);
 	}
 
+	// A locked space asks its price and is bought for it: space 2 for gold, space 4 for diamonds; too little is refused.
+	[Fact]
+	public void LockedOvenSpaceIsBoughtForItsGoldOrDiamondPrice()
+	{
+		Play();
+		EmptyOvenMN space = Gd._kitchenMN._ovenSpace[2].GetComponent<EmptyOvenMN>();
+		Run.Cmd("click KitchenMN/_selectOvenPosList[2]");
+		Assert.Equal("OVEN_SPACE_PURCHASE", Notice());
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.Equal("GOLD_LACK", Notice());
+		Assert.False(space._purchased);
+		Pd.gold = 40000;
+		Run.Cmd("click KitchenMN/_selectOvenPosList[2]");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.True(space._purchased);
+		Assert.True(Pd._ovenSpaceDataDic[2].purchased);
+		Assert.Equal(10000, Pd.gold);
+		Run.Cmd("click KitchenMN/_selectOvenPosList[2]");
+		Assert.True(Gd._uiMN._tweenPos[0].gameObject.activeSelf);	// now the oven shop opens
+
+		Pd.diamond = 29;
+		Run.Cmd("click KitchenMN/_selectOvenPosList[4]");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.Equal("DIA_LACK", Notice());
+		Pd.diamond = 30;
+		Run.Cmd("click KitchenMN/_selectOvenPosList[4]");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.True(Pd._ovenSpaceDataDic[4].purchased);
+		Assert.Equal(0, Pd.diamond);
+		Assert.Equal(10000, Pd.gold);
+	}
+
 	[Fact]
 	public void OvenPurchaseIsRefusedWithoutGoldOrOnATakenSpace()
 	{

@@ -90,6 +90,20 @@ public class TutorialTests
 		"next 1"
 	};
 
+	// Step 3, second oven and new dish: the locked space 2 is bought (its ask's yes), space 1 gets the second oven kind
+	// (shop, kind, buy, yes); a customer; the new oven grills (hole 36 leads to oven 1), flip, take; the air cleaner on
+	// space 2; the purchase popup opens.
+	static readonly string[] Step3 =
+	{
+		"next 4", "click TutorialMN/_tutorialBtn[34]", "click UIMN/_popUpBtn[1]", "wait 0.5", "next 2", "click TutorialMN/_tutorialBtn[22]",
+		"wait 1", "next 1", "send KitchenMN Select_2", "wait 0.5", "send KitchenMN PurchaseOven", "click UIMN/_popUpBtn[1]", "wait 1",
+		"next 1", "wait 10", "click TutorialMN/_tutorialBtn[36]", "wait 1", "click TutorialMN/_tutorialBtn[3]", "wait 3.5",
+		"click TutorialMN/_tutorialBtn[36]", "wait 3.5", "click TutorialMN/_tutorialBtn[36]", "wait 5", "next 6",
+		"click TutorialMN/_tutorialBtn[25]", "wait 1", "send KitchenMN Select_4", "wait 0.5", "send KitchenMN PurchaseOven",
+		"click UIMN/_popUpBtn[1]", "wait 1", "next 1", "wait 5.5", "next 1", "send UIMN OpenPuhcasePopup", "wait 1", "next 4",
+		"wait 0.5", "next 1"
+	};
+
 	// Step 4, the bank: its popup opens.
 	static readonly string[] Step4 =
 	{
@@ -124,17 +138,28 @@ public class TutorialTests
 		Assert.Equal(1, pd._tutorialChk[1]);
 		Assert.True(GameData.Instance._managerMN.isManagerHire);
 		Step(2, Step2);
+		Step(3, Step3);
+		Assert.Equal(1, pd._tutorialChk[3]);
+		Assert.True(pd._ovenSpaceDataDic[2].purchased);
+		Assert.Equal(100, pd._ovenSpaceDataDic[2].type);
+		Assert.Equal(2, pd._ovenSpaceDataDic[1].type);
 		Step(4, Step4);
 		Step(5, Step5);
-		Assert.Equal(new[] { 1, 1, 1, 0, 1, 1 }, pd._tutorialChk.ToArray());
+		Assert.Equal(new[] { 1, 1, 1, 1, 1, 1 }, pd._tutorialChk.ToArray());
 		Assert.True(tm._tutorialGroup[1].activeSelf);
 		Assert.True(tm._listClearTutorial[5].activeSelf);
-		// each step's start (a bankruptcy's reopening help) and its reward gave a diamond: 10, carried over as 6
-		Assert.Equal(10, pd.diamond);
+		// each step's start (a bankruptcy's reopening help) and its reward gave a diamond: 12, carried over as 6
+		Assert.Equal(12, pd.diamond);
 
 		End();
 		AssertInTheRealGame();
-		Assert.Equal(6, GameData.Instance._playerData.diamond);
+		// no real save yet: a first game on a new PlayerData (its starting gold), the same player, the carried diamonds
+		GameData.PlayerData real = GameData.Instance._playerData;
+		Assert.NotSame(pd, real);
+		Assert.Equal(new GameData.PlayerData().gold, real.gold);
+		Assert.Equal(6, real.diamond);
+		Assert.Equal(pd._nickName, real._nickName);
+		Assert.False(real._ovenSpaceDataDic[2].purchased);
 	}
 
 	[Fact]

@@ -268,7 +268,23 @@ public class GM : MonoBehaviour
 		}
 		else
 		{
+			gd._loadChkInit = true;	// stays true when no save is found (the tutorial's load set it false)
 			yield return StartCoroutine(gd.LoadData());
+			if (gd._loadChkInit)
+			{
+				// no real save yet: the first game, on a new PlayerData that keeps who the player is;
+				// the tables fill its fish, staff and store parts again
+				GameData.PlayerData tutorial = gd._playerData;
+				gd._playerData = new GameData.PlayerData();
+				gd._playerData._nickName = tutorial._nickName;
+				gd._playerData._uuid = tutorial._uuid;
+				gd._playerData._titleName = tutorial._titleName;
+				gd._playerData._language = tutorial._language;
+				gd._collectionMN.totalGetRate = 0f;
+				yield return StartCoroutine(gd._collectionMN.LoadFishData());
+				yield return StartCoroutine(gd._staffMN.LoadStaffData());
+				gd._storeMN.InitStoreData();
+			}
 		}
 		if (gd._fishLoadDataList.Count == 0)
 		{

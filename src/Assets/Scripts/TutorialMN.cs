@@ -1651,7 +1651,7 @@ public class TutorialMN : MonoBehaviour {
 							ObjShowManage(false, true, false);
 							tutorialInit = true;
 							Time.timeScale = 1f;
-							_tutorialTimerLimit = GameData.Instance._kitchenMN._tempRareTimer[1] + 1f;
+							_tutorialTimerLimit = GameData.Instance._kitchenMN._tempRareTimer[1] + 1f; _tutorialTimer = 0f;
 						} else if(tutorialInit == true) {
 							_tutorialTimer += Time.deltaTime;
 							if(_tutorialTimer > _tutorialTimerLimit) {

@@ -76,6 +76,7 @@ public class EmptyOvenMN : MonoBehaviour
 		buyItemGold = cost;
 		SetType(type);
 		GameData.Instance._uiMN.CloseAllPopup();
+		GameData.Instance._uiMN._tweenPos[0].gameObject.SetActive(true);	// the oven shop slides away (tutorial step 3 waits for it)
 	}
 
 	// Writes the type into the save and the item.
@@ -130,6 +131,43 @@ public class EmptyOvenMN : MonoBehaviour
 		GameData.Instance._taxMN.ApplyTaxData(5, cost);
 		buyItemGold += cost;
 		SetType(_typeOven + 1);
+	}
+
+	// Asks before buying this locked space: its gold price, or its diamond price when it has none in gold.
+	public void SpacePurchase()
+	{
+		KitchenMN km = GameData.Instance._kitchenMN;
+		string price = km._ovenPurhcaseCost_Gold[_btnOrder] > 0 ? string.Format("{0:n0}", km._ovenPurhcaseCost_Gold[_btnOrder]) : km._ovenPurhcaseCost_Dia[_btnOrder].ToString();
+		string str = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("OVEN_SPACE_PURCHASE"), (_btnOrder + 1).ToString(), price);
+		GameData.Instance._uiMN.NoticePopupOpen(1, str, gameObject, "SpacePurchaseDone", 0);
+	}
+
+	// Pays the space's price and unlocks it in the save.
+	public void SpacePurchaseDone()
+	{
+		KitchenMN km = GameData.Instance._kitchenMN;
+		GameData.PlayerData pd = GameData.Instance._playerData;
+		int gold = km._ovenPurhcaseCost_Gold[_btnOrder];
+		int dia = km._ovenPurhcaseCost_Dia[_btnOrder];
+		GameData.Instance._uiMN.CloseAllNoticePopup();
+		if (gold > 0 ? pd.gold < gold : pd.diamond < dia)
+		{
+			GameData.Instance._uiMN.NoticePopupOpen(0, Localization.Get(gold > 0 ? "GOLD_LACK" : "DIA_LACK"), null, string.Empty, 1);
+			return;
+		}
+		if (gold > 0)
+		{
+			GameData.Instance._gm.GoldGet(-gold, true);
+		}
+		else
+		{
+			GameData.Instance._gm.DiaGet(-dia);
+		}
+		_purchased = true;
+		GameData.OvenSpaceData data = pd._ovenSpaceDataDic[_btnOrder];
+		data.purchased = true;
+		pd._ovenSpaceDataDic[_btnOrder] = data;
+		GameData.Instance.SaveData();
 	}
 
 	public void OvenColorChange(Color color)

@@ -5,7 +5,8 @@ public class OvenSelectPos : MonoBehaviour
 {
 	public int currentPosition;
 
-	// Selects the oven; an empty space opens the oven shop, an idle oven the recipes, a busy one gets the tap.
+	// Selects the oven; a locked space asks to be bought, an empty space opens the oven shop, an idle oven the recipes,
+	// a busy one gets the tap.
 	void OnClick()
 	{
 		EmptyOvenMN oven = GameData.Instance._kitchenMN._ovenSpace[currentPosition].GetComponent<EmptyOvenMN>();
@@ -14,6 +15,7 @@ public class OvenSelectPos : MonoBehaviour
 		GameData.Instance._currentSelectOvenType = oven._typeOven;
 		if (!oven._purchased)
 		{
+			oven.SpacePurchase();
 			return;
 		}
 		if (oven._typeOven == 0)
