@@ -113,16 +113,17 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(1000, Pd.microDust);
 	}
 
-	// No caller in the code: the game's own (missing) caller would make these static calls.
+	// The game's start sets up the ad library (AdsManager) and asks for the front ad (LoadingMN.StartGame);
+	// the icon and end ads have no caller in the code (a scene button's static calls), so the test makes them.
 	[Fact]
 	public void HouseAdsWithNoAdListedLetTheGameGoOn()
 	{
 		Game();
+		Run.Cmd("wait 2");
 		BC21ADLib ads = Run.Find<BC21ADLib>("BC21ADLib");
-		BC21ADLib.Init(BC21ADLib.Orientation.portrait, new Vector2(720, 1280));
-		BC21ADLib.ReqADFront();
-		Run.Cmd("wait 3");
+		Assert.Equal("KO", Singleton<PelraRaPlugin>.Instance.language);
 		Assert.True(BC21ADLib.IsClosedADFront);
+		Assert.Equal(4, GameData.Instance._gameLoadingState);
 		Run.Cmd("send FamousMN/_adsDaySeven Mid");
 		Assert.False(ads.mid.activeSelf);
 		BC21ADLib.ReqADIcon();

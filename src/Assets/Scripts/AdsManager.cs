@@ -13,6 +13,13 @@ public class AdsManager : MonoBehaviour
 		GameData.Instance._adsManager = this;
 	}
 
+	// The house-ad library's set-up (portrait screen) at the start.
+	void Start()
+	{
+		Singleton<PelraRaPlugin>.Instance.initAd(Application.systemLanguage);
+		BC21ADLib.Init(BC21ADLib.Orientation.portrait, new Vector2(720, 1280), Application.systemLanguage);
+	}
+
 	// A rewarded ad's end: 0 watched to the end, 1 skipped.
 	public void Callback(int result)
 	{

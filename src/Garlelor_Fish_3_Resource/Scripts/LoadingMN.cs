@@ -117,6 +117,7 @@ public class LoadingMN : MonoBehaviour
 		}
 		StartCoroutine(gd._uiMN.LoadingEndUISetting());
 		gd._gameLoadingState = 4;
+		BC21ADLib.ReqADFront();	// the house front ad, then its alert
 
 		// a nickname just registered: the device check now answers the user's index and number
 		if (gd._serverLoadState == 1)

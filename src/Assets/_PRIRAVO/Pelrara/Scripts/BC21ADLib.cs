@@ -493,6 +493,7 @@ public class BC21ADLib : MonoBehaviour
 
     private void UpdateUIEnd()
     {
+        if (adInfo == null) return;
         if (domain != Domain._1SEC)
         {
             StartCoroutine(CachingImg(adInfo[0].graphicImageURL, endGraphicImage[(int)orientation]));
