@@ -141,6 +141,12 @@ public class LoadingServerTests
 		Run.Cmd("send CouponMN ChkCoupon");
 		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(dia + 50, GD._playerData.diamond);
+		Run.Cmd("type _codeInput SKIN1");
+		Run.Cmd("send CouponMN ChkCoupon");
+		Run.Cmd("click _popUpBtn[1]");
+		Assert.Equal(1, GD._playerData.currentStoreTheme);
+		Assert.True(GD._playerData._storeDataList[1].purchased);
+		Assert.Equal(11000L, GD._playerData.gold);
 
 		Run.Cmd("type _codeInput GOLD10000");
 		Run.Cmd("send CouponMN ChkCoupon");
