@@ -493,7 +493,6 @@ public class BC21ADLib : MonoBehaviour
 
     private void UpdateUIEnd()
     {
-        if (adInfo == null) return;
         if (domain != Domain._1SEC)
         {
             StartCoroutine(CachingImg(adInfo[0].graphicImageURL, endGraphicImage[(int)orientation]));
