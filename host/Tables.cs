@@ -192,6 +192,7 @@ namespace Host
 			"OrderMN._sClassIndex = 1 2",
 			"OrderMN._sClassDesigonIndex = 8 9",
 			"OrderMN._clientTitle = CLIENT",
+			"OrderMN._mValue = 1",
 			"OrderMN._clientWaitingPool[0].OrderObj._infoReset = true",
 			"OrderMN._clientWaitingPool[0].OrderObj._raputationResultObj.ResultObjMN._resultType = 1",
 			"OrderMN._clientWaitingPool[1].OrderObj._infoReset = true",

@@ -172,6 +172,9 @@ public class TutorialTests
 		Assert.False(tm.tutorialExplainInit);
 		End();
 		AssertInTheRealGame();
+		Run.Cmd("send UIMN RewardTap");		// the welcome reward listed at sign-up is still in the mailbox
+		Run.Cmd("wait 1");
+		Assert.Contains(GameData.Instance._serverMN._rewardObjList, r => r.GetComponent<RewardObj>()._originIndex == -1);
 	}
 
 	[Fact]

@@ -280,6 +280,7 @@ public class GM : MonoBehaviour
 				gd._playerData._uuid = tutorial._uuid;
 				gd._playerData._titleName = tutorial._titleName;
 				gd._playerData._language = tutorial._language;
+				gd._playerData.firstMessageReward = tutorial.firstMessageReward;	// the welcome reward, listed at sign-up
 				gd._collectionMN.totalGetRate = 0f;
 				yield return StartCoroutine(gd._collectionMN.LoadFishData());
 				yield return StartCoroutine(gd._staffMN.LoadStaffData());
