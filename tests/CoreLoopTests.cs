@@ -216,6 +216,13 @@ public class CoreLoopTests
 		Assert.Equal(OvenItmeMN.OvenState.airClear, slot._ovenItem._ovenState);
 		Assert.Equal(18000, Pd.gold);
 		Assert.Equal(Gd._kitchenMN._microDustDecreaseRate[0], slot.cleanerTotal);
+
+		Run.Again(1);										// after a reload the item still sells for its price
+		Run.Cmd("wait 2");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[1]");
+		Run.Cmd("send KitchenMN DeleteItem");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Assert.Equal(20000, Pd.gold);
 	}
 
 	// A locked space asks its price and is bought for it: space 2 for gold, space 4 for diamonds; too little is refused.

@@ -19,6 +19,10 @@ public class EmptyOvenMN : MonoBehaviour
 	public void InitSpace()
 	{
 		_ovenItem._mptyOvenMN = this;
+		if (buyItemGold == 0 && _typeOven > 0)
+		{
+			buyItemGold = GameData.Instance._kitchenMN._cost[_typeOven >= 100 ? 3 : _typeOven - 1];	// loaded from a save: its kind's price
+		}
 		if (_typeOven >= 100)
 		{
 			_ovenItem.itemType = 3;
