@@ -127,8 +127,17 @@ public class StaffTests
 		Assert.Equal(20000L - bought * 100 + Gd._taxData.sellFish, Gd._playerData.gold);
 		Assert.Equal(Gd._orderMN._currentOrderList.Sum(o => o.GetComponent<OrderObj>().purhcaseCount), Gd._totalNeedFishCount);
 
+		// launched again: the manager waits for play; nothing is grilled on the loading screen
+		double dust = Gd._playerData.microDust;
+		Run.Again(1);
+		Run.Cmd("wait 1");
+		Assert.NotEqual(4, Gd._gameLoadingState);
+		Assert.True(Gd._managerMN.isManagerHire);
+		Assert.Equal(dust, Gd._playerData.microDust);
+		Run.Cmd("wait 1");
+
 		Run.Cmd("send StaffMN FireManager");
-		Assert.False(manager.isManagerHire);
+		Assert.False(Gd._managerMN.isManagerHire);
 		Assert.Equal(0, Save(21).workingType);
 		Assert.Equal(Gd._kitchenMN._tempRareTimer[0], Gd._kitchenMN._rareTimer[0]);
 	}

@@ -35,7 +35,7 @@ public class ManagerMN : MonoBehaviour
 	// oven while the customers need more fish than are grilled.
 	void Update()
 	{
-		if (!isManagerHire || !autoGrilledChk || GameData.Instance._isNowTutorial)
+		if (!isManagerHire || !autoGrilledChk || GameData.Instance._isNowTutorial || GameData.Instance._gameLoadingState != 4)
 		{
 			return;
 		}
