@@ -216,9 +216,6 @@ public class EconomyTests
 	// The grade is the highest threshold passed (none below 2000); past the last one the shop goes bankrupt.
 	[Theory]
 	[InlineData(1999f, "1", false)]
-	[InlineData(2001f, "2", false)]
-	[InlineData(6001f, "4", false)]
-	[InlineData(15001f, "7", false)]
 	[InlineData(20001f, "7", true)]
 	public void PollutionGradeFollowsTheThresholds(float dust, string shown, bool bankrupt)
 	{

@@ -10,8 +10,8 @@ namespace Facebook.Unity
 	public delegate void HideUnityDelegate(bool isUnityShown);
 	public delegate void FacebookDelegate<T>(T result) where T : IResult;
 
-	public enum HttpMethod { GET, POST, DELETE }
-	public enum ShareDialogMode { AUTOMATIC, NATIVE, WEB, FEED }
+	public enum HttpMethod { POST }
+	public enum ShareDialogMode { AUTOMATIC }
 
 	public interface IResult
 	{

@@ -69,12 +69,6 @@ namespace LitJson
 			return s;
 		}
 
-		public static explicit operator int(JsonData data) { return (int)data._value; }
-		public static explicit operator long(JsonData data) { return data._value is int i ? i : (long)data._value; }
-		public static explicit operator double(JsonData data) { return (double)data._value; }
-		public static explicit operator float(JsonData data) { return (float)(double)data._value; }
-		public static explicit operator bool(JsonData data) { return (bool)data._value; }
-
 		// IDictionary over the object's entries (the scripts use Contains)
 		IDictionary D { get { return _dict; } }
 		object IDictionary.this[object key] { get { return D[key]; } set { D[key] = value; } }
@@ -101,11 +95,6 @@ namespace LitJson
 			{
 				return JsonData.Make(doc.RootElement);
 			}
-		}
-
-		public static string ToJson(object obj)
-		{
-			return JsonSerializer.Serialize(obj);
 		}
 	}
 }

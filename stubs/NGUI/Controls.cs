@@ -14,9 +14,6 @@ public class UIScrollView : MonoBehaviour
 // Lays active children out in cells, in child order; enabling it repositions on the next frame
 public class UIGrid : MonoBehaviour
 {
-	public enum Arrangement { Horizontal, Vertical }
-
-	public Arrangement arrangement = Arrangement.Horizontal;
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
@@ -36,9 +33,8 @@ public class UIGrid : MonoBehaviour
 			if (!t.gameObject.activeSelf) continue;
 			int line = maxPerLine > 0 ? n / maxPerLine : 0;
 			int pos = maxPerLine > 0 ? n % maxPerLine : n;
-			bool across = arrangement == Arrangement.Horizontal;
-			float x = (across ? pos : line) * cellWidth;
-			float y = -(across ? line : pos) * cellHeight;
+			float x = pos * cellWidth;
+			float y = -line * cellHeight;
 			t.localPosition = new Vector3(x, y, t.localPosition.z);
 			n++;
 		}

@@ -11,8 +11,6 @@ public class UIRect : MonoBehaviour
 public class UIWidget : UIRect
 {
 	public Color color = new Color(1f, 1f, 1f, 1f);
-	int mWidth = 100;
-	int mHeight = 100;
 
 	public override float alpha
 	{
@@ -22,8 +20,6 @@ public class UIWidget : UIRect
 
 	public void SetDimensions(int w, int h)
 	{
-		mWidth = w;
-		mHeight = h;
 	}
 }
 

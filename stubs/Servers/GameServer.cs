@@ -74,15 +74,6 @@ namespace Servers
 			}
 		}
 
-		// Puts a reward in the mailbox of the user of a device.
-		public void AddReward(string uuid, int rewardCode, int count)
-		{
-			lock (this)
-			{
-				Give(_users.FindLast(u => u.Uuid == uuid), rewardCode, count);
-			}
-		}
-
 		void Give(User user, int rewardCode, int count)
 		{
 			_rewards.Add(new Reward { Index = _rewards.Count + 1, Owner = user, RewardCode = rewardCode, Count = count });

@@ -35,11 +35,6 @@ namespace Servers
 			new Thread(Loop) { IsBackground = true }.Start();
 		}
 
-		public void Stop()
-		{
-			_listener.Close();
-		}
-
 		// Answers one request: path segments (unescaped, empties kept) and the form fields; returns the body.
 		protected abstract string Answer(string method, string[] path, Dictionary<string, string> form);
 

@@ -19,7 +19,6 @@ namespace UnityEngine
 		internal static int pendingLevel = -1;
 
 		public static bool QuitRequested { get; internal set; }
-		public static IEnumerable<GameObject> AllObjects { get { return objects.ToArray(); } }
 
 		public static void RegisterScene(int index, Action build) { scenes[index] = build; }
 

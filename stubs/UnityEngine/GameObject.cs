@@ -136,11 +136,6 @@ namespace UnityEngine
 		}
 
 		public T GetComponent<T>() { return go.GetComponent<T>(); }
-		public Component GetComponent(Type type) { return go.GetComponent(type); }
-		public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-		public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
-		public void SendMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.RequireReceiver) { go.SendMessage(methodName, value, options); }
-		public void SendMessage(string methodName, SendMessageOptions options) { go.SendMessage(methodName, null, options); }
 	}
 
 	// Position, rotation and scale relative to the parent; the world values follow the parents

@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Japanese = 22, Korean = 23, Unknown = 42 }
+	public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Japanese = 22, Korean = 23 }
 
 	public static class Application
 	{
@@ -137,8 +137,7 @@ namespace UnityEngine
 	[AttributeUsage(AttributeTargets.Field)]
 	public class HeaderAttribute : Attribute
 	{
-		public readonly string header;
-		public HeaderAttribute(string header) { this.header = header; }
+		public HeaderAttribute(string header) { }
 	}
 
 	// The device: each call is printed and answers the default of its type

@@ -5,18 +5,14 @@ public class SpriteAnim : MonoBehaviour
 {
 	public Texture _texture;		// the sheet
 	public GameObject _anim;		// child carrying the UI2DSprite
-	public int _state;				// the row playing
-	public Texture _sheet;			// the sheet in use
 
 	// Applies _texture as the sheet.
 	public void InitTexture()
 	{
-		_sheet = _texture;
 	}
 
 	// Plays row state (e.g. 1 idle, 2 happy, 3 sad, 4 walk, 6 blank).
 	public void InitAnimation(int state)
 	{
-		_state = state;
 	}
 }

@@ -21,11 +21,8 @@ public class Fish : MonoBehaviour
 		currentParentOvenOrder = ovenOrder;
 	}
 
-	public bool _stop;					// no longer moves by itself
-
 	public void AllStop(bool stop)
 	{
-		_stop = stop;
 	}
 
 	// Back to the oven's place, ready for reuse.

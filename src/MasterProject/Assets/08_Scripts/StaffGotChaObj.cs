@@ -6,7 +6,6 @@ public class StaffGotChaObj : MonoBehaviour
 {
 	public int index;
 	public bool purchased;
-	public int grade;
 	public SpriteAnim _photo;
 	public List<GameObject> _gradeIcon = new List<GameObject>();	// by grade - 1
 	public GameObject _alreadyIcon;									// shown when the staff is owned already
@@ -15,7 +14,6 @@ public class StaffGotChaObj : MonoBehaviour
 	public void InitStaffGotchaObj(int index, int grade, int designType, bool purchased, int order)
 	{
 		this.index = index;
-		this.grade = grade;
 		this.purchased = purchased;
 		_photo._texture = GameData.Instance._staffMN._characterTexture[designType];
 		_photo.InitTexture();

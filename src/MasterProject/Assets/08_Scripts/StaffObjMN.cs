@@ -36,7 +36,6 @@ public class StaffObjMN : MonoBehaviour
 		save.workingType = 1;
 		save.currentOrder = currentOrder;
 		GameData.Instance._playerData._staffDataList[type] = save;
-		fatigue = save.fatigue;
 		design = GameData.Instance._staffLoadDataDic[type].design;
 		_staffAnim._texture = GameData.Instance._staffMN._characterTexture[design];
 		_staffAnim.InitTexture();
