@@ -336,7 +336,6 @@ public class GM : MonoBehaviour
 	public void EndGame()
 	{
 		EndGameDone();
-		Application.Quit();
 	}
 
 	// Saves and quits.

@@ -141,7 +141,7 @@ public class EmptyOvenMN : MonoBehaviour
 	public void SpacePurchase()
 	{
 		KitchenMN km = GameData.Instance._kitchenMN;
-		string price = km._ovenPurhcaseCost_Gold[_btnOrder] > 0 ? string.Format("{0:n0}", km._ovenPurhcaseCost_Gold[_btnOrder]) : km._ovenPurhcaseCost_Dia[_btnOrder].ToString();
+		string price = km._ovenPurhcaseCost_Gold[_btnOrder] > 0 ? GameData.Instance._unitChangeMN.ChangeUnit(km._ovenPurhcaseCost_Gold[_btnOrder]) : km._ovenPurhcaseCost_Dia[_btnOrder].ToString();
 		string str = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("OVEN_SPACE_PURCHASE"), (_btnOrder + 1).ToString(), price);
 		GameData.Instance._uiMN.NoticePopupOpen(1, str, gameObject, "SpacePurchaseDone", 0);
 	}
