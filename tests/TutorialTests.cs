@@ -177,6 +177,25 @@ public class TutorialTests
 		Assert.Contains(GameData.Instance._serverMN._rewardObjList, r => r.GetComponent<RewardObj>()._originIndex == -1);
 	}
 
+	// The tutorial entered again from the real game (on the blank tutorial save of the first end) and left: back in the saved game.
+	[Fact]
+	public void TutorialEnteredAgainAndLeftReturnsToTheSavedRealGame()
+	{
+		Start();
+		Run.Cmd("send TutorialMN SkipTutorial");
+		End();
+		GameData.Instance._gm.GoldGet(-100);
+		GameData.Instance.SaveData();
+		Run.Cmd("send TutorialMN TutorialStart");
+		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("wait 1");
+		Run.Cmd("send TutorialMN TutorialStep_2");
+		Assert.Equal(10000, GameData.Instance._playerData.gold);
+		End();
+		AssertInTheRealGame();
+		Assert.Equal(19900, GameData.Instance._playerData.gold);
+	}
+
 	[Fact]
 	public void ReenteringAStepFromTheListRewardsItOnce()
 	{

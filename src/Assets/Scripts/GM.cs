@@ -262,18 +262,20 @@ public class GM : MonoBehaviour
 	public IEnumerator LoadData()
 	{
 		GameData gd = GameData.Instance;
+		bool blank;	// a new PlayerData: the tables fill its fish, staff and store parts
 		if (gd._isNowTutorial)
 		{
 			yield return StartCoroutine(gd.LoadTutoData());
+			blank = gd._playerData._staffDataList.Count == 0;	// the blank tutorial save of the first tutorial's end
 		}
 		else
 		{
 			gd._loadChkInit = true;	// stays true when no save is found (the tutorial's load set it false)
 			yield return StartCoroutine(gd.LoadData());
-			if (gd._loadChkInit)
+			blank = gd._loadChkInit;
+			if (blank)
 			{
-				// no real save yet: the first game, on a new PlayerData that keeps who the player is;
-				// the tables fill its fish, staff and store parts again
+				// no real save yet: the first game, on a new PlayerData that keeps who the player is
 				GameData.PlayerData tutorial = gd._playerData;
 				gd._playerData = new GameData.PlayerData();
 				gd._playerData._nickName = tutorial._nickName;
@@ -281,11 +283,14 @@ public class GM : MonoBehaviour
 				gd._playerData._titleName = tutorial._titleName;
 				gd._playerData._language = tutorial._language;
 				gd._playerData.firstMessageReward = tutorial.firstMessageReward;	// the welcome reward, listed at sign-up
-				gd._collectionMN.totalGetRate = 0f;
-				yield return StartCoroutine(gd._collectionMN.LoadFishData());
-				yield return StartCoroutine(gd._staffMN.LoadStaffData());
-				gd._storeMN.InitStoreData();
 			}
+		}
+		if (blank)
+		{
+			gd._collectionMN.totalGetRate = 0f;
+			yield return StartCoroutine(gd._collectionMN.LoadFishData());
+			yield return StartCoroutine(gd._staffMN.LoadStaffData());
+			gd._storeMN.InitStoreData();
 		}
 		if (gd._fishLoadDataList.Count == 0)
 		{
