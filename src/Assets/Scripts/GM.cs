@@ -97,18 +97,19 @@ public class GM : MonoBehaviour
 			_fatigueDCTimer = _fatigueTimerLimit;
 			gd._staffMN.WorkingStaffFatigue(true);
 		}
-		// Out of gold: after a while the player chooses between the ad revival and bankruptcy.
-		if (!_bankurupcySelectTimerChk)
-		{
-			if (gd._playerData.gold <= 0 && !gd._taxMN._isBankruptcy)
-			{
-				_bankurupcySelectTimerChk = true;
-				_bankurupcySelectTimer = 0f;
-			}
-		}
-		else if (gd._playerData.gold > 0)
+		// Out of gold: after a while the player chooses between the ad revival and bankruptcy, once until play has gold again
+		// (the timer stays at its limit after the question).
+		if (gd._playerData.gold > 0)
 		{
 			_bankurupcySelectTimerChk = false;
+			_bankurupcySelectTimer = 0f;
+		}
+		else if (!_bankurupcySelectTimerChk)
+		{
+			if (!gd._taxMN._isBankruptcy && _bankurupcySelectTimer < _bankurupcySelectTimerLimit)
+			{
+				_bankurupcySelectTimerChk = true;
+			}
 		}
 		else if (_bankurupcySelectTimer < _bankurupcySelectTimerLimit)
 		{
