@@ -179,7 +179,7 @@ namespace Host
 			"KitchenMN._microDustDecreaseRate = 10",
 			"KitchenMN._tempRareTimer = 2 1.5 1",
 			"KitchenMN._rareTimer = 2 1.5 1",
-			"KitchenMN._mediumTimer = 2 1.5 1",
+			"KitchenMN._mediumTimer = 1 1 1",
 			"KitchenMN._welldoneTimer = 2 1.5 1",
 			"KitchenMN._tasteRate = 1 1 1 1 1 1 1 1 1 1 1 1 1",
 			"KitchenMN._microDustRate = 1 1 1 1 1 1 1 1 1 1 1 1 1",
