@@ -122,5 +122,8 @@ public class BackKeyLanguageTests
 		Run.Again();
 		Run.Cmd("wait 0.2");
 		Assert.Equal("Japanese", Localization.language);
+		Run.Again(1);
+		Run.Cmd("wait 2");
+		Assert.Equal("Japanese", GameData.Instance._playerData._language);	// not saved since: loaded from the start's PlayerPrefs
 	}
 }

@@ -279,7 +279,6 @@ public class GM : MonoBehaviour
 				gd._playerData._nickName = tutorial._nickName;
 				gd._playerData._uuid = tutorial._uuid;
 				gd._playerData._titleName = tutorial._titleName;
-				gd._playerData._language = tutorial._language;
 				gd._playerData.firstMessageReward = tutorial.firstMessageReward;	// the welcome reward, listed at sign-up
 				gd._collectionMN.totalGetRate = 0f;
 				yield return StartCoroutine(gd._collectionMN.LoadFishData());
@@ -287,6 +286,7 @@ public class GM : MonoBehaviour
 				gd._storeMN.InitStoreData();
 			}
 		}
+		gd._playerData._language = PlayerPrefs.GetString("LanguageChange");	// the start's language (IntroMN, LanguageSelect)
 		if (gd._fishLoadDataList.Count == 0)
 		{
 			yield return StartCoroutine(gd._collectionMN.LoadFishData());
