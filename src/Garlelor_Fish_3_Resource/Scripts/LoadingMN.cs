@@ -50,6 +50,7 @@ public class LoadingMN : MonoBehaviour
 		}
 
 		gd._microdustMN.InitMDmonitor();
+		gd._faceBookMN.InitFaceBook();
 
 		// the tables (the staff table applies the save)
 		yield return StartCoroutine(gd._famouesMN.LoadFameData());
