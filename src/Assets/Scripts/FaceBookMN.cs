@@ -115,7 +115,6 @@ public class FaceBookMN : MonoBehaviour
         }
         else
         {
-            loginNextEvent = 0;
             List<string> permissions = new List<string>();
             permissions.Add("publish_actions");
             Facebook.Unity.FB.LogInWithPublishPermissions(permissions, AuthCallback);
