@@ -1,13 +1,17 @@
-// Stand-in for the Google Play Games saved-game cloud: one save kept in memory for the process.
+// Stand-in for the Google Play Games saved-game cloud: one save and its description kept in memory for the process.
 namespace Servers
 {
 	public static class Cloud
 	{
 		static byte[] _data;
 
-		public static void Save(byte[] data)
+		// the save's description (the game writes its date there)
+		public static string Description { get; private set; }
+
+		public static void Save(byte[] data, string description)
 		{
 			_data = data;
+			Description = description;
 			System.Console.WriteLine("[Cloud] saved " + data.Length + " bytes");
 		}
 

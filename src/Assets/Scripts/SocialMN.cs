@@ -21,7 +21,7 @@ public class SocialMN : MonoBehaviour
 		pd._cloudSaveMsg = DateTime.Now.ToString("yyyy-MM-dd HH:mm:ss");
 		MemoryStream ms = new MemoryStream();
 		new BinaryFormatter().Serialize(ms, pd);
-		Servers.Cloud.Save(ms.ToArray());
+		Servers.Cloud.Save(ms.ToArray(), pd._cloudSaveMsg);
 		CloudSaveInfo();
 	}
 
@@ -34,7 +34,7 @@ public class SocialMN : MonoBehaviour
 	// Reads the cloud save and hands it to GameData, which asks to confirm loading it.
 	public void CloudLoad()
 	{
-		GameData.Instance._saveFileDataLog = GameData.Instance._playerData._cloudSaveMsg;
+		GameData.Instance._saveFileDataLog = Servers.Cloud.Description;	// the cloud save's date
 		GameData.Instance.ConfirmCloudData(Servers.Cloud.Load());
 	}
 }
