@@ -351,7 +351,7 @@ public class MicrodustMN : MonoBehaviour {
         }
         GameData.Instance._nowDustGradeValue = GameData.Instance._dustGradeValueDic[valueIndex];
 
-        if (currentGrade != GameData.Instance._nowDustGrade) {
+        if (currentGrade != GameData.Instance._nowDustGradeValue.grade) {
             showToast = true;
         }
 
