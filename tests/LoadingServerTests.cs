@@ -279,4 +279,24 @@ public class LoadingServerTests
 		Assert.False(GD._nowDustUse);
 		Assert.Equal(0, GD._nowDustGradeValue.grade);
 	}
+
+	// At load, on a new day since _dailyChkTime (the device's date), the once-a-day marks reset; on the same day they stay.
+	[Fact]
+	public void ANewDayAtLoadResetsTheOnceADayMarks()
+	{
+		Run.Returning(Run.Unique("Y"));
+		Run.Cmd("send MicrodustMN SetDustLocalChoose 3");
+		GD._playerData.dailyFreeAdsDiaCount = 0;
+		GD.SaveData();
+		Run.Again(1);
+		Run.Cmd("wait 2");
+		Assert.Equal(1, GD._playerData._oneDaySelectRegionMicrodust);
+		GD._playerData._dailyChkTime = DateTime.Today.AddDays(-1).Ticks;
+		GD.SaveData();
+		Run.Again(1);
+		Run.Cmd("wait 2");
+		Assert.Equal(0, GD._playerData._oneDaySelectRegionMicrodust);
+		Assert.Equal(1, GD._playerData.dailyFreeAdsDiaCount);
+		Assert.Equal(DateTime.Today.Ticks, GD._playerData._dailyChkTime);
+	}
 }

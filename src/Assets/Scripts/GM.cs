@@ -287,6 +287,14 @@ public class GM : MonoBehaviour
 			}
 		}
 		gd._playerData._language = PlayerPrefs.GetString("LanguageChange");	// the start's language (IntroMN, LanguageSelect)
+		if (System.DateTime.Today.Ticks > gd._playerData._dailyChkTime)
+		{
+			// a new day (the device's date): the once-a-day marks start again (PlayerData's start values)
+			gd._playerData._oneDaySelectRegionMicrodust = 0;
+			gd._playerData.dailyFreeAdsDiaCount = 1;
+			gd._playerData.dailyFreeAdsCount = 10;
+			gd._playerData._dailyChkTime = System.DateTime.Today.Ticks;
+		}
 		if (gd._fishLoadDataList.Count == 0)
 		{
 			yield return StartCoroutine(gd._collectionMN.LoadFishData());
