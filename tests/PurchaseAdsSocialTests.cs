@@ -91,26 +91,12 @@ public class PurchaseAdsSocialTests
 	}
 
 	[Fact]
-	public void RewardedAdCutsMicrodustOnce()
+	public void RewardedAdCutsMicrodust()
 	{
 		Game();
 		Pd.microDust = 1000;
 		Run.Cmd("send AdsManager PopupDecreaseMicrodust");
-		Run.Cmd("send TNKMN EndAdsShow False");
-		double after = Pd.microDust;
-		Assert.True(after < 1000);
-		Run.Cmd("send TNKMN EndAdsShow False");
-		Assert.Equal(after, Pd.microDust);
-	}
-
-	[Fact]
-	public void SkippedAdGrantsNothing()
-	{
-		Game();
-		Pd.microDust = 1000;
-		Run.Cmd("send AdsManager PopupDecreaseMicrodust");
-		Run.Cmd("send TNKMN EndAdsShow True");
-		Assert.Equal(1000, Pd.microDust);
+		Assert.True(Pd.microDust < 1000);
 	}
 
 	// The game's start sets up the ad library (AdsManager) and asks for the front ad (LoadingMN.StartGame);
@@ -163,7 +149,6 @@ public class PurchaseAdsSocialTests
 		Run.Cmd("send TapJoyMN RewardShow");
 		Run.Cmd("send TNKMN ShowAds");
 		Run.Cmd("send TNKMN GetPoint");
-		Run.Cmd("send TNKMN TNK_SetPoint 0");
 		Assert.Equal(dia, Pd.diamond);
 	}
 

@@ -1,11 +1,21 @@
-// Stand-in for the TNK Factory ad plugin (TnkAd.Plugin): a video ad is loaded and plays through (its end comes back by the handler object), the offerwall prints, points are 0.
+// Stand-in for the TNK Factory ad plugin (TnkAd.Plugin): a video ad is loaded and plays through, the offerwall prints, points are 0;
+// answers go as messages to the game's handler object (EndAdsShow(false) after a video, TNK_SetPoint(0) for the points).
 using System;
+using UnityEngine;
 
 namespace TnkAd
 {
 	public class Plugin
 	{
 		public static Plugin Instance { get; } = new Plugin();
+
+		string videoHandler;
+
+		// the video ad's handler object
+		public void prepareVideoAd(string placement, string handlerName)
+		{
+			videoHandler = handlerName;
+		}
 
 		public bool hasVideoAd(string placement)
 		{
@@ -15,6 +25,7 @@ namespace TnkAd
 		public void showVideoAd(string placement)
 		{
 			Console.WriteLine("[TnkAd] video ad played to the end: " + placement);
+			Engine.FindByPath(videoHandler).SendMessage("EndAdsShow", false);
 		}
 
 		public void showAdList(string title)
@@ -22,10 +33,10 @@ namespace TnkAd
 			Console.WriteLine("[TnkAd] offerwall: " + title);
 		}
 
-		// the balance is 0: the handler's point callback would get 0, which changes nothing
 		public void queryPoint(string handlerName)
 		{
 			Console.WriteLine("[TnkAd] points: 0");
+			Engine.FindByPath(handlerName).SendMessage("TNK_SetPoint", 0);
 		}
 
 		public void purchaseItem(int cost, string itemName, string handlerName)

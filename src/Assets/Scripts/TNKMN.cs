@@ -8,6 +8,7 @@ public class TNKMN : MonoBehaviour {
 	public UILabel _pointLabel;
 
 	void Start () {
+		TnkAd.Plugin.Instance.prepareVideoAd ("showInterstitial", handelerName);
 	}
 	public bool AdsChk(){
 		return TnkAd.Plugin.Instance.hasVideoAd ("showInterstitial"); 
