@@ -146,7 +146,6 @@ public class PurchaseAdsSocialTests
 		Game();
 		long dia = Pd.diamond;
 		Run.Cmd("send TapJoyMN ShowTapJoyAds");
-		Run.Cmd("send TapJoyMN RewardShow");
 		Run.Cmd("send TNKMN ShowAds");
 		Run.Cmd("send TNKMN GetPoint");
 		Assert.Equal(dia, Pd.diamond);

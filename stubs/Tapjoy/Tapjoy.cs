@@ -1,6 +1,7 @@
-// Stand-in for the Tapjoy Unity SDK (offerwall): connect succeeds, a placement has no content, the balance is 0.
+// Stand-in for the Tapjoy Unity SDK (offerwall): connect succeeds, a placement has content once requested, showing it prints and
+// closes it (OnContentDismiss), the balance is 0.
 using System;
-#pragma warning disable CS0067 // events that never fire: no placement ever has content
+#pragma warning disable CS0067 // events that never fire: no purchase or reward request, no spend with a balance of 0
 
 namespace TapjoyUnity
 {
@@ -40,6 +41,7 @@ namespace TapjoyUnity
 		public static event Action<TJPlacement> OnContentDismiss;
 
 		string _name;
+		bool _ready;
 
 		public static TJPlacement CreatePlacement(string name)
 		{
@@ -48,17 +50,19 @@ namespace TapjoyUnity
 
 		public void RequestContent()
 		{
-			Console.WriteLine("[Tapjoy] " + _name + ": no content");
+			Console.WriteLine("[Tapjoy] " + _name + ": content ready");
+			_ready = true;
 		}
 
 		public bool IsContentReady()
 		{
-			return false;
+			return _ready;
 		}
 
 		public void ShowContent()
 		{
-			Console.WriteLine("[Tapjoy] " + _name + ": no content to show");
+			Console.WriteLine("[Tapjoy] " + _name + ": shown and closed");
+			if (OnContentDismiss != null) OnContentDismiss(this);
 		}
 	}
 
