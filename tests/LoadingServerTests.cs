@@ -98,7 +98,7 @@ public class LoadingServerTests
 		Run.Cmd("wait 31");
 		Run.Cmd("send ServerMN ShowRankTop");
 		Run.Cmd("wait 2");
-		Assert.Contains(GD._serverMN._rankList, r => r.GetComponent<RankObj>().Gold == 987654);
+		Assert.Contains(GD._serverMN._rankList, r => r.GetComponent<RankObj>().Gold == 987);
 
 		Run.Cmd("send UIMN CloseAllPopup");
 		Host.Game.gameServer.BlackList(device);
@@ -174,18 +174,18 @@ public class LoadingServerTests
 		int rows = server._rankList.Count;
 		Assert.True(rows >= 2);
 		RankObj mine = server._rankList.Find(r => r.GetComponent<RankObj>().index == GD._index).GetComponent<RankObj>();
-		Assert.Equal(4000000L, mine.Gold);
+		Assert.Equal(4000L, mine.Gold);
 		Assert.Equal(mine.Rank.ToString(), mine._index.text);
 
 		Run.Returning(Run.Unique("K"), 9000000);
 		Run.Cmd("send ServerMN ShowRankTop");
 		Run.Cmd("wait 2");
 		Assert.Equal(1, GD._serverMN._rankList[0].GetComponent<RankObj>().Rank);
-		Assert.Equal(9000000L, GD._serverMN._rankList[0].GetComponent<RankObj>().Gold);
+		Assert.Equal(9000L, GD._serverMN._rankList[0].GetComponent<RankObj>().Gold);
 		GD._playerData.maxGold = 1;
 		Run.Cmd("send ServerMN ShowRankTop");
 		Run.Cmd("wait 2");
-		Assert.Equal(9000000L, GD._serverMN._rankList[0].GetComponent<RankObj>().Gold);
+		Assert.Equal(9000L, GD._serverMN._rankList[0].GetComponent<RankObj>().Gold);
 	}
 
 	[Fact]

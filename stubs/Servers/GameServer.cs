@@ -205,7 +205,7 @@ namespace Servers
 					return Json(new { result = 0, rewardCode = (int)coupon["rewardCode"], count = (int)coupon["count"] });
 				}
 
-				// GET /rank/top/100
+				// GET /rank/top/100: gold in thousands (the ranking shows it with "K")
 				case "rank/top":
 				{
 					List<User> sorted = new List<User>(_users);
@@ -213,7 +213,7 @@ namespace Servers
 					List<object> list = new List<object>();
 					for (int i = 0; i < sorted.Count && i < int.Parse(p[2]); i++)
 					{
-						list.Add(new { UserID = int.Parse(sorted[i].UserNo), index = sorted[i].Index, Gold = sorted[i].Gold, Rank = i + 1, Level = sorted[i].Level, nickname = sorted[i].Nickname });
+						list.Add(new { UserID = int.Parse(sorted[i].UserNo), index = sorted[i].Index, Gold = sorted[i].Gold / 1000, Rank = i + 1, Level = sorted[i].Level, nickname = sorted[i].Nickname });
 					}
 					return Json(new { result = 0, list = list });
 				}
