@@ -14,7 +14,6 @@ namespace Host
 
 		public static Servers.GameServer gameServer;
 		static Servers.DustServer dustServer;
-		static Servers.AdServer adServer;
 		static Servers.Billing billing;
 		static Servers.FacebookGraph graph;
 
@@ -49,14 +48,12 @@ namespace Host
 			if (string.IsNullOrEmpty(Environment.GetEnvironmentVariable("GAME_HOSTS")))
 			{
 				dustServer = new Servers.DustServer();
-				adServer = new Servers.AdServer();
 				billing = new Servers.Billing();
 				graph = new Servers.FacebookGraph();
 				dustServer.Start();
-				adServer.Start();
 				billing.Start();
 				graph.Start();
-				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.For(dustServer, adServer, billing, graph));
+				Environment.SetEnvironmentVariable("GAME_HOSTS", Servers.Hosts.For(dustServer, billing, graph));
 			}
 		}
 

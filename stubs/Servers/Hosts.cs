@@ -3,10 +3,10 @@ namespace Servers
 {
 	public static class Hosts
 	{
-		// "dust-monitor.example=127.0.0.1:p,adserver.example=127.0.0.1:p,billing.example=127.0.0.1:p,graph.facebook.com=127.0.0.1:p"
-		public static string For(DustServer dust, AdServer ad, Billing billing, FacebookGraph graph)
+		// "dust-monitor.example=127.0.0.1:p,billing.example=127.0.0.1:p,graph.facebook.com=127.0.0.1:p"
+		public static string For(DustServer dust, Billing billing, FacebookGraph graph)
 		{
-			return "dust-monitor.example=" + dust.Address + ",adserver.example=" + ad.Address + ",billing.example=" + billing.Address + ",graph.facebook.com=" + graph.Address;
+			return "dust-monitor.example=" + dust.Address + ",billing.example=" + billing.Address + ",graph.facebook.com=" + graph.Address;
 		}
 	}
 }
