@@ -9,7 +9,7 @@ namespace UnityEngine
 {
 	public enum RuntimePlatform { IPhonePlayer = 8, Android = 11 }
 
-	public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Japanese = 22, Korean = 23 }
+	public enum SystemLanguage { ChineseSimplified = 40, ChineseTraditional = 41, English = 10, Japanese = 22, Korean = 23, Unknown = 42 }
 
 	public static class Application
 	{
@@ -30,13 +30,14 @@ namespace UnityEngine
 			get { return Directory.CreateDirectory(Path.Combine(persistentDataPath, "cache")).FullName; }
 		}
 
-		// GAME_LANGUAGE (a SystemLanguage name), else Korean
+		// GAME_LANGUAGE (a SystemLanguage name; another name is Unknown), else Korean
 		public static SystemLanguage systemLanguage
 		{
 			get
 			{
+				string name = Environment.GetEnvironmentVariable("GAME_LANGUAGE");
 				SystemLanguage lang;
-				return Enum.TryParse(Environment.GetEnvironmentVariable("GAME_LANGUAGE"), out lang) ? lang : SystemLanguage.Korean;
+				return string.IsNullOrEmpty(name) ? SystemLanguage.Korean : Enum.TryParse(name, out lang) ? lang : SystemLanguage.Unknown;
 			}
 		}
 
