@@ -282,7 +282,6 @@ public class GM : MonoBehaviour
 				gd._playerData._nickName = tutorial._nickName;
 				gd._playerData._uuid = tutorial._uuid;
 				gd._playerData._titleName = tutorial._titleName;
-				gd._playerData._language = tutorial._language;
 				gd._playerData.firstMessageReward = tutorial.firstMessageReward;	// the welcome reward, listed at sign-up
 			}
 		}
@@ -292,6 +291,15 @@ public class GM : MonoBehaviour
 			yield return StartCoroutine(gd._collectionMN.LoadFishData());
 			yield return StartCoroutine(gd._staffMN.LoadStaffData());
 			gd._storeMN.InitStoreData();
+		}
+		gd._playerData._language = PlayerPrefs.GetString("LanguageChange");	// the start's language (IntroMN, LanguageSelect)
+		if (System.DateTime.Today.Ticks > gd._playerData._dailyChkTime)
+		{
+			// a new day (the device's date): the once-a-day marks start again (PlayerData's start values)
+			gd._playerData._oneDaySelectRegionMicrodust = 0;
+			gd._playerData.dailyFreeAdsDiaCount = 1;
+			gd._playerData.dailyFreeAdsCount = 10;
+			gd._playerData._dailyChkTime = System.DateTime.Today.Ticks;
 		}
 		if (gd._fishLoadDataList.Count == 0)
 		{
