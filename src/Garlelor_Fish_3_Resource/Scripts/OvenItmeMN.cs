@@ -97,9 +97,9 @@ public class OvenItmeMN : MonoBehaviour
 			GameData.Instance._uiMN.ListOrder(_mptyOvenMN._fireList, 100);
 			GameData.Instance._kitchenMN.GrilledFishAdd(fish);
 			OrderMN orderMN = GameData.Instance._orderMN;
-			if (orderMN._currentOrderList.Count > 0 && orderMN._currentOrderObj != null)
+			if (orderMN._currentOrderList.Count > GameData.Instance._currentSelectClientOrder)
 			{
-				orderMN._currentOrderObj.GetFishWait(fish.gameObject, _mptyOvenMN._btnOrder);
+				orderMN._currentOrderList[GameData.Instance._currentSelectClientOrder].GetComponent<OrderObj>().GetFishWait(fish.gameObject, _mptyOvenMN._btnOrder);
 			}
 		}
 	}
