@@ -54,7 +54,6 @@ public class StaffObjMN : MonoBehaviour
 		GameData.StaffSaveData save = GameData.Instance._playerData._staffDataList[type];
 		save.workingType = 0;
 		save.currentOrder = -1;
-		save.exp = workingExp > 100f ? 100f : workingExp;
 		save.grilledFishCount = grilledFishCount;
 		save.griiledScoreTotal = grilledScoreTotal;
 		GameData.Instance._playerData._staffDataList[type] = save;
