@@ -160,6 +160,7 @@ public class TaxMN : MonoBehaviour
 		GameData.Instance._playerData.currentWeek = _countWeek;
 		GameData.Instance._playerData.currentMonth = month;
 		GameData.Instance._playerData.currentYear = year;
+		GameData.Instance._gm.WeekLabel();
 		GameData.Instance._uiMN._labelList[25].text = string.Format("{0:n0}", _microDustDecreaseValue);
 		UIMN uiMN = GameData.Instance._uiMN;
 		uiMN._labelList[23].text = GameData.Instance._playerData._bankurupcyCount + 1 + "번째창업";

@@ -143,13 +143,13 @@ public class GM : MonoBehaviour
 		if (tax._currentSpendTime > tax._monthToMinute)
 		{
 			tax.NextTaxData();
-			WeekLabel();
 		}
 	}
 
 	bool _weekLoaded;
 
-	void WeekLabel()
+	// The week and month labels (TaxMN.InitTax shows each new week).
+	public void WeekLabel()
 	{
 		TaxMN tax = GameData.Instance._taxMN;
 		tax._currentMonth.text = (tax.month + 1).ToString();
