@@ -51,6 +51,25 @@ public class EconomyTests
 		Assert.Equal("0", Label(29));
 	}
 
+	// The week closes with the working staff's salaries: recorded in the ledger and taken from the gold.
+	[Fact]
+	public void WeekClosePaysTheWorkingStaffsSalaries()
+	{
+		Play();
+		Run.Cmd("send StaffMN GetStaff 24");
+		Run.Cmd("send UIMN OpenStaffInfoPopup");
+		Run.Cmd("send StaffMN SelectStaffListObjFromIndex 24");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send UIMN CloseAllPopup");
+		int salary = (int)gd._staffMN.CalculateStaffSalary();
+		Assert.True(salary > 0);
+		gd._taxMN._currentSpendTime = 179f;
+		Run.Cmd("wait 1.5");
+		Assert.Equal(salary, gd._taxData.humanSalary);
+		Assert.Equal(10000L - salary, gd._playerData.gold);
+	}
+
 	[Fact]
 	public void MonthAndYearRollOverAfterTheLastWeek()
 	{

@@ -142,6 +142,9 @@ public class GM : MonoBehaviour
 		tax._timerGaze.fillAmount = tax._currentSpendTime / tax._monthToMinute;
 		if (tax._currentSpendTime > tax._monthToMinute)
 		{
+			int salary = (int)GameData.Instance._staffMN.CalculateStaffSalary();	// the working staff's salaries close the week
+			tax.ApplyTaxData(11, salary);
+			GoldGet(-salary);
 			tax.NextTaxData();
 		}
 	}
