@@ -85,13 +85,13 @@ public class GM : MonoBehaviour
 				ChallengeModeEnd();
 			}
 		}
-		_fatigueTimer -= Time.deltaTime;
+		_fatigueTimer -= Time.deltaTime * gd._researchCenterMN.StaffFatigueUp();		// research: working staff tire slower
 		if (_fatigueTimer <= 0f)
 		{
 			_fatigueTimer = _fatigueTimerLimit;
 			gd._staffMN.WorkingStaffFatigue(false);
 		}
-		_fatigueDCTimer -= Time.deltaTime;
+		_fatigueDCTimer -= Time.deltaTime * gd._researchCenterMN.StaffFatigueDecrease();	// research: resting staff recover faster
 		if (_fatigueDCTimer <= 0f)
 		{
 			_fatigueDCTimer = _fatigueTimerLimit;

@@ -51,12 +51,12 @@ public class GodBlessMN : MonoBehaviour
 	{
 		GameData.PlayerData pd = GameData.Instance._playerData;
 		pd.nowGodBless = 1;
-		pd.godBlessTimer = _godBlessTime;
+		pd.godBlessTimer = _godBlessTime + GameData.Instance._researchCenterMN.AdsGodBlessUp();	// research lengthens it
 		pd.godBlessDelayTimer = 0f;
 		ApplyBuff(0.5f);
 		_godBlessTimerObj.SetActive(true);
 		_godBlessTween[0].TweeneStart(_godBlessTimerObj);
-		Debug.Log("God's blessing starts: " + _godBlessTime + " s");
+		Debug.Log("God's blessing starts: " + pd.godBlessTimer + " s");
 	}
 
 	void EndGodBless()
