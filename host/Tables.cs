@@ -176,7 +176,7 @@ namespace Host
 			"KitchenMN._timer = 6 5 4",
 			"KitchenMN._microDust = 10 8 5",
 			"KitchenMN._title = OVEN_TITLE_0 OVEN_TITLE_1 OVEN_TITLE_2 OVEN_TITLE_3",
-			"KitchenMN._microDustDecreaseRate = 10",
+			"KitchenMN._microDustDecreaseRate = 20",
 			"KitchenMN._tempRareTimer = 2 1.5 1",
 			"KitchenMN._rareTimer = 2 1.5 1",
 			"KitchenMN._mediumTimer = 2 1.5 1",

@@ -190,6 +190,16 @@ public class EconomyTests
 		Assert.True(gd._taxMN._isBankruptcy);
 	}
 
+	// In play each second takes the pollution grade's gold.
+	[Fact]
+	public void PollutionGradeTakesItsGoldEachSecond()
+	{
+		Play();
+		gd._taxMN.ApplyTaxData(2, 0, 4500f);					// grade 2
+		Run.Cmd("wait 10");
+		Assert.Equal(10000L - 10 * gd._microdustMN._goldPerSec[2], gd._playerData.gold);
+	}
+
 	[Fact]
 	public void StoreSkinBoughtAppliedAndItsBonusRead()
 	{

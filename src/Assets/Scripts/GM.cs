@@ -17,6 +17,7 @@ public class GM : MonoBehaviour
 	public float _fatigueTimer;				// staff fatigue tick
 	public float _fatigueTimerLimit;
 	public float _fatigueDCTimer;
+	public float _microdustGoldTimer;		// the pollution grade's gold is taken each second
 	public float _feverTime;				// fever running time and its length
 	public float _feverTimeLimit;
 	public float _feverClientRate;			// customer delay factor during fever
@@ -96,6 +97,12 @@ public class GM : MonoBehaviour
 		{
 			_fatigueDCTimer = _fatigueTimerLimit;
 			gd._staffMN.WorkingStaffFatigue(true);
+		}
+		_microdustGoldTimer += Time.deltaTime;
+		if (_microdustGoldTimer >= 1f)
+		{
+			_microdustGoldTimer -= 1f;
+			GoldGet(-gd._microdustMN._goldPerSec[gd._microdustMN.currnetGrade]);
 		}
 		// Out of gold: after a while the player chooses between the ad revival and bankruptcy.
 		if (!_bankurupcySelectTimerChk)

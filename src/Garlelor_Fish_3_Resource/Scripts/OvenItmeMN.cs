@@ -65,7 +65,16 @@ public class OvenItmeMN : MonoBehaviour
 		_fish.currentParentOvenOrder = _mptyOvenMN._btnOrder;
 		GameData.FishSaveData save = GameData.Instance._playerData._fishDataList[index + 1];
 		_fish._taste = (int)save.tasteExp + GameData.Instance._kitchenMN._taste[itemType];
-		GameData.Instance._taxMN.ApplyTaxData(2, 0, save.microdust * _mptyOvenMN._microDustOccurGrade[itemType] * 0.01f * GameData.Instance._researchCenterMN.GrilledMicrodustDecrease());
+		float dust = save.microdust * _mptyOvenMN._microDustOccurGrade[itemType] * 0.01f * GameData.Instance._researchCenterMN.GrilledMicrodustDecrease();
+		foreach (GameObject space in GameData.Instance._kitchenMN._ovenSpace)
+		{
+			EmptyOvenMN oven = space.GetComponent<EmptyOvenMN>();
+			if (oven._typeOven >= 100)
+			{
+				dust *= 1f - oven.cleanerTotal * 0.01f;	// each installed air cleaner cuts it by its %
+			}
+		}
+		GameData.Instance._taxMN.ApplyTaxData(2, 0, dust);
 		_timer = 0f;
 	}
 
