@@ -830,6 +830,7 @@ public class UIMN : MonoBehaviour {
 		GameData.Instance._soundMN.ClickSOund (0);
 
 		PopupChange (_tweenPos , 1);
+		OvenParameterApply ();		// the selected oven's figures
 
 		for (int i = 0; i < GameData.Instance._collectionMN._recipeObj.Count; i++) {		// 레시피 검색 버튼 초기화
 			GameData.Instance._collectionMN._recipeObj[i].BtnInit();

@@ -5,8 +5,8 @@ public class OvenSelectPos : MonoBehaviour
 {
 	public int currentPosition;
 
-	// Selects the oven; a locked space asks to be bought, an empty space opens the oven shop, an idle oven the recipes,
-	// a busy one gets the tap.
+	// Selects the oven; a locked space asks to be bought, an empty space opens the oven shop, an idle oven or an air cleaner
+	// the recipes (with its figures, upgrade and sell), a busy one gets the tap.
 	void OnClick()
 	{
 		EmptyOvenMN oven = GameData.Instance._kitchenMN._ovenSpace[currentPosition].GetComponent<EmptyOvenMN>();
@@ -22,7 +22,7 @@ public class OvenSelectPos : MonoBehaviour
 		{
 			GameData.Instance._uiMN.OpenEmptySpacePopup();
 		}
-		else if (oven._ovenItem._ovenState == OvenItmeMN.OvenState.empty)
+		else if (oven._ovenItem._ovenState == OvenItmeMN.OvenState.empty || oven._ovenItem._ovenState == OvenItmeMN.OvenState.airClear)
 		{
 			GameData.Instance._uiMN.OpenRecipePopup();
 		}
