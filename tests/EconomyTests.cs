@@ -51,6 +51,25 @@ public class EconomyTests
 		Assert.Equal("0", Label(29));
 	}
 
+	// The week closes with the working staff's salaries: recorded in the ledger and taken from the gold.
+	[Fact]
+	public void WeekClosePaysTheWorkingStaffsSalaries()
+	{
+		Play();
+		Run.Cmd("send StaffMN GetStaff 24");
+		Run.Cmd("send UIMN OpenStaffInfoPopup");
+		Run.Cmd("send StaffMN SelectStaffListObjFromIndex 24");
+		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
+		Run.Cmd("send StaffMN StepType_Hire");
+		Run.Cmd("send UIMN CloseAllPopup");
+		int salary = (int)gd._staffMN.CalculateStaffSalary();
+		Assert.True(salary > 0);
+		gd._taxMN._currentSpendTime = 179f;
+		Run.Cmd("wait 1.5");
+		Assert.Equal(salary, gd._taxData.humanSalary);
+		Assert.Equal(10000L - salary, gd._playerData.gold);
+	}
+
 	[Fact]
 	public void MonthAndYearRollOverAfterTheLastWeek()
 	{
@@ -169,6 +188,16 @@ public class EconomyTests
 		gd._taxMN.ApplyTaxData(2, 0, 19000f);					// past the top threshold
 		Assert.Equal(0L, gd._playerData.gold);
 		Assert.True(gd._taxMN._isBankruptcy);
+	}
+
+	// In play each second takes the pollution grade's gold.
+	[Fact]
+	public void PollutionGradeTakesItsGoldEachSecond()
+	{
+		Play();
+		gd._taxMN.ApplyTaxData(2, 0, 4500f);					// grade 2
+		Run.Cmd("wait 10");
+		Assert.Equal(10000L - 10 * gd._microdustMN._goldPerSec[2], gd._playerData.gold);
 	}
 
 	[Fact]

@@ -17,6 +17,7 @@ public class GM : MonoBehaviour
 	public float _fatigueTimer;				// staff fatigue tick
 	public float _fatigueTimerLimit;
 	public float _fatigueDCTimer;
+	public float _microdustGoldTimer;		// the pollution grade's gold is taken each second
 	public float _feverTime;				// fever running time and its length
 	public float _feverTimeLimit;
 	public float _feverClientRate;			// customer delay factor during fever
@@ -85,17 +86,23 @@ public class GM : MonoBehaviour
 				ChallengeModeEnd();
 			}
 		}
-		_fatigueTimer -= Time.deltaTime;
+		_fatigueTimer -= Time.deltaTime * gd._researchCenterMN.StaffFatigueUp();		// research: working staff tire slower
 		if (_fatigueTimer <= 0f)
 		{
 			_fatigueTimer = _fatigueTimerLimit;
 			gd._staffMN.WorkingStaffFatigue(false);
 		}
-		_fatigueDCTimer -= Time.deltaTime;
+		_fatigueDCTimer -= Time.deltaTime * gd._researchCenterMN.StaffFatigueDecrease();	// research: resting staff recover faster
 		if (_fatigueDCTimer <= 0f)
 		{
 			_fatigueDCTimer = _fatigueTimerLimit;
 			gd._staffMN.WorkingStaffFatigue(true);
+		}
+		_microdustGoldTimer += Time.deltaTime;
+		if (_microdustGoldTimer >= 1f)
+		{
+			_microdustGoldTimer -= 1f;
+			GoldGet(-gd._microdustMN._goldPerSec[gd._microdustMN.currnetGrade]);
 		}
 		// Out of gold: after a while the player chooses between the ad revival and bankruptcy, once until play has gold again
 		// (the timer stays at its limit after the question).
@@ -143,14 +150,17 @@ public class GM : MonoBehaviour
 		tax._timerGaze.fillAmount = tax._currentSpendTime / tax._monthToMinute;
 		if (tax._currentSpendTime > tax._monthToMinute)
 		{
+			int salary = (int)GameData.Instance._staffMN.CalculateStaffSalary();	// the working staff's salaries close the week
+			tax.ApplyTaxData(11, salary);
+			GoldGet(-salary);
 			tax.NextTaxData();
-			WeekLabel();
 		}
 	}
 
 	bool _weekLoaded;
 
-	void WeekLabel()
+	// The week and month labels (TaxMN.InitTax shows each new week).
+	public void WeekLabel()
 	{
 		TaxMN tax = GameData.Instance._taxMN;
 		tax._currentMonth.text = (tax.month + 1).ToString();

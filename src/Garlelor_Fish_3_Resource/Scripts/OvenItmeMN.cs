@@ -65,7 +65,16 @@ public class OvenItmeMN : MonoBehaviour
 		_fish.currentParentOvenOrder = _mptyOvenMN._btnOrder;
 		GameData.FishSaveData save = GameData.Instance._playerData._fishDataList[index + 1];
 		_fish._taste = (int)save.tasteExp + GameData.Instance._kitchenMN._taste[itemType];
-		GameData.Instance._taxMN.ApplyTaxData(2, 0, save.microdust * _mptyOvenMN._microDustOccurGrade[itemType] * 0.01f * GameData.Instance._researchCenterMN.GrilledMicrodustDecrease());
+		float dust = save.microdust * _mptyOvenMN._microDustOccurGrade[itemType] * 0.01f * GameData.Instance._researchCenterMN.GrilledMicrodustDecrease();
+		foreach (GameObject space in GameData.Instance._kitchenMN._ovenSpace)
+		{
+			EmptyOvenMN oven = space.GetComponent<EmptyOvenMN>();
+			if (oven._typeOven >= 100)
+			{
+				dust *= 1f - oven.cleanerTotal * 0.01f;	// each installed air cleaner cuts it by its %
+			}
+		}
+		GameData.Instance._taxMN.ApplyTaxData(2, 0, dust);
 		_timer = 0f;
 	}
 
@@ -97,9 +106,9 @@ public class OvenItmeMN : MonoBehaviour
 			GameData.Instance._uiMN.ListOrder(_mptyOvenMN._fireList, 100);
 			GameData.Instance._kitchenMN.GrilledFishAdd(fish);
 			OrderMN orderMN = GameData.Instance._orderMN;
-			if (orderMN._currentOrderList.Count > 0 && orderMN._currentOrderObj != null)
+			if (orderMN._currentOrderList.Count > GameData.Instance._currentSelectClientOrder)
 			{
-				orderMN._currentOrderObj.GetFishWait(fish.gameObject, _mptyOvenMN._btnOrder);
+				orderMN._currentOrderList[GameData.Instance._currentSelectClientOrder].GetComponent<OrderObj>().GetFishWait(fish.gameObject, _mptyOvenMN._btnOrder);
 			}
 		}
 	}
