@@ -170,6 +170,7 @@ namespace Host
 			"CollectionMN._recipeObj *12",
 			"CollectionMN._recipyTexture *12",
 			"CollectionMN._fishTexture *12",
+			"CollectionMN._spriteAnim +TweenScale",
 			"RecepiObj._btnGroup *2",
 			"RecepiObj._btnBgType *2",
 			"ResearchCenterMN._levelUpobj *9",
