@@ -441,6 +441,7 @@ namespace Host
 			"TutorialMN._tutorialBtn[36].UIButtonMessage.functionName = OnClick",
 			"UIMN._tweenPos *29 off",
 			"UIMN._noticePopupGroup off",
+			"UIMN._couponPopup off",
 			"GodBlessMN._godBlessTween *2",
 			"UIMN._tweenPos[0].transform.localPosition = 1800,-1200,0",
 			"UIMN._tweenPos[1].transform.localPosition = 3600,-2400,0",
