@@ -401,6 +401,7 @@ namespace Host
 			"BankMN._goldPackageDia = 10 50",
 			"BankMN._goldPackageGold = 10000 60000",
 			"BankMN._interestTime = 60",
+			"BankMN._seasonItemEnable = true",
 			"GodBlessMN._godBlessTime = 60",
 			"GodBlessMN._godBlessDelay = 120",
 			// back key and language (issue 4)

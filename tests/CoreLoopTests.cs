@@ -10,7 +10,7 @@ public class CoreLoopTests
 	static GameData.PlayerData Pd { get { return GameData.Instance._playerData; } }
 
 	// A registered player past the tutorial with 20000 gold, launched again: the loading ends in play (state 4);
-	// the server's notices are read; the last one leaves the game paused, so a popup close resumes it.
+	// the server's notices are read; the last one opens the season popup, whose close shows the staff-salary note; its OK resumes play.
 	static void Play()
 	{
 		Run.Returning(Run.Unique("C"), 20000);
@@ -19,7 +19,8 @@ public class CoreLoopTests
 		{
 			Run.Cmd("send NoticeMN ReadChk");
 		}
-		Run.Cmd("send UIMN CloseAllPopup");
+		Run.Cmd("send InappPurchaseMN WhiteDayPackageDone");
+		Run.Cmd("click _popUpBtn[0]");
 		Assert.Equal(1f, Time.timeScale);
 	}
 

@@ -15,7 +15,8 @@ public class EconomyTests
 		{
 			Run.Cmd("send NoticeMN ReadChk");		// the server's notices, read
 		}
-		Run.Cmd("send UIMN CloseAllPopup");
+		Run.Cmd("send InappPurchaseMN WhiteDayPackageDone");	// the season popup's close shows the staff-salary note
+		Run.Cmd("click _popUpBtn[0]");							// its OK
 		Assert.Equal(4, gd._gameLoadingState);
 		Assert.Equal(1f, Time.timeScale);
 	}
