@@ -81,6 +81,13 @@ namespace Host
 				Send(go, w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
 				break;
 			case "click":
+				// A tap reaches an active object whose collider, if it has one, is enabled (NGUI's raycast)
+				Collider hit = go.GetComponent<Collider>();
+				if (!go.activeInHierarchy || (hit != null && !hit.enabled))
+				{
+					Console.WriteLine("not tappable: " + w[1]);
+					return true;
+				}
 				go.SendMessage("OnClick");
 				break;
 			case "type":

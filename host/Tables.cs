@@ -9,7 +9,7 @@ namespace Host
 			"IntroMN: IntroMN Fire",
 			"IntroMN._introAnim *5 off",
 			"IntroMN._introAnim[2] +TweenScale +TweenPosition",
-			"IntroMN._logdingPanel *2",
+			"IntroMN._logdingPanel *2 off",
 			"IntroMN._mentObj *5 +TweenAlpha off",
 			"IntroMN._introBlock off +UIButtonMessage",
 			"IntroMN._skipBtn +UIButtonMessage",
@@ -26,6 +26,8 @@ namespace Host
 			"IntroMN._allSkipBtn.UIButtonMessage.functionName = EndIntro",
 			"IntroMN._introBlock.UIButtonMessage.target = @IntroMN",
 			"IntroMN._introBlock.UIButtonMessage.functionName = LoadGame",
+			"IntroMN._skipBtn.Transform.parent = @IntroMN/_logdingPanel[1]",
+			"IntroMN._allSkipBtn.Transform.parent = @IntroMN/_logdingPanel[1]",
 		};
 
 		// Scene 1: the game, every manager GameData names, on an object named after it.
@@ -463,6 +465,10 @@ namespace Host
 			"UIMN._tweenPos *29 off",
 			"UIMN._noticePopupGroup off",
 			"UIMN._couponPopup off",
+			"UIMN._noticePopupObjList[0].Transform.parent = @UIMN/_noticePopupGroup",
+			"UIMN._noticePopupObjList[1].Transform.parent = @UIMN/_noticePopupGroup",
+			"UIMN._popUpBtn[0].transform.parent = @_noticePopupObjList[0]",
+			"UIMN._popUpBtn[1].transform.parent = @_noticePopupObjList[1]",
 			"GodBlessMN._godBlessTween *2",
 			"UIMN._tweenPos[0].transform.localPosition = 1800,-1200,0",
 			"UIMN._tweenPos[1].transform.localPosition = 3600,-2400,0",

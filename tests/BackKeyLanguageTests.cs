@@ -26,7 +26,7 @@ public class BackKeyLanguageTests
 		Assert.Equal("GAME_END_CHK", ui._labelList[0].text);
 		Assert.Equal(0f, Time.timeScale);
 		Assert.False(Engine.QuitRequested);
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.True(Engine.QuitRequested);
 	}
 

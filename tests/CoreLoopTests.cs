@@ -190,7 +190,7 @@ public class CoreLoopTests
 		Run.Cmd("send KitchenMN Select_2");
 		Assert.Equal("3,000", Gd._kitchenMN._ovenInfoLabel[0].text);
 		Run.Cmd("send KitchenMN PurchaseOven");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(2, slot._typeOven);
 		Assert.Equal(2, Pd._ovenSpaceDataDic[1].type);
 		Assert.Equal(17000, Pd.gold);
@@ -205,14 +205,14 @@ public class CoreLoopTests
 		Assert.Equal(11000, Pd.gold);
 
 		Run.Cmd("send KitchenMN DeleteItem");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(0, slot._typeOven);
 		Assert.Equal(20000, Pd.gold);
 
 		Run.Cmd("click KitchenMN/_selectOvenPosList[1]");
 		Run.Cmd("send KitchenMN Select_4");
 		Run.Cmd("send KitchenMN PurchaseOven");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(100, slot._typeOven);
 		Assert.Equal(OvenItmeMN.OvenState.airClear, slot._ovenItem._ovenState);
 		Assert.Equal(18000, Pd.gold);
@@ -222,7 +222,7 @@ public class CoreLoopTests
 		Run.Cmd("wait 2");
 		Run.Cmd("click KitchenMN/_selectOvenPosList[1]");
 		Run.Cmd("send KitchenMN DeleteItem");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(20000, Pd.gold);
 	}
 
@@ -234,12 +234,12 @@ public class CoreLoopTests
 		EmptyOvenMN space = Gd._kitchenMN._ovenSpace[2].GetComponent<EmptyOvenMN>();
 		Run.Cmd("click KitchenMN/_selectOvenPosList[2]");
 		Assert.Equal("OVEN_SPACE_PURCHASE", Notice());
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal("GOLD_LACK", Notice());
 		Assert.False(space._purchased);
 		Pd.gold = 40000;
 		Run.Cmd("click KitchenMN/_selectOvenPosList[2]");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.True(space._purchased);
 		Assert.True(Pd._ovenSpaceDataDic[2].purchased);
 		Assert.Equal(10000, Pd.gold);
@@ -248,11 +248,11 @@ public class CoreLoopTests
 
 		Pd.diamond = 29;
 		Run.Cmd("click KitchenMN/_selectOvenPosList[4]");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal("DIA_LACK", Notice());
 		Pd.diamond = 30;
 		Run.Cmd("click KitchenMN/_selectOvenPosList[4]");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.True(Pd._ovenSpaceDataDic[4].purchased);
 		Assert.Equal(0, Pd.diamond);
 		Assert.Equal(10000, Pd.gold);
@@ -272,7 +272,7 @@ public class CoreLoopTests
 		Run.Cmd("send KitchenMN Select_3");
 		Assert.True(Gd._kitchenMN._btnGroup[1].activeSelf);
 		Run.Cmd("send KitchenMN PurchaseOven");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal("GOLD_LACK", Notice());
 		Assert.Equal(0, slot._typeOven);
 		Assert.Equal(2000, Pd.gold);
@@ -302,14 +302,14 @@ public class CoreLoopTests
 		int dia = Gd._fishLoadDataList[locked].diaCost;
 		Run.Cmd("click KitchenMN/_selectOvenPosList[0]");
 		Run.Cmd("send CollectionMN/_recipeObj[" + (locked - 1) + "] PurchaseAndGrilled");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(1, Pd._fishDataList[locked].level);
 		Assert.Equal(99 - dia, Pd.diamond);
 
 		Pd.diamond = 0;
 		int other = Pd._fishDataList.Values.First(f => f.level == 0).index;
 		Run.Cmd("send CollectionMN/_recipeObj[" + (other - 1) + "] PurchaseAndGrilled");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal("DIA_LACK", Notice());
 		Assert.Equal(0, Pd._fishDataList[other].level);
 	}
@@ -324,7 +324,7 @@ public class CoreLoopTests
 		foreach (string b in buttons)
 		{
 			Run.Cmd("send ResearchCenterMN " + b);
-			Run.Cmd("click UIMN/_popUpBtn[1]");
+			Run.Cmd("click _popUpBtn[1]");
 		}
 		Assert.All(Pd._reserachLevel, lv => Assert.Equal(1, lv));
 		Assert.Equal(17000, Pd.gold);
@@ -340,7 +340,7 @@ public class CoreLoopTests
 		Run.Cmd("click KitchenMN/_selectOvenPosList[1]");
 		Run.Cmd("send KitchenMN Select_4");
 		Run.Cmd("send KitchenMN PurchaseOven");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(Gd._kitchenMN._microDustDecreaseRate[0] + 1, Gd._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>().cleanerTotal);
 	}
 

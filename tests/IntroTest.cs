@@ -40,11 +40,11 @@ public class IntroTest
 		Run.Fresh();
 		IntroMN intro = Run.Find<IntroMN>("IntroMN");
 		Run.Cmd("wait 2.5");
-		Run.Cmd("click IntroMN/_skipBtn");
+		Run.Cmd("click _skipBtn");
 		Run.Cmd("wait 1");
 		Assert.Equal(1, intro.currentIntro);
 		Assert.Equal(IntroMN.IntroState.s2, intro._introState);
-		Run.Cmd("click IntroMN/_allSkipBtn");
+		Run.Cmd("click _allSkipBtn");
 		Assert.True(intro._introBlock.activeSelf);
 		Assert.False(intro._skipBtn.activeSelf);
 	}

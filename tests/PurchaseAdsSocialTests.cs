@@ -185,7 +185,7 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(2, Pd._faceBookFriendList.Count);
 		long dia = Pd.diamond;
 		Run.Cmd("send FaceBookMN LikeSend");
-		Run.Cmd("click UIMN/_popUpBtn[0]");
+		Run.Cmd("click _popUpBtn[0]");
 		Assert.Equal(dia + 10, Pd.diamond);
 	}
 
@@ -203,11 +203,11 @@ public class PurchaseAdsSocialTests
 		UIMN ui = GameData.Instance._uiMN;
 		Assert.Contains("777", ui._labelList[0].text);
 		Assert.Equal("LoadCloudSave", ui._popUpBtn[1].functionName);
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Run.Cmd("wait 1.5");
 		Assert.True(GameData.Instance._loadSuccess);
 		Assert.Equal("LoadSceneAgain", ui._popUpBtn[0].functionName);
-		Run.Cmd("click UIMN/_popUpBtn[0]");
+		Run.Cmd("click _popUpBtn[0]");
 		Run.Cmd("wait 2");
 		Assert.Equal(777, Pd.gold);
 	}
@@ -219,7 +219,7 @@ public class PurchaseAdsSocialTests
 		Run.Cmd("send SocialMN GoogleCloudSave");
 		Run.Cmd("wait 1");
 		Run.Cmd("send SocialMN CloudLoad");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Run.Cmd("wait 1.5");
 		Assert.False(GameData.Instance._loadSuccess);
 		Assert.Equal("CloseAllNoticePopup", GameData.Instance._uiMN._popUpBtn[0].functionName);

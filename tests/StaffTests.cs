@@ -91,14 +91,14 @@ public class StaffTests
 
 		Run.Cmd("send StaffMN FireStep");
 		Assert.Equal(5, obj.type);
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(0, obj.type);
 		Assert.Equal(0, Save(5).workingType);
 		Assert.Equal(-1, Save(5).currentOrder);
 
 		Run.Cmd("send StaffMN TotalFireStaff");
 		Assert.True(Save(5).purchased);
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.False(Save(5).purchased);
 		Assert.Empty(Staff._getStaffList);
 	}
@@ -167,7 +167,7 @@ public class StaffTests
 
 		Select(1);
 		Run.Cmd("send StaffMN FatigueClear_Dia");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal(0f, Save(1).fatigue);
 		Assert.Equal(20000L - 110, Gd._playerData.gold);
 	}
@@ -180,7 +180,7 @@ public class StaffTests
 		Gd._playerData.diamond = 25;
 		Run.Cmd("send StaffMN/_reOpenStaffSlot[2] ClickStaffSlot");
 		Assert.Equal("STAFF_SLOT_DIA", Notice());
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.True(Gd._playerData._canGetClientSlot[2]);
 		Assert.Equal(5L, Gd._playerData.diamond);
 
@@ -260,7 +260,7 @@ public class StaffTests
 		Start();
 		Coupon("STAFF2");
 		Assert.Equal("COUPONE_SUCCES_1", Notice());
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.True(Save(2).purchased);
 		Assert.Equal("STAFF_HIRE_COMPLETE", Gd._uiMN._labelList[8].text);
 		Run.Cmd("send UIMN CloseAllPopup");
@@ -268,7 +268,7 @@ public class StaffTests
 
 		Coupon("DRAW3");
 		Assert.Equal("COUPONE_SUCCES_2", Notice());
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		GameData.StaffSaveData drawn = Gd._playerData._staffDataList.Values.Single(d => d.purchased && d.index != 2);
 		Assert.Equal(3, Gd._staffLoadDataDic[drawn.index].grade);
 		Assert.Equal(2, Gd._achievementMN._staffCount);
@@ -336,7 +336,7 @@ public class StaffTests
 		Assert.Equal("STAFF_WORK_NOW", Notice());
 		Assert.False(Gd._managerMN.isManagerHire);
 		Run.Cmd("send StaffMN TotalFireStaff");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Assert.Equal("STAFF_FIRE_ERR0", Notice());
 		Assert.True(Save(1).purchased);
 		Gd._emptyOvenMN = Gd._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>();

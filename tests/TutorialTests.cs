@@ -49,7 +49,7 @@ public class TutorialTests
 	static void End()
 	{
 		Run.Cmd("send TutorialMN EndTutorial");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Run.Cmd("wait 1");
 	}
 
@@ -66,7 +66,7 @@ public class TutorialTests
 	static readonly string[] Step0 =
 	{
 		"next 3", "wait 10", "next 4", "click TutorialMN/_tutorialBtn[2]", "wait 1", "next 2", "click TutorialMN/_tutorialBtn[3]",
-		"wait 0.5", "next 2", "wait 4", "click TutorialMN/_tutorialBtn[2]", "wait 0.5", "next 2", "wait 4", "next 1", "click TutorialMN/_tutorialBtn[2]",
+		"wait 0.5", "next 2", "wait 4", "click KitchenMN/_selectOvenPosList[0]", "wait 0.5", "next 2", "wait 4", "next 1", "click KitchenMN/_selectOvenPosList[0]",
 		"wait 14", "next 2", "send UIMN OpenFamousLevelTitlePopup", "wait 1", "next 4", "send UIMN/_tweenPos[9] Play false",
 		"wait 1", "next 1", "wait 0.5"
 	};
@@ -76,8 +76,8 @@ public class TutorialTests
 	{
 		"next 4", "send UIMN OpenStaffInfoPopup", "wait 1", "next 3", "send GotChaMN GotChaGold", "wait 3", "next 14", "click StaffMN/_staffGotchaParent/_staffGotchaObj(Clone)",
 		"send StaffMN HireStaffBtn", "send UIMN CloseInterViewPopup", "wait 1", "next 5", "send UIMN ShowSelectStaffPos",
-		"wait 1", "send UIMN/_tweenPos[19] Play false", "wait 1", "next 1", "wait 10", "click TutorialMN/_tutorialBtn[2]",
-		"wait 1", "click TutorialMN/_tutorialBtn[3]", "wait 1", "next 3", "wait 30", "next 2", "send UIMN OpenStaffInfoPopup",
+		"wait 1", "send UIMN/_tweenPos[19] Play false", "wait 1", "next 1", "wait 10", "next 3",
+		"click TutorialMN/_tutorialBtn[3]", "wait 30", "next 2", "send UIMN OpenStaffInfoPopup",
 		"wait 1", "send GotChaMN GotChaGold", "wait 3", "click StaffMN/_staffGotchaParent/_staffGotchaObj(Clone)", "send StaffMN HireStaffBtn",
 		"send UIMN CloseInterViewPopup", "wait 1", "next 1", "send StaffMN Manager_Hire", "wait 1", "next 8", "send UIMN/_tweenPos[3] Play false",
 		"wait 1", "next 1", "wait 0.5", "next 1"
@@ -95,12 +95,12 @@ public class TutorialTests
 	// space 2; the purchase popup opens.
 	static readonly string[] Step3 =
 	{
-		"next 4", "click TutorialMN/_tutorialBtn[34]", "click UIMN/_popUpBtn[1]", "wait 0.5", "next 2", "click TutorialMN/_tutorialBtn[22]",
-		"wait 1", "next 1", "send KitchenMN Select_2", "wait 0.5", "send KitchenMN PurchaseOven", "click UIMN/_popUpBtn[1]", "wait 1",
-		"next 1", "wait 10", "click TutorialMN/_tutorialBtn[36]", "wait 1", "click TutorialMN/_tutorialBtn[3]", "wait 3.5",
-		"click TutorialMN/_tutorialBtn[36]", "wait 3.5", "click TutorialMN/_tutorialBtn[36]", "wait 5", "next 6",
+		"next 4", "click TutorialMN/_tutorialBtn[34]", "click _popUpBtn[1]", "wait 0.5", "next 2", "click TutorialMN/_tutorialBtn[22]",
+		"wait 1", "next 1", "send KitchenMN Select_2", "wait 0.5", "send KitchenMN PurchaseOven", "click _popUpBtn[1]", "wait 1",
+		"next 1", "wait 10", "click TutorialMN/_tutorialBtn[3]", "wait 3.5",
+		"click KitchenMN/_selectOvenPosList[1]", "wait 3.5", "click KitchenMN/_selectOvenPosList[1]", "wait 5", "next 6",
 		"click TutorialMN/_tutorialBtn[25]", "wait 1", "send KitchenMN Select_4", "wait 0.5", "send KitchenMN PurchaseOven",
-		"click UIMN/_popUpBtn[1]", "wait 1", "next 1", "wait 5.5", "next 1", "send UIMN OpenPuhcasePopup", "wait 1", "next 4",
+		"click _popUpBtn[1]", "wait 1", "next 1", "wait 5.5", "next 1", "send UIMN OpenPuhcasePopup", "wait 1", "next 4",
 		"wait 0.5", "next 1"
 	};
 
