@@ -1,6 +1,7 @@
 // Stand-in for Unity's player loop: scenes, load batches, the frame loop, Time, Input, GUILayout and Debug.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace UnityEngine
 {
@@ -187,19 +188,25 @@ namespace UnityEngine
 			Random.Reseed();
 		}
 
-		// By name anywhere, or a path "a/b/c" starting at any object named a
+		// By name anywhere, or a path "a/b/c" starting at any object named a; a part "name#N" is the N-th object of that name (from 0)
 		public static GameObject FindByPath(string nameOrPath)
 		{
 			string[] parts = nameOrPath.Split('/');
-			foreach (GameObject go in objects.ToArray())
+			foreach (GameObject go in Named(objects.ToArray(), parts[0]))
 			{
-				if (go.name != parts[0]) continue;
 				Transform t = go.transform;
 				for (int i = 1; i < parts.Length && t != null; i++)
-					t = t.children.Find(c => c.name == parts[i]);
+					t = Named(t.children.ConvertAll(c => c.gameObject), parts[i]).FirstOrDefault()?.transform;
 				if (t != null) return t.gameObject;
 			}
 			return null;
+		}
+
+		static IEnumerable<GameObject> Named(IEnumerable<GameObject> all, string part)
+		{
+			string[] p = part.Split('#');
+			IEnumerable<GameObject> same = all.Where(g => g.name == p[0]);
+			return p.Length > 1 ? same.Skip(int.Parse(p[1])).Take(1) : same;
 		}
 
 		internal static void LogException(Exception ex)
