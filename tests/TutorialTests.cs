@@ -62,7 +62,8 @@ public class TutorialTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
-	// Step 0, the first sale: a customer comes; the oven (recipes), the red-bean fish, wait, flip, wait, serve; the fame popup opens and closes.
+	// Step 0, the first sale: a customer comes; the oven (recipes), the red-bean fish, wait, flip, wait, serve (the oven itself once
+	// the tutorial turns its hole off); the fame popup opens and closes.
 	static readonly string[] Step0 =
 	{
 		"next 3", "wait 10", "next 4", "click TutorialMN/_tutorialBtn[2]", "wait 1", "next 2", "click TutorialMN/_tutorialBtn[3]",
@@ -91,7 +92,7 @@ public class TutorialTests
 	};
 
 	// Step 3, second oven and new dish: the locked space 2 is bought (its ask's yes), space 1 gets the second oven kind
-	// (shop, kind, buy, yes); a customer; the new oven grills (hole 36 leads to oven 1), flip, take; the air cleaner on
+	// (shop, kind, buy, yes); a customer; the new oven grills (hole 3), flip, take on oven 1 (hole 36 is off by then); the air cleaner on
 	// space 2; the purchase popup opens.
 	static readonly string[] Step3 =
 	{
