@@ -356,8 +356,6 @@ namespace Host
 			"UITween._onFinishedTarget null",
 			"FamousMN._gradeChangeBox[0]._onFinishedTarget = @FamousMN",
 			"FamousMN._gradeChangeBox[0]._onFinished = ShowFamouseChange",
-			"UIMN._explainObj *3",
-			"UIMN._specialGuestNextBtn *3",
 			"FamousMN._famousObjList[1].FamousObjMN._type = 1",
 			"FamousMN._famousObjList[2].FamousObjMN._type = 2",
 			"FamousMN._famousObjList[3].FamousObjMN._type = 3",

@@ -188,7 +188,7 @@ public class TutorialTests
 		GameData.Instance._gm.GoldGet(-100);
 		GameData.Instance.SaveData();
 		Run.Cmd("send TutorialMN TutorialStart");
-		Run.Cmd("click UIMN/_popUpBtn[1]");
+		Run.Cmd("click _popUpBtn[1]");
 		Run.Cmd("wait 1");
 		Run.Cmd("send TutorialMN TutorialStep_2");
 		Assert.Equal(10000, GameData.Instance._playerData.gold);
