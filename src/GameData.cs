@@ -768,6 +768,7 @@ public class GameData
             UnityEngine.Debug.Log("로드에 성공했습니다. 게임을 새롭게 시작합니다.");
             string _msg = "로드에 성공했습니다.\n게임을 종료하고 새로 시작해주세요.";
             _uiMN.NoticePopupOpen(0, _msg, _gm.gameObject, "LoadSceneAgain", 0);
+            _backKeyMN.LoadCloudData();
         }
         else
         {

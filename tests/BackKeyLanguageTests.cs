@@ -30,9 +30,10 @@ public class BackKeyLanguageTests
 		Assert.True(Engine.QuitRequested);
 	}
 
-	// Notice state (the server's notices at start): each back reads one (NoticeMN.ReadChk), the last one closes the popup.
+	// Notice state (the server's notices at start): each back reads one (NoticeMN.ReadChk), the last one closes the popup and
+	// opens the season popup (seasonA state); back closes it, and the staff-salary note it shows keeps play paused until back.
 	[Fact]
-	public void BackReadsTheServerNoticesOneByOne()
+	public void BackReadsTheServerNoticesOneByOneThenClosesTheSeasonPopupAndItsNote()
 	{
 		Run.Returning(Run.Unique("B"));
 		NoticeMN notice = GameData.Instance._noticeMN;
@@ -46,6 +47,15 @@ public class BackKeyLanguageTests
 		Run.Cmd("back");
 		Assert.Empty(GameData.Instance._noticeIndex);
 		Assert.False(notice._noticePopup.activeSelf);
+		Assert.Equal(BackKeyMN.BackKeyState.seasonA, back._backKeyState);
+		Run.Cmd("back");
+		Assert.False(ui._tweenPos[26].gameObject.activeSelf);
+		Assert.Equal("UI_TITLE_241", ui._labelList[0].text);
+		Run.Cmd("wait 10");
+		Assert.Empty(GameData.Instance._orderMN._currentOrderList);
+		Run.Cmd("back");
+		Assert.False(ui._noticePopupState);
+		Assert.Equal(1f, Time.timeScale);
 	}
 
 	// Normal state: an open notice closes first (inside a popup or not); an open popup closes without the exit question.

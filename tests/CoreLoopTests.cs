@@ -88,6 +88,17 @@ public class CoreLoopTests
 		Assert.True(Pd.totalFameExp <= 40);
 	}
 
+	// When the selected customer's wait ends, the first in line is selected (the customer the next fish goes to), not the
+	// departed one, whose pooled object comes back at the end of the line.
+	[Fact]
+	public void TheSelectedCustomerLeavingHandsTheSelectionToTheFirstInLine()
+	{
+		Play();
+		Run.Cmd("wait 45");									// four have left unserved, the first of them selected, while others wait
+		Assert.Same(Customer(0), Gd._orderMN._currentOrderObj);
+		Assert.Equal(0, Gd._currentSelectClientOrder);
+	}
+
 	[Fact]
 	public void GrillingPaysPutsTheFishOnTheOvenThroughItsStatesOntoTheStack()
 	{

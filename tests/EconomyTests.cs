@@ -107,6 +107,7 @@ public class EconomyTests
 		Assert.Equal(0, gd._playerData.playerFameLevel);
 		Assert.Equal(0.0, gd._playerData.microDust);
 		Assert.Equal(1, gd._playerData._bankurupcyCount);
+		Assert.Equal("2번째창업", Label(23));
 		Assert.False(gd._playerData.nowLoan);					// the loan ends with the shop
 		Assert.Null(gd._bankLoanObjMN);
 		Assert.Equal(1, gd._playerData.creaditPoint);
@@ -191,14 +192,26 @@ public class EconomyTests
 		Assert.True(gd._taxMN._isBankruptcy);
 	}
 
-	// In play each second takes the pollution grade's gold.
+	// In play each second takes the pollution grade's gold, and again after a relaunch on the saved pollution.
 	[Fact]
-	public void PollutionGradeTakesItsGoldEachSecond()
+	public void PollutionGradeTakesItsGoldEachSecondAlsoAfterARelaunch()
 	{
 		Play();
 		gd._taxMN.ApplyTaxData(2, 0, 4500f);					// grade 2
 		Run.Cmd("wait 10");
-		Assert.Equal(10000L - 10 * gd._microdustMN._goldPerSec[2], gd._playerData.gold);
+		long gold = 10000L - 10 * gd._microdustMN._goldPerSec[2];
+		Assert.Equal(gold, gd._playerData.gold);
+		gd.SaveData();
+		Run.Cmd("send GM LoadSceneAgain");
+		Run.Cmd("wait 6");
+		Assert.Equal(4, gd._gameLoadingState);
+		while (gd._noticeIndex.Count > 0)
+		{
+			Run.Cmd("back");
+		}
+		gold = gd._playerData.gold;								// the season popup was seen: play goes on
+		Run.Cmd("wait 5.5");
+		Assert.Equal(gold - 5 * gd._microdustMN._goldPerSec[2], gd._playerData.gold);
 	}
 
 	[Fact]

@@ -191,7 +191,7 @@ public class PurchaseAdsSocialTests
 		Run.Cmd("wait 1.5");
 		Assert.True(GameData.Instance._loadSuccess);
 		Assert.Equal("LoadSceneAgain", ui._popUpBtn[0].functionName);
-		Run.Cmd("click _popUpBtn[0]");
+		Run.Cmd("back");	// as its OK: the game starts again on the loaded save
 		Run.Cmd("wait 2");
 		Assert.Equal(777, Pd.gold);
 	}

@@ -83,10 +83,12 @@ public class StaffTests
 		Assert.Equal(1, Save(5).workingType);
 		Assert.Equal(0, Save(5).currentOrder);
 
-		// skill 0 (speed, 2 points of 1%) and the staff's own speed from its status
+		// skill 0 (speed, 2 points of 1%) and the staff's own speed from its status, on the idle oven and on each fish
+		float total = Staff.CalculateTotalStatus(Save(5).sense, Save(5).exp, Save(5).crush, 0);
+		float bare = Gd._kitchenMN._rareTimer[oven._ovenItem.itemType];
+		Assert.Equal(bare * (1f - 0.004f * total) * 0.98f, oven._ovenItem._rareTimerLimit, 3);
 		oven._ovenItem._rareTimerLimit = 10f;
 		obj.CalculateResult();
-		float total = Staff.CalculateTotalStatus(Save(5).sense, Save(5).exp, Save(5).crush, 0);
 		Assert.Equal(10f * (1f - 0.004f * total) * 0.98f, oven._ovenItem._rareTimerLimit, 3);
 
 		Run.Cmd("send StaffMN FireStep");
@@ -95,6 +97,7 @@ public class StaffTests
 		Assert.Equal(0, obj.type);
 		Assert.Equal(0, Save(5).workingType);
 		Assert.Equal(-1, Save(5).currentOrder);
+		Assert.Equal(bare, oven._ovenItem._rareTimerLimit);
 
 		Run.Cmd("send StaffMN TotalFireStaff");
 		Assert.True(Save(5).purchased);

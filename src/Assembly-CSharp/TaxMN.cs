@@ -251,10 +251,10 @@ public class TaxMN : MonoBehaviour
 		_isBankruptcy = false;
 		GameData.Instance._uiMN.CloseAllNoticePopup();
 		GameData.Instance._bankMN.ResetLoan();
+		GameData.Instance._playerData._bankurupcyCount++;
 		InitTax();
 		GameData.Instance._nowGrilledCount = 0;
 		GameData.Instance._currentSellCount = 0;
-		GameData.Instance._playerData._bankurupcyCount++;
 		GameData.FameData fameData = GameData.Instance._fameDataDic[GameData.Instance._playerData.playerFameLevel];
 		_ = (int)(Mathf.Pow(GameData.Instance._playerData.playerFameLevel, 3f) * 50f);
 		int num4 = fameData.reopenHelpGold;

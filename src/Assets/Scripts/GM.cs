@@ -329,6 +329,7 @@ public class GM : MonoBehaviour
 		GoldGet(0);
 		DiaGet(0);
 		gd._uiMN.UIApply();
+		gd._microdustMN.ApplyMicrodustState();	// the saved pollution's grade
 		if (gd._isNowTutorial)
 		{
 			gd._tutorialMN.InitTutorial();

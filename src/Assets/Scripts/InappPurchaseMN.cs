@@ -125,8 +125,8 @@ public class InappPurchaseMN : MonoBehaviour
 	public void WhiteDayPackageDone()
 	{
 		GameData.Instance._gm.SeasonPopupTimerSet(false);
-		GameData.Instance._uiMN.CloseSeasonAPopup();
 		GameData.Instance._backKeyMN.Normal();
 		Time.timeScale = 1f;
+		GameData.Instance._uiMN.CloseSeasonAPopup();	// may open the staff-salary note, paused
 	}
 }

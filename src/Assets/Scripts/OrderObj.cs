@@ -960,7 +960,7 @@ public class OrderObj : MonoBehaviour
             orderObj.ReArrangeDone(i);
         }
 
-        if (waitEndChk == true)
+        if (waitEndChk == true && _orderMN._currentOrderObj != this)
         {
             GameData.Instance._currentSelectClientOrder = _orderMN._currentOrderObj.listOrder;
         }

@@ -1591,6 +1591,7 @@ public class UIMN : MonoBehaviour {
 				GameData.Instance._gm.SeasonPopupTimerSet (true);
 				_tweenPos[26].gameObject.SetActive(true);
 				_tweenPos[26].transform.localPosition = new Vector3 (0 , 0 , 0);
+				GameData.Instance._backKeyMN.SeasonA();
 				Debug.Log ("시즌팝업");
 
 

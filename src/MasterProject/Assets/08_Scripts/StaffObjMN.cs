@@ -41,6 +41,8 @@ public class StaffObjMN : MonoBehaviour
 		_staffAnim.InitTexture();
 		_staffAnim.InitAnimation(1);
 		GameData.Instance._staffMN.TiredState(type, _conditionShow);
+		_ovenItemMN.OvenTimerInit();	// the oven's limits as its next fish will have them
+		_ovenItemMN._rareTimerLimit *= GrillRate();
 		GameData.Instance.SaveData();
 	}
 
@@ -58,6 +60,7 @@ public class StaffObjMN : MonoBehaviour
 		save.griiledScoreTotal = grilledScoreTotal;
 		GameData.Instance._playerData._staffDataList[type] = save;
 		RemoveToOvenTotu();
+		_ovenItemMN.OvenTimerInit();
 		if (!all)
 		{
 			GameData.Instance.SaveData();
@@ -94,6 +97,27 @@ public class StaffObjMN : MonoBehaviour
 			return;
 		}
 		GameData.StaffSaveData save = GameData.Instance._playerData._staffDataList[type];
+		float point = skillValue * GameData.Instance._staffBuffMN._pointPerValue[skillType];
+		Fish fish = _ovenItemMN._fish;
+		switch (skillType)
+		{
+		case 1:
+			fish._taste += (int)(fish._taste * point);
+			break;
+		case 3:
+			fish._price += (int)point;
+			break;
+		}
+		_ovenItemMN._rareTimerLimit *= GrillRate();
+		grilledFishCount++;
+		save.grilledFishCount = grilledFishCount;
+		GameData.Instance._playerData._staffDataList[type] = save;
+	}
+
+	// The staff's speed on the oven's first phase: experience and the speed skill make it faster, fatigue over 50 slower.
+	public float GrillRate()
+	{
+		GameData.StaffSaveData save = GameData.Instance._playerData._staffDataList[type];
 		float rate = GameData.Instance._staffMN.CalculateTotalStatus(save.sense, save.exp, save.crush, save.fatigue);
 		if (save.fatigue <= 50f)
 		{
@@ -103,24 +127,11 @@ public class StaffObjMN : MonoBehaviour
 		{
 			rate = 1f + (save.fatigue - 50f) * 0.02f;
 		}
-		float point = skillValue * GameData.Instance._staffBuffMN._pointPerValue[skillType];
-		Fish fish = _ovenItemMN._fish;
-		switch (skillType)
+		if (skillType == 0)
 		{
-		case 0:
-			rate *= 1f - point;
-			break;
-		case 1:
-			fish._taste += (int)(fish._taste * point);
-			break;
-		case 3:
-			fish._price += (int)point;
-			break;
+			rate *= 1f - skillValue * GameData.Instance._staffBuffMN._pointPerValue[skillType];
 		}
-		_ovenItemMN._rareTimerLimit *= rate;
-		grilledFishCount++;
-		save.grilledFishCount = grilledFishCount;
-		GameData.Instance._playerData._staffDataList[type] = save;
+		return rate;
 	}
 
 	public void HideMentDialog(bool show)
