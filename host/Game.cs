@@ -75,6 +75,11 @@ namespace Host
 			switch (w[0])
 			{
 			case "send":
+				if (w.Length < 3)
+				{
+					Console.WriteLine("no method: " + w[1]);
+					return true;
+				}
 				Send(go, w[2], w.Length > 3 ? string.Join(" ", w.Skip(3)) : null);
 				break;
 			case "click":
@@ -97,7 +102,13 @@ namespace Host
 				GUILayout.Press(string.Join(" ", w.Skip(1)));
 				break;
 			case "wait":
-				Engine.RunSeconds(float.Parse(w[1], CultureInfo.InvariantCulture));
+				float seconds;
+				if (w.Length < 2 || !float.TryParse(w[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+				{
+					Console.WriteLine("no seconds: " + line.Trim());
+					return true;
+				}
+				Engine.RunSeconds(seconds);
 				break;
 			case "echo":
 				UILabel.Echo = w.Length > 1 && w[1] == "on";
