@@ -198,7 +198,7 @@ public class GameData
     public int TimerChangeMinute(float timer)
     {
         int val = 0;
-        if (timer > 60f)
+        if (timer >= 60f)
         {
             val = (int)(timer / 60f);
         }
@@ -490,7 +490,15 @@ public class GameData
                 file = File.Open(_fileName, FileMode.Open);
                 if (file.Length > 0 && file != null)
                 {
-                    data = (PlayerData)bf.Deserialize(file);
+                    try
+                    {
+                        data = (PlayerData)bf.Deserialize(file);
+                    }
+                    catch (Exception e)
+                    {
+                        UnityEngine.Debug.Log(e.ToString());       // a damaged slot is passed over
+                        data = null;
+                    }
                     if (data != null)
                     {
                         b_dataChk = true;
@@ -597,7 +605,14 @@ public class GameData
             file = File.Open(_fileName, FileMode.Open);
             if (file.Length > 0)
             {
-                data = (PlayerData)bf.Deserialize(file);
+                try
+                {
+                    data = (PlayerData)bf.Deserialize(file);
+                }
+                catch (Exception e)
+                {
+                    UnityEngine.Debug.Log(e.ToString());
+                }
                 if (data != null)
                 {
                     b_dataChk = true;

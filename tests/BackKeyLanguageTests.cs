@@ -58,6 +58,19 @@ public class BackKeyLanguageTests
 		Assert.Equal(1f, Time.timeScale);
 	}
 
+	// With no season package on sale, reading the last notice closes it and play resumes (normal state).
+	[Fact]
+	public void WithNoSeasonOnSaleTheLastNoticeResumesPlay()
+	{
+		Run.Returning(Run.Unique("B"));
+		GameData.Instance._bankMN._seasonItemEnable = false;
+		Run.Cmd("back");
+		Run.Cmd("back");
+		Assert.False(GameData.Instance._noticeMN._noticePopup.activeSelf);
+		Assert.Equal(BackKeyMN.BackKeyState.normal, back._backKeyState);
+		Assert.Equal(1f, Time.timeScale);
+	}
+
 	// Normal state: an open notice closes first (inside a popup or not); an open popup closes without the exit question.
 	[Fact]
 	public void BackClosesTheNoticeThenThePopupBeforeAskingToExit()

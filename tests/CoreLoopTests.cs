@@ -139,6 +139,10 @@ public class CoreLoopTests
 	{
 		Play();
 		Pd._specialGuestExplain = true;
+		float delay = Gd._currentClientComeDelay;
+		Gd._currentClientComeDelay = 1000f;
+		Grill(0, 0, Right, Right);							// taken while nobody waits: it stays on the stack
+		Gd._currentClientComeDelay = delay;
 		Run.Cmd("wait 9");
 		OrderObj c = Customer(0);
 		int n = c.orderCount[0];
@@ -150,11 +154,12 @@ public class CoreLoopTests
 		Run.Cmd("wait 1");
 		int price = n * Gd._currentSellCount + Gd._storeMN.StoreSkin_Skill3();
 		int fame = (n - 1) * taste + (int)(taste * Gd._storeMN.StoreSkin_Skill1() + Gd._staffBuffMN.ManagerResult(1));
-		Assert.Equal(20000 - n * 100 + price, Pd.gold);
+		Assert.Equal(20000 - (n + 1) * 100 + price, Pd.gold);
 		Assert.Equal(fame, (int)Pd.totalFameExp);
 		Assert.Equal(price, Gd._taxData.sellFish);
 		Assert.DoesNotContain(c.gameObject, Gd._orderMN._currentOrderList);
-		Assert.Empty(Gd._kitchenMN._grilledFishStack);
+		Assert.Single(Gd._kitchenMN._grilledFishStack);					// one fish left over, kept and saved
+		Assert.Single(Pd._grilledFishData);
 		Assert.True(c._leaveClient);
 		Assert.Equal(OrderObj.ClientMoveState.exit, c._clientMoveState);
 	}
@@ -170,6 +175,7 @@ public class CoreLoopTests
 		OrderObj guest = Customer(0);
 		Assert.True(guest._specicalGuest);
 		Assert.Equal(1, Assert.Single(guest.orderTypeCount));
+		Assert.False(guest._anyFish.activeSelf);
 		Grill(0, 0, guest._grilledState_Front[0] == 0 ? Right : Rare, guest._grilledState_Back[0] == 0 ? Right : Rare);
 		Run.Cmd("wait 0.5");
 		int id = Gd._orderMN._sClassIndex[Gd._orderMN._sClassDesigonIndex.IndexOf(guest.type)];
@@ -223,7 +229,11 @@ public class CoreLoopTests
 		Run.Cmd("click KitchenMN/_selectOvenPosList[1]");
 		Run.Cmd("send KitchenMN Select_4");
 		Run.Cmd("send KitchenMN PurchaseOven");
+		Run.Cmd("back");									// asked, not bought: no pollution discount yet
+		Assert.Equal(0f, Pd.currentDiscountMicrodust);
+		Run.Cmd("send KitchenMN PurchaseOven");
 		Run.Cmd("click _popUpBtn[1]");
+		Assert.Equal(0.2f, Pd.currentDiscountMicrodust);
 		Assert.Equal(100, slot._typeOven);
 		Assert.Equal(OvenItmeMN.OvenState.airClear, slot._ovenItem._ovenState);
 		Assert.Equal(18000, Pd.gold);

@@ -11,6 +11,7 @@ public class IntroTest
 		IntroMN intro = Run.Find<IntroMN>("IntroMN");
 		Assert.Equal(IntroMN.IntroState.logo, intro._introState);
 		Run.Cmd("wait 2.5");
+		Assert.Equal(Application.systemLanguage.ToString(), Localization.language);
 		Assert.Equal(IntroMN.IntroState.s1, intro._introState);
 		Assert.False(intro._introBlock.activeSelf);
 		Run.Cmd("wait 20");

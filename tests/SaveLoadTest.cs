@@ -16,6 +16,7 @@ public class SaveLoadTest
 		gd._playerData._nickName = "Tester";
 		gd.SaveData();
 		Assert.True(File.Exists(Path.Combine(Run.DataDir, "SaveFile0.dat")));
+		File.WriteAllBytes(Path.Combine(Run.DataDir, "SaveFile2.dat"), new byte[] { 0, 1, 0 });	// a damaged slot is passed over
 
 		gd._playerData = new GameData.PlayerData();
 		IEnumerator load = gd.LoadData();

@@ -265,10 +265,10 @@ public class TutorialTests
 		Assert.Equal(3, tm._currentTutorialProgress);
 	}
 
-	// The tutorial's diamonds are carried over capped: more than 7 becomes 6.
+	// The tutorial's diamonds are carried over capped: more than 6 becomes 6.
 	[Theory]
-	[InlineData(7, 7)]
-	[InlineData(8, 6)]
+	[InlineData(6, 6)]
+	[InlineData(7, 6)]
 	public void EndCarriesTheDiamondsOverCapped(long had, long carried)
 	{
 		Start();

@@ -42,14 +42,13 @@ public class RecepiObj : MonoBehaviour
 
     public void SettingRecipe()
     {
-        BtnInit();
-
         GameData.FishLoadData fishLoadData = GameData.Instance._fishLoadDataList[_recepiType];
         GameData.FishSaveData fishSaveData = GameData.Instance._playerData._fishDataList[_recepiType];
 
         _nameLabel.text = Localization.Get(fishLoadData.nameCode);
         _cost = fishLoadData.goldCost;
         _costValueLabel.text = _cost.ToString();
+        BtnInit();
 
         if(fishLoadData.microdustDC > 0)
         {
@@ -199,11 +198,11 @@ public class RecepiObj : MonoBehaviour
             {               
                 FishReady();
             }
-        }
-        else
-        {
-            string _b = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("OVEN_ALEADY_GRILLED"));
-            GameData.Instance._uiMN.NoticePopupOpen(0, _b, null, string.Empty, 1);
+            else
+            {
+                string _b = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("OVEN_ALEADY_GRILLED"));
+                GameData.Instance._uiMN.NoticePopupOpen(0, _b, null, string.Empty, 1);
+            }
         }
     }
 

@@ -96,7 +96,7 @@ public class ResearchCenterMN : MonoBehaviour {
         {
             if(order == 0)
             {
-                decreaseRate2 = GameData.Instance._kitchenMN._microDustDecreaseRate[order] - (GameData.Instance._playerData._reserachLevel[order] + 1) * _multipleRate[order];
+                decreaseRate2 = GameData.Instance._kitchenMN._microDustDecreaseRate[order] - GameData.Instance._playerData._reserachLevel[order] * _multipleRate[order];
 
                 _effectExplain[order].text = _lb.SentenceBuild(Localization.Get("RESEARCH_EXP_" + order), decreaseRate2.ToString("N0"));
             }

@@ -151,6 +151,7 @@ public class OrderObj : MonoBehaviour
                                     GameObject returnFish = _grilledFishObj[i];
                                     ReturnFish(returnFish, 0);
                                     _grilledFishObj.Remove(_grilledFishObj[i]);
+                                    i--;
 
                                     ArriveFish();
                                 }
@@ -264,7 +265,7 @@ public class OrderObj : MonoBehaviour
 
             if (GameData.Instance._gm._feverStartChk)
             {
-                if (_specicalGuest)
+                if (_specicalGuest && !_leaveClient)
                 {
                     ExitClientNotPenelty();
                 }
@@ -379,6 +380,7 @@ public class OrderObj : MonoBehaviour
         int orderTypeCountNum;
         orderTypeCountNum = orderTypeCount.Count;
         GameData.Instance._uiMN.ListOrder(_orderTypeInfoObj, 100, true);
+        _anyFish.SetActive(false);
         for (int i = 0; i < orderTypeCountNum; i++)
         {
             if (orderTypeCount[i] == 0)
@@ -782,7 +784,6 @@ public class OrderObj : MonoBehaviour
 
 
 
-        GameData.Instance._kitchenMN._grilledFishStack.Clear();
         orderResult = _totalGrilledState / (float)_totalOrderCount;
         if (orderResult > -0.5f)
         {

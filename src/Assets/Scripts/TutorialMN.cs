@@ -644,7 +644,7 @@ public class TutorialMN : MonoBehaviour {
 						if(!tutorialInit) {
 							Time.timeScale = 0f;
 							ColliderOnOff(0, 1000);
-							_mentLabel.text = Localization.Get(lb.SentenceBuild ("TUTO_STEP0_TYPE7_MENT1"));
+							_mentLabel.text = lb.SentenceBuild(Localization.Get("TUTO_STEP0_TYPE7_MENT1"));
 							tutorialInit = true;
 
 						}
@@ -978,7 +978,7 @@ public class TutorialMN : MonoBehaviour {
 						break;
 					case 29:
 						if(!tutorialInit) {
-							_mentLabel.text = Localization.Get(lb.SentenceBuild("TUTO_STEP1_TYPE5_MENT1"));
+							_mentLabel.text = lb.SentenceBuild(Localization.Get("TUTO_STEP1_TYPE5_MENT1"));
 							tutorialInit = true;
 						}
 						break;
@@ -1724,6 +1724,7 @@ public class TutorialMN : MonoBehaviour {
 						} else if(tutorialInit == true) {
 							if(o._ovenState == OvenItmeMN.OvenState.fishFin) {
 								ColliderOnOff(1, 1000);
+								tutorialInit = false;
 								_currentTutorialProgress = 19;
 								Time.timeScale = 1f;
 							}
@@ -2340,7 +2341,7 @@ public class TutorialMN : MonoBehaviour {
 			GameData.Instance._orderMN._currentOrderList.Clear ();
 		}
 		GameData.Instance._tutorialDia = (int)GameData.Instance._playerData.diamond;
-		if(GameData.Instance._tutorialDia > 7){
+		if(GameData.Instance._tutorialDia > 6){
 			GameData.Instance._tutorialDia = 6;
 		}
 		//튜토리얼 관련 여러가지 값들을 초기화 시킨다.

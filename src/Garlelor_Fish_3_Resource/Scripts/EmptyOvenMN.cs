@@ -77,6 +77,10 @@ public class EmptyOvenMN : MonoBehaviour
 		}
 		GameData.Instance._gm.GoldGet(-cost, true);
 		GameData.Instance._taxMN.ApplyTaxData(1, cost);
+		if (type >= 100)
+		{
+			GameData.Instance._playerData.currentDiscountMicrodust += 0.2f;	// an air cleaner bought
+		}
 		buyItemGold = cost;
 		SetType(type);
 		GameData.Instance._uiMN.CloseAllPopup();

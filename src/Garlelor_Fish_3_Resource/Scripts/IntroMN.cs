@@ -278,7 +278,7 @@ public class IntroMN : MonoBehaviour
 				}
 			}
 			
-			Localization.language = PlayerPrefs.GetString ("LanguageChange");
+			Localization.language = _language;
 		} else {
 			ListOrder (3);
 			Localization.language = "ChineseTraditional";

@@ -218,7 +218,6 @@ public class KitchenMN : MonoBehaviour
 	{
 		int _temp = 0;
 		_temp = GameData.Instance._emptyOvenMN._btnOrder;
-		GameData.Instance._playerData.currentDiscountMicrodust += 0.2f;
 		string _localStr = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("OVEN_PURCHASE"),(GameData.Instance._emptyOvenMN._btnOrder + 1).ToString(), Localization.Get( _title[3] ) );
 
 		GameData.Instance._uiMN.NoticePopupOpen(1,_localStr ,_ovenSpace[_temp], "NewAirClear", 0);

@@ -159,7 +159,7 @@ public class FamousMN : MonoBehaviour
 
 				GameData.Instance._famousData.type = i;
 				GameData.Instance._famousData.achieve = _reputationRewardChk[i];
-				GameData.Instance._famousData.getReward = _reputationRewardChk[i];
+				GameData.Instance._famousData.getReward = false;
 
 				GameData.Instance._playerData._famousDataList.Add(i, GameData.Instance._famousData);
 			}
@@ -441,7 +441,7 @@ public class FamousMN : MonoBehaviour
 		_godEmotion.InitTexture();
 		if(_showDirection == false)
 		{
-			_directionIcon.transform.localRotation = new Quaternion(0, 0, 0, 0);
+			_directionIcon.transform.localRotation = Quaternion.identity;
 			_gradeChangeBox[2].TweeneStart(_gradeChangeBox[2].gameObject);
 			_godEmotion.InitAnimation(3);
 		}

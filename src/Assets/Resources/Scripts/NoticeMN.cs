@@ -67,6 +67,10 @@ public class NoticeMN : MonoBehaviour {
             else if (GameData.Instance._bankMN._seasonItemEnable) {
                 OpenSeasonPopup();
             }
+            else {
+                Time.timeScale = 1f;
+                GameData.Instance._backKeyMN.Normal();
+            }
             _noticePopup.SetActive(false);
             GameData.Instance._noticeIndex.Clear();
             GameData.Instance._noticeDataDic.Clear();

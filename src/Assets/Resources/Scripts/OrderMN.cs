@@ -347,7 +347,7 @@ public class OrderMN : MonoBehaviour {
                             _orderTypeTemp,
                             _orderCountTemp,
                             GameData.Instance._playerData._clientDataList[i].remainWatingTime, _clientTitle[0]);
-                            if (i == 0) {
+                            if (order == 0) {
                                 _currentOrderObj = _orderObj;
                             }
                             orderObj.transform.localScale = new Vector3(1f, 1f, 1f);

@@ -311,7 +311,13 @@ public class StaffMN : MonoBehaviour
 		string nameCode = GameData.Instance._staffLoadDataDic[index].nameCode;
 		string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_HIRE_COMPLETE"), Localization.Get(nameCode));
 		GameData.Instance._uiMN.OpenInterViewResultPopup(index, values);
-		_staffDictonary[index - 1].GetComponent<StaffListObj>().InitStaffInfo();
+		for (int i = 0; i < _staffDictonary.Count; i++)
+		{
+			if (_staffDictonary[i].GetComponent<StaffListObj>().index == index)
+			{
+				_staffDictonary[i].GetComponent<StaffListObj>().InitStaffInfo();
+			}
+		}
 		if ((bool)GameData.Instance._staffGotChaObj)
 		{
 			GameData.Instance._staffGotChaObj.purchased = true;
@@ -662,7 +668,7 @@ public class StaffMN : MonoBehaviour
 		}
 		GameData.Instance._uiMN._labelList[34].text = Localization.Get("GRILL_SPEED_" + staffLoadData.grade);
 		GameData.Instance._gm._fatigueTimer = GameData.Instance._gm._fatigueTimerLimit;
-		GameData.Instance._gm._fatigueDCTimer = GameData.Instance._gm._fatigueDCTimer;
+		GameData.Instance._gm._fatigueDCTimer = GameData.Instance._gm._fatigueTimerLimit;
 		managerMN.SaveManager(false);
 	}
 
