@@ -188,6 +188,24 @@ public class LoadingServerTests
 		Assert.Equal(9000L, GD._serverMN._rankList[0].GetComponent<RankObj>().Gold);
 	}
 
+	// The server gone after the status upload: the ranking's failure, and my rank's, is told (a toast) as the loading is lifted.
+	[Fact]
+	public void AFailedRankRequestIsTold()
+	{
+		Run.Returning(Run.Unique("K"));
+		ServerMN server = GD._serverMN;
+		Run.Cmd("send ServerMN ShowRankTop");
+		Run.Cmd("wait 0.5");
+		server._url = "http://127.0.0.1:9";
+		Run.Cmd("wait 1");
+		Assert.Contains("127.0.0.1:9", Label(43));
+
+		Run.Cmd("send UIMN ResetToast");
+		server.StartCoroutine(server.Myrank());
+		Run.Cmd("wait 1");
+		Assert.Contains("127.0.0.1:9", Label(43));
+	}
+
 	[Fact]
 	public void MailboxRewardsAndWelcomeRewardAreClaimedOnce()
 	{

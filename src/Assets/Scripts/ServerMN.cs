@@ -1152,6 +1152,10 @@ public class ServerMN : MonoBehaviour {
 
             
                 }
+                else
+                {
+                    GameData.Instance._loadingDelay.LoadingOnOff(false);
+                }
 
             }
             else
@@ -1161,6 +1165,11 @@ public class ServerMN : MonoBehaviour {
 
                 GameData.Instance._loadingDelay.LoadingOnOff(false);
             }
+        }
+        else
+        {
+            GameData.Instance._uiMN.ToastPopup(w.error);
+            GameData.Instance._loadingDelay.LoadingOnOff(false);
         }
     }
 
@@ -1191,6 +1200,11 @@ public class ServerMN : MonoBehaviour {
                 //오류
                 GameData.Instance._loadingDelay.LoadingOnOff(false);
             }
+        }
+        else
+        {
+            GameData.Instance._uiMN.ToastPopup(w.error);
+            GameData.Instance._loadingDelay.LoadingOnOff(false);
         }
 
     }
