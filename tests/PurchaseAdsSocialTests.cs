@@ -1,4 +1,6 @@
 // Jobs of issue 10: store purchases (unpaid and paid), shop items for gold, house ads, rewarded ads, offerwalls, Facebook, cloud save.
+using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -151,6 +153,15 @@ public class PurchaseAdsSocialTests
 		Assert.Equal(dia, Pd.diamond);
 	}
 
+	// The SDK's answer when the player closes the friend invite dialog: no recipients.
+	class ClosedInvite : Facebook.Unity.IAppRequestResult
+	{
+		public string Error { get { return null; } }
+		public bool Cancelled { get { return true; } }
+		public string RawResult { get { return "{\"cancelled\":true}"; } }
+		public IDictionary<string, object> ResultDictionary { get { return new Dictionary<string, object> { { "cancelled", true } }; } }
+	}
+
 	[Fact]
 	public void FacebookLoginUploadShareInvite()
 	{
@@ -166,6 +177,8 @@ public class PurchaseAdsSocialTests
 		Assert.True(Pd.shareFacebookLink);
 		Run.Cmd("send FaceBookMN FriendList");
 		Run.Cmd("send FaceBookMN FriendList");
+		Assert.Equal(2, Pd._faceBookFriendList.Count);
+		typeof(FaceBookMN).GetMethod("AppReqestCallback", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(GameData.Instance._faceBookMN, new object[] { new ClosedInvite() });
 		Assert.Equal(2, Pd._faceBookFriendList.Count);
 		long dia = Pd.diamond;
 		Run.Cmd("send FaceBookMN LikeSend");

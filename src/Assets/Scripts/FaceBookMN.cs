@@ -520,6 +520,12 @@ public class FaceBookMN : MonoBehaviour
 
     protected void AppReqestCallback(Facebook.Unity.IAppRequestResult result)
     {
+        // closed, cancelled or failed: no one invited
+        if (result.ResultDictionary == null || !result.ResultDictionary.ContainsKey("to"))
+        {
+            return;
+        }
+
         List<string> _values = new List<string>();
         char[] delimiter = new char[] { ',' };
         JsonData jsonText = JsonMapper.ToObject(result.RawResult);
