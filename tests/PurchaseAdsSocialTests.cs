@@ -129,6 +129,26 @@ public class PurchaseAdsSocialTests
 		Assert.False(Engine.QuitRequested);
 	}
 
+	// The ad library still starting at its first status polls: the plugin keeps polling and uses it only once it is ready.
+	[Fact]
+	public void TheAdLibraryIsUsedOnlyOnceReady()
+	{
+		AndroidJavaObject.StartingPolls = 1000;
+		try
+		{
+			Game();
+			Run.Cmd("wait 1.5");
+			Assert.False(Singleton<PelraRaPlugin>.Instance.isUsePelraRa());
+			AndroidJavaObject.StartingPolls = 0;
+			Run.Cmd("wait 1.5");
+			Assert.True(Singleton<PelraRaPlugin>.Instance.isUsePelraRa());
+		}
+		finally
+		{
+			AndroidJavaObject.StartingPolls = 0;
+		}
+	}
+
 	[Fact]
 	public void AdFreeStopsTheAdsAndTheBackKeyAdQuits()
 	{

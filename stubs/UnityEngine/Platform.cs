@@ -141,10 +141,13 @@ namespace UnityEngine
 		public HeaderAttribute(string header) { }
 	}
 
-	// The device: each call is printed and answers the default of its type
+	// The device: each call is printed and answers the default of its type; the ad library's status (getInitLibrary) is 1, ready,
+	// after StartingPolls polls (none unless a test sets it) that answer 0, still starting, since startLibrary
 	public class AndroidJavaObject
 	{
+		public static int StartingPolls;
 		string className;
+		int polls;
 
 		public AndroidJavaObject(string className, params object[] args)
 		{
@@ -155,11 +158,13 @@ namespace UnityEngine
 		public void Call(string methodName, params object[] args)
 		{
 			Console.WriteLine("[Android] " + className + "." + methodName + "(" + string.Join(", ", args) + ")");
+			if (methodName == "startLibrary") polls = 0;
 		}
 
 		public T Call<T>(string methodName, params object[] args)
 		{
 			Call(methodName, args);
+			if (methodName == "getInitLibrary") return (T)(object)(polls++ < StartingPolls ? 0 : 1);
 			return default(T);
 		}
 	}

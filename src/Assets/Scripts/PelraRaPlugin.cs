@@ -139,6 +139,7 @@ public class PelraRaPlugin : Singleton<PelraRaPlugin>
 			switch (process)
 			{
 				case 0:
+					isInitSuccess = false;
 					break;
 				case 1 :
 					isInitSuccess = true;
