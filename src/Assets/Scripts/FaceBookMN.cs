@@ -235,6 +235,7 @@ public class FaceBookMN : MonoBehaviour
     {
         _screenShotResultObj.SetActive(false);
         _facebookMent.value = "";
+        Destroy(_screenShotTexture.mainTexture);
         _screenShotTexture.mainTexture = null;
     }
 
@@ -310,6 +311,7 @@ public class FaceBookMN : MonoBehaviour
         destination = Path.Combine(Application.persistentDataPath, "ScreenShot.png");
         File.WriteAllBytes(destination, screenshot);
 
+        Destroy(_screenShotTexture.mainTexture);
         _screenShotTexture.mainTexture = tex;
         _screenShotTexture.SetDimensions(400, 711);
 
@@ -352,6 +354,7 @@ public class FaceBookMN : MonoBehaviour
             _errChk = true;
             print("Error: " + www.error);
             GameData.Instance._loadingDelay.LoadingOnOff(false);
+            www.Dispose();
             yield break;
         }
 
@@ -363,6 +366,8 @@ public class FaceBookMN : MonoBehaviour
 
             GameData.Instance._loadingDelay.LoadingOnOff(false);
         }
+
+        www.Dispose();
     }
 
     public void FeedShare(string _imageURL)
@@ -507,7 +512,7 @@ public class FaceBookMN : MonoBehaviour
         {
             string title = "Welcome! and Enjoy this game!!";
 
-            var filters = new List<object> { "app_non_users", "app_useers" };
+            var filters = new List<object> { "app_non_users", "app_users" };
 
             Facebook.Unity.FB.AppRequest(title, null, filters, null, null, null, null, new Facebook.Unity.FacebookDelegate<Facebook.Unity.IAppRequestResult>(AppReqestCallback));
         }
