@@ -189,7 +189,10 @@ public class BC21ADLib : MonoBehaviour
         Debug.Log("광고닫기 ReqADEnd");
 
         if (Singleton<PelraRaPlugin>.Instance.getAdFree())
+        {
             instance.Quit();
+            return;
+        }
 
         if (!Singleton<PelraRaPlugin>.Instance.isUsePelraRa())
             return;
@@ -267,7 +270,7 @@ public class BC21ADLib : MonoBehaviour
             {
                 print("STATUS=" + www.responseHeaders["STATUS"]);
             }
-            if (www.error == null && www.texture != null && www.responseHeaders.Count > 0 && www.responseHeaders["STATUS"].Contains("200"))
+            if (www.error == null && www.texture != null && www.responseHeaders.ContainsKey("STATUS") && www.responseHeaders["STATUS"].Contains("200"))
             {
                 ri.texture = www.texture;
                 SaveFile(www.texture, fileName);
