@@ -36,7 +36,7 @@ public class RankObj : MonoBehaviour {
         }
         if (_gold != null)
         {
-            _gold.text = string.Format("{0}K", Gold.ToString("#,#"));
+            _gold.text = string.Format("{0}K", Gold.ToString("#,0"));
         }
         if (_gradeTitle != null)
         {

@@ -1058,7 +1058,7 @@ public class ServerMN : MonoBehaviour {
                    JsonData _lists = _jsonList["list"];
 
                    //리스트 초기화
-                   if(_rankList.Count < 100)
+                   if(_rankList.Count < 100 || _lists.Count != _rankList.Count)
                    {
                        for (int i = 0; i < _rankList.Count; i++)
                        {
@@ -1648,7 +1648,7 @@ public class ServerMN : MonoBehaviour {
         else
         {
             //추천인 코드가 존재합니다.
-            string title = Localization.Get("RECOMMAND_RESPONCE_1");
+            string title = Localization.Get("RECOMMAND_RESPONCE_3");
             GameData.Instance._uiMN.NoticePopupOpen(0, title, null, string.Empty, 1);
         }
 
