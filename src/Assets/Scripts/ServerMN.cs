@@ -1058,7 +1058,7 @@ public class ServerMN : MonoBehaviour {
                    JsonData _lists = _jsonList["list"];
 
                    //리스트 초기화
-                   if(_rankList.Count < 100)
+                   if(_rankList.Count < 100 || _lists.Count != _rankList.Count)
                    {
                        for (int i = 0; i < _rankList.Count; i++)
                        {
@@ -1152,6 +1152,10 @@ public class ServerMN : MonoBehaviour {
 
             
                 }
+                else
+                {
+                    GameData.Instance._loadingDelay.LoadingOnOff(false);
+                }
 
             }
             else
@@ -1161,6 +1165,11 @@ public class ServerMN : MonoBehaviour {
 
                 GameData.Instance._loadingDelay.LoadingOnOff(false);
             }
+        }
+        else
+        {
+            GameData.Instance._uiMN.ToastPopup(w.error);
+            GameData.Instance._loadingDelay.LoadingOnOff(false);
         }
     }
 
@@ -1191,6 +1200,11 @@ public class ServerMN : MonoBehaviour {
                 //오류
                 GameData.Instance._loadingDelay.LoadingOnOff(false);
             }
+        }
+        else
+        {
+            GameData.Instance._uiMN.ToastPopup(w.error);
+            GameData.Instance._loadingDelay.LoadingOnOff(false);
         }
 
     }
@@ -1634,7 +1648,7 @@ public class ServerMN : MonoBehaviour {
         else
         {
             //추천인 코드가 존재합니다.
-            string title = Localization.Get("RECOMMAND_RESPONCE_1");
+            string title = Localization.Get("RECOMMAND_RESPONCE_3");
             GameData.Instance._uiMN.NoticePopupOpen(0, title, null, string.Empty, 1);
         }
 
