@@ -70,7 +70,7 @@ namespace Host
 			"CouponMN: CouponMN",
 			"SpriteLoadMN: SpriteLoadMN",
 			"PackageMN: PackageMN",
-			// purchases, ads, Facebook, cloud save (issue 10)
+			// purchases, ads, Facebook, cloud save
 			"TNKMN: TNKMN",
 			"TapJoyMN: TapJoyMN",
 			"BC21ADLib: BC21ADLib",
@@ -121,7 +121,7 @@ namespace Host
 			"UIMN._toastPopup +TweenPosition +TweenAlpha",
 			"UIMN._labelList *74",
 			"ServerMN._url = $GAME_SERVER_URL",
-			// p6: the core loop (kitchen, customers, collection, research, GM)
+			// the core loop (kitchen, customers, collection, research, GM)
 			"KitchenMN._ovenSpace *6 +EmptyOvenMN",
 			"EmptyOvenMN._ovenItem +OvenItmeMN",
 			"EmptyOvenMN._fireList *4",
@@ -275,7 +275,7 @@ namespace Host
 			"GM._seasonPopupTimerLimit = 5",
 			"GM._bankurupcySelectTimerLimit = 3",
 			"GM._fatigueTimerLimit = 30",
-			// Staff (issue 8): the staff tables, lists, prefabs and slots; ovens, notices and popups the staff jobs use
+			// Staff: the staff tables, lists, prefabs and slots; ovens, notices and popups the staff jobs use
 			"StaffMN._fileName = StaffData",
 			"StaffMN._filename_ment = StaffMentData",
 			"StaffMN._reGotchaReward = 1 2 3 5 10 20",
@@ -342,7 +342,7 @@ namespace Host
 			"UIMN._staffBottmTapBtn *3",
 			"UIMN._staffNullIcon *1",
 			"UIMN._staffGotChaGrade *6",
-			// economy (issue 9): ledger, fame, bank, pollution, store skins, god's blessing
+			// economy: ledger, fame, bank, pollution, store skins, god's blessing
 			"UIMN._bankSwitch *3",
 			"TaxMN._monthToMinute = 180",
 			"TaxMN._adsRivivalGold = 5000",
@@ -429,9 +429,9 @@ namespace Host
 			"BankMN._seasonItemEnable = true",
 			"GodBlessMN._godBlessTime = 60",
 			"GodBlessMN._godBlessDelay = 120",
-			// back key and language (issue 4)
+			// back key and language
 			"UIMN._languageSelectList *5",
-			// the tutorial (issue 7): its overlay, step list, holes and pointer spots; popups start closed, off-screen
+			// the tutorial: its overlay, step list, holes and pointer spots; popups start closed, off-screen
 			"TutorialMN._tutorialChk = 0 0 0 0 0 0",
 			"TutorialMN._tutorialBtn *38",
 			"TutorialMN._tutorialBtn[2] +UIButtonMessage",
@@ -482,7 +482,7 @@ namespace Host
 			"UIMN._tweenPos[13].transform.localPosition = 25200,-16800,0",
 			"UIMN._tweenPos[14].transform.localPosition = 27000,-18000,0",
 			"UIMN._tweenPos[19].transform.localPosition = 36000,-24000,0",
-			// loading, sign-up and the server jobs (issue 5)
+			// loading, sign-up and the server jobs
 			"ServerMN._gameVersion_One = 1.0.45",
 			"ServerMN._gameVersion_And = 1.0.45",
 			"ServerMN._rewardCode = @_labelList[63]",

@@ -1,4 +1,4 @@
-// Jobs of the core loop (issue 6): customers, grilling, serving and pay, special guests / fever / day and night, ovens,
+// Jobs of the core loop: customers, grilling, serving and pay, special guests / fever / day and night, ovens,
 // collection, research, end of game; then the rules they rest on. Play is entered as the loading does, by messages.
 using System.Linq;
 using UnityEngine;

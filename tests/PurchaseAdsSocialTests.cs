@@ -1,4 +1,4 @@
-// Jobs of issue 10: store purchases (unpaid and paid), shop items for gold, house ads, rewarded ads, offerwalls, Facebook, cloud save.
+// Jobs: store purchases (unpaid and paid), shop items for gold, house ads, rewarded ads, offerwalls, Facebook, cloud save.
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
