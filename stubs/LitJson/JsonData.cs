@@ -70,19 +70,19 @@ namespace LitJson
 		}
 
 		// IDictionary over the object's entries (the scripts use Contains)
-		IDictionary D { get { return _dict; } }
-		object IDictionary.this[object key] { get { return D[key]; } set { D[key] = value; } }
-		bool IDictionary.Contains(object key) { return D.Contains(key); }
-		ICollection IDictionary.Keys { get { return D.Keys; } }
-		ICollection IDictionary.Values { get { return D.Values; } }
+		IDictionary Entries { get { return _dict; } }
+		object IDictionary.this[object key] { get { return Entries[key]; } set { Entries[key] = value; } }
+		bool IDictionary.Contains(object key) { return Entries.Contains(key); }
+		ICollection IDictionary.Keys { get { return Entries.Keys; } }
+		ICollection IDictionary.Values { get { return Entries.Values; } }
 		bool IDictionary.IsFixedSize { get { return false; } }
 		bool IDictionary.IsReadOnly { get { return false; } }
-		void IDictionary.Add(object key, object value) { D.Add(key, value); }
-		void IDictionary.Clear() { D.Clear(); }
-		void IDictionary.Remove(object key) { D.Remove(key); }
-		IDictionaryEnumerator IDictionary.GetEnumerator() { return D.GetEnumerator(); }
-		IEnumerator IEnumerable.GetEnumerator() { return _list != null ? _list.GetEnumerator() : D.GetEnumerator(); }
-		void ICollection.CopyTo(Array array, int index) { D.CopyTo(array, index); }
+		void IDictionary.Add(object key, object value) { Entries.Add(key, value); }
+		void IDictionary.Clear() { Entries.Clear(); }
+		void IDictionary.Remove(object key) { Entries.Remove(key); }
+		IDictionaryEnumerator IDictionary.GetEnumerator() { return Entries.GetEnumerator(); }
+		IEnumerator IEnumerable.GetEnumerator() { return _list != null ? _list.GetEnumerator() : Entries.GetEnumerator(); }
+		void ICollection.CopyTo(Array array, int index) { Entries.CopyTo(array, index); }
 		bool ICollection.IsSynchronized { get { return false; } }
 		object ICollection.SyncRoot { get { return this; } }
 	}

@@ -133,8 +133,8 @@ namespace UnityEngine
 		// Whether what it yielded is over (a WWW is waited for here, so runs repeat)
 		internal bool Ready()
 		{
-			if (wait is WaitForSeconds s) return Time.time >= until;
-			if (wait is WaitForSecondsRealtime r) return Time.realtimeSinceStartup >= until;
+			if (wait is WaitForSeconds) return Time.time >= until;
+			if (wait is WaitForSecondsRealtime) return Time.realtimeSinceStartup >= until;
 			if (wait is WWW w) return w.isDone;
 			if (wait is Coroutine c) return c.done;
 			return !endOfFrame;
