@@ -78,8 +78,8 @@ public class StaffTests
 		Gd._emptyOvenMN = oven;
 		Select(5);
 		Run.Cmd("send StaffMN StepType_Hire");
-		StaffObjMN obj = oven._ovenItem._staffObjMN;
-		Assert.Equal(5, obj.type);
+		StaffObjMN worker = oven._ovenItem._staffObjMN;
+		Assert.Equal(5, worker.type);
 		Assert.Equal(1, Save(5).workingType);
 		Assert.Equal(0, Save(5).currentOrder);
 
@@ -88,13 +88,13 @@ public class StaffTests
 		float bare = Gd._kitchenMN._rareTimer[oven._ovenItem.itemType];
 		Assert.Equal(bare * (1f - 0.004f * total) * 0.98f, oven._ovenItem._rareTimerLimit, 3);
 		oven._ovenItem._rareTimerLimit = 10f;
-		obj.CalculateResult();
+		worker.CalculateResult();
 		Assert.Equal(10f * (1f - 0.004f * total) * 0.98f, oven._ovenItem._rareTimerLimit, 3);
 
 		Run.Cmd("send StaffMN FireStep");
-		Assert.Equal(5, obj.type);
+		Assert.Equal(5, worker.type);
 		Run.Cmd("click _popUpBtn[1]");
-		Assert.Equal(0, obj.type);
+		Assert.Equal(0, worker.type);
 		Assert.Equal(0, Save(5).workingType);
 		Assert.Equal(-1, Save(5).currentOrder);
 		Assert.Equal(bare, oven._ovenItem._rareTimerLimit);
