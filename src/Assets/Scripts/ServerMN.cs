@@ -1003,7 +1003,7 @@ public class ServerMN : MonoBehaviour {
           }
           else
           {
-              GameData.Instance._uiMN.NoticePopupOpen(0, w.error.ToString(), null, "CloseAllNoticePopup", 0 );
+              GameData.Instance._uiMN.NoticePopupOpen(0, w.error, null, "CloseAllNoticePopup", 0 );
 
               GameData.Instance._loadingDelay.LoadingOnOff(false);
           }
@@ -1086,7 +1086,7 @@ public class ServerMN : MonoBehaviour {
 
                            if(Localization.language == "Korean" || Localization.language == "English")
                            {
-                           GameObject rank = Instantiate(_rankObj) as GameObject;
+                           GameObject rank = Instantiate(_rankObj);
                            rank.transform.parent = _rankParent;
                            rank.transform.localPosition = new Vector3( 0 , 0, 0);
                            rank.GetComponent<RankObj>().InitRank(UserId, index, Gold, Rank, Level, nickname);
@@ -1094,7 +1094,7 @@ public class ServerMN : MonoBehaviour {
                            }
                            else
                            {
-                               GameObject rank = Instantiate(_rankObj_Other) as GameObject;
+                               GameObject rank = Instantiate(_rankObj_Other);
                                rank.transform.parent = _rankParent;
                                rank.transform.localPosition = new Vector3( 0 , 0, 0);
                                rank.GetComponent<RankObj>().InitRank(UserId, index, Gold, Rank, Level, nickname);
@@ -1123,7 +1123,7 @@ public class ServerMN : MonoBehaviour {
                            {
                                 if(Localization.language == "Korean" || Localization.language == "English")
                                {
-                                    GameObject rank = Instantiate(_rankObj) as GameObject;
+                                    GameObject rank = Instantiate(_rankObj);
                                     rank.transform.parent = _rankParent;
                                     rank.transform.localPosition = new Vector3( 0 , 0, 0);
                                     rank.GetComponent<RankObj>().InitRank(UserId, index, Gold, Rank, Level, nickname);
@@ -1131,7 +1131,7 @@ public class ServerMN : MonoBehaviour {
                                }
                                else
                                {
-                                    GameObject rank = Instantiate(_rankObj_Other) as GameObject;
+                                    GameObject rank = Instantiate(_rankObj_Other);
                                     rank.transform.parent = _rankParent;
                                     rank.transform.localPosition = new Vector3( 0 , 0, 0);
                                     rank.GetComponent<RankObj>().InitRank(UserId, index, Gold, Rank, Level, nickname);
@@ -1218,7 +1218,7 @@ public class ServerMN : MonoBehaviour {
 
        yield return w;
 
-        GameData.Instance._noticeMN._texture.mainTexture = w.texture as Texture;
+        GameData.Instance._noticeMN._texture.mainTexture = w.texture;
        
     }
 
@@ -1377,7 +1377,7 @@ public class ServerMN : MonoBehaviour {
                         }
 
 
-                        GameObject reward = Instantiate(tempRewardObj) as GameObject;
+                        GameObject reward = Instantiate(tempRewardObj);
 
 
 
@@ -1445,7 +1445,7 @@ public class ServerMN : MonoBehaviour {
 
 
 
-                GameObject reward = Instantiate(_rewardObjTemp) as GameObject;
+                GameObject reward = Instantiate(_rewardObjTemp);
                 reward.transform.parent = _rewardGrid.transform;
                 reward.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -1482,7 +1482,7 @@ public class ServerMN : MonoBehaviour {
                 }
 
 
-                GameObject reward = Instantiate(_rewardObjTemp) as GameObject;
+                GameObject reward = Instantiate(_rewardObjTemp);
                 reward.transform.parent = _rewardGrid.transform;
                 reward.transform.localPosition = new Vector3(0, 0, 0);
 
