@@ -1366,18 +1366,18 @@ public class ServerMN : MonoBehaviour {
                     if (_list["getFlag"].ToString() == "False")
                     {
 
-                        GameObject tempRewardObj = _rewardObjGlobal;
+                        GameObject rewardPrefab = _rewardObjGlobal;
 
                          if(GameData.Instance._inappPurchaseMN._globalBuildChk)
                         {
-                            tempRewardObj = _rewardObjGlobal;
+                            rewardPrefab = _rewardObjGlobal;
                         }else
                         {
-                            tempRewardObj = _rewardObj;
+                            rewardPrefab = _rewardObj;
                         }
 
 
-                        GameObject reward = Instantiate(tempRewardObj);
+                        GameObject reward = Instantiate(rewardPrefab);
 
 
 
@@ -1433,19 +1433,19 @@ public class ServerMN : MonoBehaviour {
         {
             if (GameData.Instance._playerData.firstMessageReward == 0)
             {
-                GameObject _rewardObjTemp = _rewardObjGlobal;
+                GameObject rewardPrefab = _rewardObjGlobal;
 
                 if(GameData.Instance._inappPurchaseMN._globalBuildChk)
                 {
-                    _rewardObjTemp = _rewardObjGlobal;
+                    rewardPrefab = _rewardObjGlobal;
                 }else
                 {
-                    _rewardObjTemp = _rewardObj;
+                    rewardPrefab = _rewardObj;
                 }
 
 
 
-                GameObject reward = Instantiate(_rewardObjTemp);
+                GameObject reward = Instantiate(rewardPrefab);
                 reward.transform.parent = _rewardGrid.transform;
                 reward.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -1470,19 +1470,19 @@ public class ServerMN : MonoBehaviour {
             }
             else if (GameData.Instance._playerData.firstMessageReward == 1)
             {
-                GameObject _rewardObjTemp = _rewardObjGlobal;
+                GameObject rewardPrefab = _rewardObjGlobal;
 
                 if(GameData.Instance._inappPurchaseMN._globalBuildChk)
                 {
-                    _rewardObjTemp = _rewardObjGlobal;
+                    rewardPrefab = _rewardObjGlobal;
                 }else
                 {
-                    _rewardObjTemp = _rewardObj;
+                    rewardPrefab = _rewardObj;
 
                 }
 
 
-                GameObject reward = Instantiate(_rewardObjTemp);
+                GameObject reward = Instantiate(rewardPrefab);
                 reward.transform.parent = _rewardGrid.transform;
                 reward.transform.localPosition = new Vector3(0, 0, 0);
 
