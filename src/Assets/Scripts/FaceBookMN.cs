@@ -373,7 +373,6 @@ public class FaceBookMN : MonoBehaviour
     public void FeedShare(string _imageURL)
     {
         Debug.Log(_imageURL);
-        Facebook.Unity.FacebookDelegate<Facebook.Unity.IShareResult> _handleRes = FeedResult;
 
         Facebook.Unity.FB.FeedShare(
             Facebook.Unity.AccessToken.CurrentAccessToken.UserId,
@@ -382,7 +381,7 @@ public class FaceBookMN : MonoBehaviour
             Localization.Get("UI_TITLE_203"),
             Localization.Get("UI_TITLE_204"),
             new Uri(_imageURL),
-             "", _handleRes);
+             "", FeedResult);
 
     }
 
@@ -514,7 +513,7 @@ public class FaceBookMN : MonoBehaviour
 
             var filters = new List<object> { "app_non_users", "app_users" };
 
-            Facebook.Unity.FB.AppRequest(title, null, filters, null, null, null, null, new Facebook.Unity.FacebookDelegate<Facebook.Unity.IAppRequestResult>(AppReqestCallback));
+            Facebook.Unity.FB.AppRequest(title, null, filters, null, null, null, null, AppReqestCallback);
         }
         else
         {
@@ -536,11 +535,11 @@ public class FaceBookMN : MonoBehaviour
         JsonData jsonText = JsonMapper.ToObject(result.RawResult);
         List<string> _jsonStr = new List<string>();
 
-        string[] _testA = jsonText["to"].ToString().Split(delimiter);
+        string[] _invitedIds = jsonText["to"].ToString().Split(delimiter);
 
-        for (int i = 0; i < _testA.Length; i++)
+        for (int i = 0; i < _invitedIds.Length; i++)
         {
-            _jsonStr.Add(_testA[i]);
+            _jsonStr.Add(_invitedIds[i]);
             Debug.Log("친구초대 결과2 " + _jsonStr[i]);
         }
 
