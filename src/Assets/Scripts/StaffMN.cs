@@ -156,7 +156,7 @@ public class StaffMN : MonoBehaviour
 			GameData.Instance._soundMN._click.enabled = true;
 			InitStaffInteview();
 			string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_HIRE_NONE"));
-			GameData.Instance._uiMN.NoticePopupOpen(1, text, base.gameObject, "ClearInterViewListDone");
+			GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "ClearInterViewListDone");
 		}
 	}
 
@@ -193,9 +193,9 @@ public class StaffMN : MonoBehaviour
 		{
 			SelectStaffDictionaryFromIndex(indexList[k]);
 			StaffListObj staffListObj = GameData.Instance._staffListObj;
-			GameObject gameObject = UnityEngine.Object.Instantiate(_staffGotchaObj, new Vector3(0f, 0f, 0f), Quaternion.identity, _staffGotchaParent) as GameObject;
-			gameObject.GetComponent<StaffGotChaObj>().InitStaffGotchaObj(staffListObj.index, staffListObj.grade, staffListObj.designType, staffListObj.purchased, k);
-			_listInterviewer.Add(gameObject);
+			GameObject interviewer = Instantiate(_staffGotchaObj, new Vector3(0f, 0f, 0f), Quaternion.identity, _staffGotchaParent);
+			interviewer.GetComponent<StaffGotChaObj>().InitStaffGotchaObj(staffListObj.index, staffListObj.grade, staffListObj.designType, staffListObj.purchased, k);
+			_listInterviewer.Add(interviewer);
 		}
 	}
 
@@ -207,10 +207,9 @@ public class StaffMN : MonoBehaviour
 		GameData.Instance._playerData.gotchaCount++;
 		if (staffSaveData.purchased)
 		{
-			GameData.StaffLoadData staffLoadData2 = GameData.Instance._staffLoadDataDic[index];
-			string nameCode = staffLoadData2.nameCode;
+			string nameCode = staffLoadData.nameCode;
 			int grade = GameData.Instance._staffLoadDataDic[index].grade;
-			staffSaveData.exp = staffSaveData.exp + 10f;
+			staffSaveData.exp += 10f;
 			if (staffSaveData.exp > 100f)
 			{
 				staffSaveData.exp = 100f;
@@ -238,7 +237,7 @@ public class StaffMN : MonoBehaviour
 		}
 		for (int i = 0; i < _listInterviewer.Count; i++)
 		{
-			UnityEngine.Object.Destroy(_listInterviewer[i]);
+			Destroy(_listInterviewer[i]);
 		}
 		_listInterviewer.Clear();
 		_hireBtn.SetActive(false);
@@ -260,7 +259,7 @@ public class StaffMN : MonoBehaviour
 		int index = GameData.Instance._staffListObj.index;
 		GameData.StaffLoadData staffLoadData = GameData.Instance._staffLoadDataDic[index];
 		string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FIRE_CHK"), Localization.Get(staffLoadData.nameCode));
-		GameData.Instance._uiMN.NoticePopupOpen(1, text, base.gameObject, "TotalFireStaffDone", 0);
+		GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "TotalFireStaffDone", 0);
 	}
 
 	public void TotalFireStaffDone()
@@ -275,7 +274,7 @@ public class StaffMN : MonoBehaviour
 			GameData.Instance._playerData._staffDataList[index] = staffSaveData;
 			for (int i = 0; i < _getStaffList.Count; i++)
 			{
-				UnityEngine.Object.Destroy(_getStaffList[i]);
+				Destroy(_getStaffList[i]);
 			}
 			_getStaffList.Clear();
 			for (int j = 0; j < GameData.Instance._playerData._reOpenClienIndex.Count; j++)
@@ -318,7 +317,7 @@ public class StaffMN : MonoBehaviour
 				_staffDictonary[i].GetComponent<StaffListObj>().InitStaffInfo();
 			}
 		}
-		if ((bool)GameData.Instance._staffGotChaObj)
+		if (GameData.Instance._staffGotChaObj)
 		{
 			GameData.Instance._staffGotChaObj.purchased = true;
 		}
@@ -334,17 +333,17 @@ public class StaffMN : MonoBehaviour
 			_aleadyGetStaffLabel.text = Localization.Get("UI_TITLE_240");
 			if (staffSaveData.workingType == 2)
 			{
-				staffSaveData.exp = staffSaveData.exp + 10f;
+				staffSaveData.exp += 10f;
 				GameData.Instance._managerMN.exp += 10f;
 			}
 			else if (staffSaveData.workingType == 1)
 			{
-				staffSaveData.exp = staffSaveData.exp + 10f;
+				staffSaveData.exp += 10f;
 				_staffList[staffSaveData.currentOrder].GetComponent<StaffObjMN>().workingExp += 10f;
 			}
 			else
 			{
-				staffSaveData.exp = staffSaveData.exp + 10f;
+				staffSaveData.exp += 10f;
 				staffSaveData.workingType = 0;
 			}
 			if (staffSaveData.exp > 100f)
@@ -386,15 +385,15 @@ public class StaffMN : MonoBehaviour
 			switch (staffSaveData.workingType)
 			{
 			case 0:
-				staffSaveData.exp = staffSaveData.exp + 10f;
+				staffSaveData.exp += 10f;
 				staffSaveData.workingType = 0;
 				break;
 			case 1:
-				staffSaveData.exp = staffSaveData.exp + 10f;
+				staffSaveData.exp += 10f;
 				_staffList[staffSaveData.currentOrder].GetComponent<StaffObjMN>().workingExp += 10f;
 				break;
 			case 2:
-				staffSaveData.exp = staffSaveData.exp + 10f;
+				staffSaveData.exp += 10f;
 				GameData.Instance._managerMN.exp += 10f;
 				break;
 			}
@@ -419,18 +418,17 @@ public class StaffMN : MonoBehaviour
 			{
 				return;
 			}
-			GameData.StaffSaveData staffSaveData2 = GameData.Instance._playerData._staffDataList[index];
-			if (staffSaveData2.workingType == 0)
+			if (staffSaveData.workingType == 0)
 			{
 				if (GameData.Instance._playerData._staffDataList[index].currentOrder == -1)
 				{
-					bool flag = true;
+					bool ovenFree = true;
 					nowSelected = GameData.Instance._emptyOvenMN._btnOrder;
 					if (GameData.Instance._emptyOvenMN._ovenItem._staffObjMN.type != 0)
 					{
-						flag = false;
+						ovenFree = false;
 					}
-					if (flag)
+					if (ovenFree)
 					{
 						AddStep(index);
 						GameData.Instance._uiMN.HomeScene();
@@ -441,19 +439,19 @@ public class StaffMN : MonoBehaviour
 						string nameCode = staffLoadData.nameCode;
 						string nameCode2 = GameData.Instance._staffLoadDataDic[index].nameCode;
 						string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_ALREADY"), Localization.Get(nameCode), Localization.Get(nameCode2), (nowSelected + 1).ToString());
-						GameData.Instance._uiMN.NoticePopupOpen(1, text, base.gameObject, "FireOldStaffHireNewStaff");
+						GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "FireOldStaffHireNewStaff");
 						tempChangeStaffIndex = index;
 					}
 					return;
 				}
 			}
-			string text2 = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_NOW"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, text2, null, string.Empty, 1);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_NOW"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 1);
 		}
 		else
 		{
-			string values2 = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION_NONE"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, values2, null, string.Empty, 1);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION_NONE"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 1);
 		}
 	}
 
@@ -490,8 +488,7 @@ public class StaffMN : MonoBehaviour
 		FireManager();
 		yield return !GameData.Instance._managerMN.isManagerHire;
 		AddManager(tempManagerIndex);
-		int i = 0;
-		while (i < _getStaffList.Count)
+		for (int i = 0; i < _getStaffList.Count; i++)
 		{
 			StaffListObj slo = _getStaffList[i].GetComponent<StaffListObj>();
 			slo.InitStaffInfo();
@@ -499,8 +496,6 @@ public class StaffMN : MonoBehaviour
 			{
 				slo.ShowCharacterInfo();
 			}
-			int num = i + 1;
-			i = num;
 		}
 	}
 
@@ -521,7 +516,7 @@ public class StaffMN : MonoBehaviour
 					GameData.StaffLoadData staffLoadData = GameData.Instance._staffLoadDataDic[GameData.Instance._managerMN.index];
 					GameData.StaffLoadData staffLoadData2 = GameData.Instance._staffLoadDataDic[index];
 					string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_MANAGER_ALREADY"), Localization.Get(staffLoadData.nameCode), Localization.Get(staffLoadData2.nameCode));
-					GameData.Instance._uiMN.NoticePopupOpen(1, text, base.gameObject, "FireOldManagerHireNewManager");
+					GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "FireOldManagerHireNewManager");
 					tempManagerIndex = index;
 				}
 				else
@@ -532,8 +527,8 @@ public class StaffMN : MonoBehaviour
 			}
 			else
 			{
-				string text2 = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_NOW"));
-				GameData.Instance._uiMN.NoticePopupOpen(0, text2, null, string.Empty, 1);
+				string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_NOW"));
+				GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 1);
 			}
 		}
 		else
@@ -616,13 +611,12 @@ public class StaffMN : MonoBehaviour
 		GameData.Instance._staffBuffMN.AddCount(staffLoadData.skillType, (int)staffLoadData.skillTypeValue);
 		TiredState(managerMN.index, _workingStaffInOvenCondition);
 		_workingStaffConditionGroup.SetActive(true);
-		float num = GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
+		float timeRate = GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
 		_characterPhoto[0]._texture = _characterTexture[staffLoadData.design];
 		_characterPhoto[0].InitTexture();
 		_characterPhoto[0].InitAnimation(1);
 		KitchenMN kitchenMN = GameData.Instance._kitchenMN;
-		bool flag = GameData.Instance._playerData._nowAutoGrilled;
-		if (flag)
+		if (GameData.Instance._playerData._nowAutoGrilled)
 		{
 			GameData.Instance._staffBuffMN._autoChk.text = Localization.Get("UI_TITLE_45");
 		}
@@ -656,15 +650,15 @@ public class StaffMN : MonoBehaviour
 		}
 		if (staffSaveData.fatigue <= 50f)
 		{
-			num = 1f - 0.004f * num * (1f - 0.004f * staffSaveData.fatigue);
+			timeRate = 1f - 0.004f * timeRate * (1f - 0.004f * staffSaveData.fatigue);
 		}
 		else
 		{
-			num = 1f + (staffSaveData.fatigue - 50f) * 0.02f;
+			timeRate = 1f + (staffSaveData.fatigue - 50f) * 0.02f;
 		}
 		for (int i = 0; i < kitchenMN._rareTimer.Count; i++)
 		{
-			kitchenMN._rareTimer[i] = kitchenMN._tempRareTimer[i] * num;
+			kitchenMN._rareTimer[i] = kitchenMN._tempRareTimer[i] * timeRate;
 		}
 		GameData.Instance._uiMN._labelList[34].text = Localization.Get("GRILL_SPEED_" + staffLoadData.grade);
 		GameData.Instance._gm._fatigueTimer = GameData.Instance._gm._fatigueTimerLimit;
@@ -811,8 +805,7 @@ public class StaffMN : MonoBehaviour
 
 	private IEnumerator SetSaveMonsterData()
 	{
-		int i = 1;
-		while (i < GameData.Instance._staffLoadDataDic.Count + 1)
+		for (int i = 1; i < GameData.Instance._staffLoadDataDic.Count + 1; i++)
 		{
 			GameData.StaffLoadData sld = GameData.Instance._staffLoadDataDic[i];
 			GameData.StaffSaveData ssd = default(GameData.StaffSaveData);
@@ -836,8 +829,6 @@ public class StaffMN : MonoBehaviour
 				}
 				GameData.Instance._playerData._staffDataList.Add(_staffIndex, ssd);
 			}
-			int num = i + 1;
-			i = num;
 		}
 		yield return null;
 	}
@@ -876,8 +867,7 @@ public class StaffMN : MonoBehaviour
 		_posChk.Clear();
 		_indexChk.Clear();
 		List<int> _tmpSave = new List<int>();
-		int i = 1;
-		while (i < GameData.Instance._playerData._staffDataList.Count + 1)
+		for (int i = 1; i < GameData.Instance._playerData._staffDataList.Count + 1; i++)
 		{
 			if (GameData.Instance._playerData._staffDataList.ContainsKey(i))
 			{
@@ -949,8 +939,6 @@ public class StaffMN : MonoBehaviour
 					GameData.Instance._playerData._staffDataList[i] = ssd;
 				}
 			}
-			int num = i + 1;
-			i = num;
 		}
 		yield return null;
 	}
@@ -973,7 +961,7 @@ public class StaffMN : MonoBehaviour
 		{
 			InitStaffScroll();
 		}
-		bool flag = false;
+		bool staffAdded = false;
 		UIMN uIMN = GameData.Instance._uiMN;
 		uIMN.PopupChange(uIMN._staffMarketSwitch, 0);
 		uIMN.ListOrder(uIMN._staffBottmTapBtn, 0, true);
@@ -992,10 +980,10 @@ public class StaffMN : MonoBehaviour
 			List<bool> list = new List<bool>(IsGetStaff(staffSaveData.index).Keys);
 			if (list[0])
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
-				gameObject.transform.parent = _gridParent[0].transform;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				StaffListObj component = gameObject.GetComponent<StaffListObj>();
+				GameObject listObj = Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				listObj.transform.parent = _gridParent[0].transform;
+				listObj.transform.localScale = new Vector3(1f, 1f, 1f);
+				StaffListObj component = listObj.GetComponent<StaffListObj>();
 				if (GameData.Instance._staffListObj == null)
 				{
 					GameData.Instance._staffListObj = component;
@@ -1014,13 +1002,13 @@ public class StaffMN : MonoBehaviour
 					component._characterTexture = _characterTexture[staffLoadData.design];
 				}
 				component.InitStaffInfo();
-				_getStaffList.Add(gameObject);
-				flag = true;
+				_getStaffList.Add(listObj);
+				staffAdded = true;
 			}
 		}
 		if (_getStaffList.Count > 0)
 		{
-			if (flag)
+			if (staffAdded)
 			{
 				_getStaffList[_getStaffList.Count - 1].GetComponent<StaffListObj>().ShowCharacterInfo();
 			}
@@ -1070,50 +1058,48 @@ public class StaffMN : MonoBehaviour
 	public void ListReArrange(int listNum)
 	{
 		List<int> list = new List<int>();
-		List<GameObject> list2 = new List<GameObject>();
-		int listNum2 = listNum;
-		switch (listNum2)
+		List<GameObject> staffObjs = new List<GameObject>();
+		switch (listNum)
 		{
 		case 0:
 			for (int k = 0; k < _getStaffList.Count; k++)
 			{
-				list2.Add(_getStaffList[k]);
+				staffObjs.Add(_getStaffList[k]);
 			}
 			_getStaffList.Clear();
 			break;
 		case 1:
 			break;
 		}
-		int num = list.Count;
-		int num2 = 1;
-		while (list2.Count > 0)
+		int lastCount = list.Count;
+		int grade = 1;
+		while (staffObjs.Count > 0)
 		{
-			for (int i = 0; i < list2.Count; i++)
+			for (int i = 0; i < staffObjs.Count; i++)
 			{
-				if (list2[i].GetComponent<StaffListObj>().grade != num2)
+				if (staffObjs[i].GetComponent<StaffListObj>().grade != grade)
 				{
 					continue;
 				}
-				int num4 = listNum;
-				switch (num4)
+				switch (listNum)
 				{
 				case 0:
-					_getStaffList.Add(list2[i]);
+					_getStaffList.Add(staffObjs[i]);
 					_getStaffList[_getStaffList.Count - 1].transform.parent = _gridParent[0].transform;
 					_getStaffList[_getStaffList.Count - 1].transform.localPosition = new Vector3(0f, 0f, 0f);
 					break;
 				case 1:
 					break;
 				}
-				list2.Remove(list2[i]);
+				staffObjs.Remove(staffObjs[i]);
 			}
-			if (num == list2.Count)
+			if (lastCount == staffObjs.Count)
 			{
-				num2++;
+				grade++;
 			}
 			else
 			{
-				num = list2.Count;
+				lastCount = staffObjs.Count;
 			}
 		}
 	}
@@ -1152,10 +1138,10 @@ public class StaffMN : MonoBehaviour
 		uIMN.PopupChange(uIMN._staffMarketSwitch, 2);
 		uIMN.ListOrder(uIMN._staffBottmTapBtn, 1, true);
 		uIMN.ListOrder(uIMN._staffNullIcon, 100, true);
-		int num = 0;
+		int selectedIndex = 0;
 		if (_getStaffList.Count > 0)
 		{
-			num = GameData.Instance._staffListObj.index;
+			selectedIndex = GameData.Instance._staffListObj.index;
 		}
 		if (_staffDictonary.Count > 0)
 		{
@@ -1163,13 +1149,13 @@ public class StaffMN : MonoBehaviour
 			{
 				_staffDictonary[i].GetComponent<StaffListObj>().InitStaffInfo();
 			}
-			SelectStaffDictionaryFromIndex(num);
+			SelectStaffDictionaryFromIndex(selectedIndex);
 		}
 		else
 		{
 			int count = GameData.Instance._staffLoadDataDic.Count;
-			int num2 = 1;
-			int num3 = _staffDictonary.Count;
+			int grade = 1;
+			int lastCount = _staffDictonary.Count;
 			List<int> list = new List<int>();
 			for (int j = 1; j < GameData.Instance._staffLoadDataDic.Count + 1; j++)
 			{
@@ -1185,12 +1171,12 @@ public class StaffMN : MonoBehaviour
 					}
 					GameData.StaffSaveData ssd = GameData.Instance._playerData._staffDataList[list[l]];
 					GameData.StaffLoadData sld = GameData.Instance._staffLoadDataDic[list[l]];
-					if (sld.grade == num2)
+					if (sld.grade == grade)
 					{
-						GameObject gameObject = UnityEngine.Object.Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
-						gameObject.transform.parent = _gridParent[2].transform;
-						gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-						StaffListObj component = gameObject.GetComponent<StaffListObj>();
+						GameObject listObj = Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
+						listObj.transform.parent = _gridParent[2].transform;
+						listObj.transform.localScale = new Vector3(1f, 1f, 1f);
+						StaffListObj component = listObj.GetComponent<StaffListObj>();
 						component.index = ssd.index;
 						component.purchased = ssd.purchased;
 						component.workingType = ssd.workingType;
@@ -1205,18 +1191,18 @@ public class StaffMN : MonoBehaviour
 							component._characterTexture = _characterTexture[sld.design];
 						}
 						component.InitStaffInfo();
-						_staffDictonary.Add(gameObject);
+						_staffDictonary.Add(listObj);
 						list.Remove(list[l]);
 						break;
 					}
 				}
-				if (num3 == _staffDictonary.Count)
+				if (lastCount == _staffDictonary.Count)
 				{
-					num2++;
+					grade++;
 				}
 				else
 				{
-					num3 = _staffDictonary.Count;
+					lastCount = _staffDictonary.Count;
 				}
 			}
 		}
@@ -1233,7 +1219,7 @@ public class StaffMN : MonoBehaviour
 
 	public float CalculateStaffSalary()
 	{
-		float num = 0f;
+		float total = 0f;
 		for (int i = 1; i < GameData.Instance._playerData._staffDataList.Count + 1; i++)
 		{
 			if (GameData.Instance._playerData._staffDataList.ContainsKey(i))
@@ -1241,11 +1227,11 @@ public class StaffMN : MonoBehaviour
 				GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[i];
 				if (staffSaveData.purchased && (staffSaveData.workingType == 2 || staffSaveData.workingType == 1))
 				{
-					num += CaluculateStaffSalary(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
+					total += CaluculateStaffSalary(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
 				}
 			}
 		}
-		return num;
+		return total;
 	}
 
 	public void SelectCurrentOvenStaff()
@@ -1275,7 +1261,7 @@ public class StaffMN : MonoBehaviour
 	{
 		if (order % childCount == 0)
 		{
-			GameObject item = UnityEngine.Object.Instantiate(_staffGrid, new Vector3(0f, 0f, 0f), Quaternion.identity, _gridParent[parentOrder]) as GameObject;
+			GameObject item = Instantiate(_staffGrid, new Vector3(0f, 0f, 0f), Quaternion.identity, _gridParent[parentOrder]);
 			_gridList.Add(item);
 		}
 		int index = (int)Mathf.Floor((float)order * 0.2f);
@@ -1290,31 +1276,31 @@ public class StaffMN : MonoBehaviour
 		float crush = staffSaveData.crush;
 		float exp = staffSaveData.exp;
 		float fatigue = staffSaveData.fatigue;
-		float num = CalculateTotalStatus(sense, exp, crush, fatigue);
-		float num2 = 0f;
-		float exp2 = 0f;
+		float timeRate = CalculateTotalStatus(sense, exp, crush, fatigue);
+		float speedPercent = 0f;
+		float shownExp = 0f;
 		if (fatigue <= 50f)
 		{
-			num = 1f - 0.004f * num * (1f - 0.004f * fatigue);
+			timeRate = 1f - 0.004f * timeRate * (1f - 0.004f * fatigue);
 		}
 		else
 		{
-			num = 1f + (fatigue - 50f) * 0.02f;
+			timeRate = 1f + (fatigue - 50f) * 0.02f;
 		}
-		num2 = 100f * (1f - num);
+		speedPercent = 100f * (1f - timeRate);
 		if (exp < 98f)
 		{
-			exp2 = exp + 1f;
+			shownExp = exp + 1f;
 		}
 		else if (exp >= 98f && exp < 100f)
 		{
-			exp2 = 99f;
+			shownExp = 99f;
 		}
 		else
 		{
-			exp2 = 100f;
+			shownExp = 100f;
 		}
-		ShowCharacterInfo(WorkingType(index), Localization.Get(staffLoadData.nameCode), CalculateTotalStatus(sense, exp, crush, fatigue), num2, crush, CaluculateStaffSalary(sense, exp, crush, fatigue), exp2, SkillType(staffLoadData.skillType) + staffLoadData.skillTypeValue, SkillExplain(staffLoadData.skillType, staffLoadData.skillTypeValue * GameData.Instance._staffBuffMN._pointPerValue[staffLoadData.skillType]), CurrentRateString(fatigue, staffLoadData.grade), staffLoadData.design);
+		ShowCharacterInfo(WorkingType(index), Localization.Get(staffLoadData.nameCode), CalculateTotalStatus(sense, exp, crush, fatigue), speedPercent, crush, CaluculateStaffSalary(sense, exp, crush, fatigue), shownExp, SkillType(staffLoadData.skillType) + staffLoadData.skillTypeValue, SkillExplain(staffLoadData.skillType, staffLoadData.skillTypeValue * GameData.Instance._staffBuffMN._pointPerValue[staffLoadData.skillType]), CurrentRateString(fatigue, staffLoadData.grade), staffLoadData.design);
 		BtnInit(staffSaveData.purchased, staffSaveData.expMaxRewardGet, staffSaveData.firstGet, staffSaveData.exp);
 		SwitchSkillIcon(staffLoadData.skillType);
 		SwitchGradeIcon(staffLoadData.grade);
@@ -1327,18 +1313,18 @@ public class StaffMN : MonoBehaviour
 	{
 		if (purchased)
 		{
-			float num = ((!(exp > 1f)) ? exp : (exp - (float)(Mathf.CeilToInt(exp) - 1)));
+			float fraction = exp > 1f ? exp - (Mathf.CeilToInt(exp) - 1) : exp;
 			if (exp < 98f)
 			{
-				_levelGaze.fillAmount = num;
+				_levelGaze.fillAmount = fraction;
 			}
 			else if (exp >= 98f && exp < 99f)
 			{
-				_levelGaze.fillAmount = num * 0.5f;
+				_levelGaze.fillAmount = fraction * 0.5f;
 			}
 			else if (exp >= 99f && exp < 100f)
 			{
-				_levelGaze.fillAmount = num * 0.5f + 0.5f;
+				_levelGaze.fillAmount = fraction * 0.5f + 0.5f;
 			}
 			else
 			{
@@ -1353,25 +1339,23 @@ public class StaffMN : MonoBehaviour
 
 	public void BtnInit(bool purchased, bool expMaxRewardGet, bool firstGet, float exp)
 	{
-		bool flag = true;
 		_firstStaffGetDiabtn.SetActive(true);
-		UISprite component = _expmaxGetDiaBtn.GetComponent<UISprite>();
-		UISprite component2 = _firstStaffGetDiabtn.GetComponent<UISprite>();
-		component.alpha = 0f;
-		component2.alpha = 1f;
-		bool flag2 = purchased;
-		if (!flag2)
+		UISprite expMaxSprite = _expmaxGetDiaBtn.GetComponent<UISprite>();
+		UISprite firstGetSprite = _firstStaffGetDiabtn.GetComponent<UISprite>();
+		expMaxSprite.alpha = 0f;
+		firstGetSprite.alpha = 1f;
+		if (!purchased)
 		{
 			if (!expMaxRewardGet)
 			{
 				_expmaxGetDiaBtn.SetActive(true);
 				if (exp < 100f)
 				{
-					component.alpha = 0.5f;
+					expMaxSprite.alpha = 0.5f;
 				}
 				else
 				{
-					component.alpha = 1f;
+					expMaxSprite.alpha = 1f;
 				}
 			}
 			else
@@ -1386,26 +1370,26 @@ public class StaffMN : MonoBehaviour
 			_firstStaffGetDiabtn.SetActive(true);
 			if (firstGet)
 			{
-				component2.alpha = 1f;
+				firstGetSprite.alpha = 1f;
 			}
 			else
 			{
-				component2.alpha = 0.5f;
+				firstGetSprite.alpha = 0.5f;
 			}
 			_expmaxGetDiaBtn.SetActive(false);
 		}
-		else if (flag2 == flag)
+		else if (purchased)
 		{
 			if (!expMaxRewardGet)
 			{
 				_expmaxGetDiaBtn.SetActive(true);
 				if (exp < 100f)
 				{
-					component.alpha = 0.5f;
+					expMaxSprite.alpha = 0.5f;
 				}
 				else
 				{
-					component.alpha = 1f;
+					expMaxSprite.alpha = 1f;
 				}
 			}
 			else
@@ -1415,7 +1399,7 @@ public class StaffMN : MonoBehaviour
 			if (firstGet)
 			{
 				_firstStaffGetDiabtn.SetActive(true);
-				component2.alpha = 1f;
+				firstGetSprite.alpha = 1f;
 				_expmaxGetDiaBtn.SetActive(false);
 			}
 			else
@@ -1591,9 +1575,9 @@ public class StaffMN : MonoBehaviour
 			_characterPhoto[1]._texture = null;
 			_characterPhoto[1].InitTexture();
 			_characterPhoto[1].InitAnimation(6);
-			UIMN uIMN2 = GameData.Instance._uiMN;
-			uIMN2.ListOrder(_gradeRibbon, 100, true);
-			uIMN2.ListOrder(_workingStaffInOvenType, 100, true);
+			UIMN uIMN = GameData.Instance._uiMN;
+			uIMN.ListOrder(_gradeRibbon, 100, true);
+			uIMN.ListOrder(_workingStaffInOvenType, 100, true);
 			_workingStaffInOvenTypeValue.text = "-";
 		}
 	}
@@ -1662,9 +1646,9 @@ public class StaffMN : MonoBehaviour
 			{
 				GameData.Instance._staffListObj = _staffDictonary[i].GetComponent<StaffListObj>();
 				GameData.Instance._staffListObj.ShowCharacterInfo();
-				int num = Convert.ToInt32(((float)i * 0.2f).ToString("N0"));
-				float num2 = ((num >= 2) ? ((float)(num + 1)) : ((float)num)) * 0.0385f;
-				_dictionaryScrollView.SetDragAmount(0f, num2, false);
+				int row = Convert.ToInt32((i * 0.2f).ToString("N0"));
+				float dragAmount = (row >= 2 ? row + 1 : row) * 0.0385f;
+				_dictionaryScrollView.SetDragAmount(0f, dragAmount, false);
 			}
 			else
 			{
@@ -1713,7 +1697,7 @@ public class StaffMN : MonoBehaviour
 						{
 							_staffList[staffSaveData.currentOrder].GetComponent<StaffObjMN>().workingExp += 0.1f;
 						}
-						staffSaveData.exp = staffSaveData.exp + 0.1f;
+						staffSaveData.exp += 0.1f;
 					}
 				}
 			}
@@ -1725,10 +1709,10 @@ public class StaffMN : MonoBehaviour
 		}
 		for (int j = 0; j < _staffList.Count; j++)
 		{
-			StaffObjMN component2 = _staffList[j].GetComponent<StaffObjMN>();
-			if (component2.workingType == 1)
+			StaffObjMN staffObj = _staffList[j].GetComponent<StaffObjMN>();
+			if (staffObj.workingType == 1)
 			{
-				TiredState(component2.type, component2._conditionShow);
+				TiredState(staffObj.type, staffObj._conditionShow);
 			}
 		}
 		ManagerMN managerMN = GameData.Instance._managerMN;
@@ -1758,10 +1742,10 @@ public class StaffMN : MonoBehaviour
 		}
 		for (int j = 0; j < _staffList.Count; j++)
 		{
-			StaffObjMN component2 = _staffList[j].GetComponent<StaffObjMN>();
-			if (component2.workingType == 1)
+			StaffObjMN staffObj = _staffList[j].GetComponent<StaffObjMN>();
+			if (staffObj.workingType == 1)
 			{
-				TiredState(component2.type, component2._conditionShow);
+				TiredState(staffObj.type, staffObj._conditionShow);
 			}
 		}
 		ManagerMN managerMN = GameData.Instance._managerMN;
@@ -1797,7 +1781,7 @@ public class StaffMN : MonoBehaviour
 		{
 			for (int i = 0; i < _getStaffList_Temp.Count; i++)
 			{
-				UnityEngine.Object.Destroy(_getStaffList_Temp[i]);
+				Destroy(_getStaffList_Temp[i]);
 			}
 			_getStaffList_Temp.Clear();
 		}
@@ -1805,18 +1789,18 @@ public class StaffMN : MonoBehaviour
 		{
 			for (int j = 0; j < _getStaffList_Temp.Count; j++)
 			{
-				UnityEngine.Object.Destroy(_getStaffList_Temp[j]);
+				Destroy(_getStaffList_Temp[j]);
 			}
 			_getStaffList_Temp.Clear();
 			for (int k = 0; k < _getStaffList.Count; k++)
 			{
 				StaffListObj component = _getStaffList[k].GetComponent<StaffListObj>();
 				GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[component.index];
-				GameObject gameObject = UnityEngine.Object.Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
-				gameObject.transform.parent = _reopenStaffGrid.transform;
-				gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-				gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-				StaffListObj component2 = gameObject.GetComponent<StaffListObj>();
+				GameObject listObj = Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
+				listObj.transform.parent = _reopenStaffGrid.transform;
+				listObj.transform.localScale = new Vector3(1f, 1f, 1f);
+				listObj.transform.localPosition = new Vector3(0f, 0f, 0f);
+				StaffListObj component2 = listObj.GetComponent<StaffListObj>();
 				component2.index = staffSaveData.index;
 				component2.workingType = staffSaveData.workingType;
 				component2.staffName = component.staffName;
@@ -1832,7 +1816,7 @@ public class StaffMN : MonoBehaviour
 					component2._characterTexture = _characterTexture[component.designType];
 				}
 				component2.InitStaffInfo();
-				_getStaffList_Temp.Add(gameObject);
+				_getStaffList_Temp.Add(listObj);
 			}
 		}
 		InitReopenStaffGetSList();
@@ -1890,23 +1874,23 @@ public class StaffMN : MonoBehaviour
 
 	public bool ReopenStaffListChk()
 	{
-		bool flag = true;
+		bool notChosen = true;
 		for (int i = 0; i < GameData.Instance._playerData._reOpenClienIndex.Count; i++)
 		{
 			if (GameData.Instance._staffListObj.index == GameData.Instance._playerData._reOpenClienIndex[i])
 			{
-				flag = false;
+				notChosen = false;
 				break;
 			}
 		}
-		return flag;
+		return notChosen;
 	}
 
 	public void BuySlot_Dia(int order)
 	{
 		reOpenDiaOrder = order;
 		string text = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_SLOT_DIA"), _diaForSlot[order - 1].ToString(), (order + 1).ToString());
-		GameData.Instance._uiMN.NoticePopupOpen(1, text, base.gameObject, "BuySlot_Dia_Done");
+		GameData.Instance._uiMN.NoticePopupOpen(1, text, gameObject, "BuySlot_Dia_Done");
 	}
 
 	public void BuySlot_Dia_Done()
@@ -1922,39 +1906,39 @@ public class StaffMN : MonoBehaviour
 		}
 		else
 		{
-			string values2 = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("DIA_LACK"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, values2, null, string.Empty, 1);
+			string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("DIA_LACK"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, values, null, string.Empty, 1);
 		}
 	}
 
 	public void TiredState(int index, List<GameObject> _conditionGroup, bool listChk = false)
 	{
-		int num = 0;
-		float num2 = 0f;
+		int condition = 0;
+		float fatigue = 0f;
 		GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
-		num2 = staffSaveData.fatigue;
-		num = ((num2 > 70f) ? 4 : ((num2 > 50f) ? 3 : ((num2 > 20f) ? 2 : ((!(num2 > 10f)) ? 0 : 1))));
+		fatigue = staffSaveData.fatigue;
+		condition = fatigue > 70f ? 4 : fatigue > 50f ? 3 : fatigue > 20f ? 2 : fatigue > 10f ? 1 : 0;
 		if (staffSaveData.workingType == 2)
 		{
-			float num3 = GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
+			float timeRate = GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
 			if (staffSaveData.fatigue <= 50f)
 			{
-				num3 = 1f - 0.004f * num3 * (1f - 0.004f * staffSaveData.fatigue);
+				timeRate = 1f - 0.004f * timeRate * (1f - 0.004f * staffSaveData.fatigue);
 			}
 			else
 			{
-				num3 = 1f + (staffSaveData.fatigue - 50f) * 0.02f;
+				timeRate = 1f + (staffSaveData.fatigue - 50f) * 0.02f;
 			}
 			KitchenMN kitchenMN = GameData.Instance._kitchenMN;
 			for (int i = 0; i < kitchenMN._rareTimer.Count; i++)
 			{
-				kitchenMN._rareTimer[i] = kitchenMN._tempRareTimer[i] * num3;
+				kitchenMN._rareTimer[i] = kitchenMN._tempRareTimer[i] * timeRate;
 			}
 		}
-		_staffConditionLabel.text = Localization.Get("STAFF_CONDITION_" + num);
+		_staffConditionLabel.text = Localization.Get("STAFF_CONDITION_" + condition);
 		if (staffSaveData.workingType != 0 || listChk)
 		{
-			GameData.Instance._uiMN.ListOrder(_conditionGroup, num, true);
+			GameData.Instance._uiMN.ListOrder(_conditionGroup, condition, true);
 		}
 	}
 
@@ -1982,58 +1966,46 @@ public class StaffMN : MonoBehaviour
 	public string SkillExplain(int index, float skillValue)
 	{
 		string result = string.Empty;
-		string empty = string.Empty;
+		string value = string.Empty;
 		switch (index)
 		{
 		case 0:
-		{
-			float num3 = skillValue * 100f;
-			empty = num3.ToString("N0");
+			value = (skillValue * 100f).ToString("N0");
 			break;
-		}
 		case 1:
-		{
-			float num2 = skillValue * 100f;
-			empty = num2.ToString("N0");
+			value = (skillValue * 100f).ToString("N0");
 			break;
-		}
 		case 2:
-			empty = (skillValue * 100f).ToString("N0");
+			value = (skillValue * 100f).ToString("N0");
 			break;
 		case 3:
-			empty = skillValue.ToString("N0");
+			value = skillValue.ToString("N0");
 			break;
 		}
-		result = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("BUFF_MENT" + index), empty);
+		result = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("BUFF_MENT" + index), value);
 		return result;
 	}
 
 	public string StoreSkillExplain(int index, float skillValue)
 	{
 		string result = string.Empty;
-		string empty = string.Empty;
+		string value = string.Empty;
 		switch (index)
 		{
 		case 0:
-		{
-			float num3 = skillValue * 100f;
-			empty = num3.ToString("N0");
+			value = (skillValue * 100f).ToString("N0");
 			break;
-		}
 		case 1:
-		{
-			float num2 = skillValue * 100f;
-			empty = num2.ToString("N0");
+			value = (skillValue * 100f).ToString("N0");
 			break;
-		}
 		case 2:
-			empty = (skillValue * 100f).ToString("N0");
+			value = (skillValue * 100f).ToString("N0");
 			break;
 		case 3:
-			empty = skillValue.ToString("N0");
+			value = skillValue.ToString("N0");
 			break;
 		}
-		result = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STORE_BUFF_MENT" + index), empty);
+		result = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STORE_BUFF_MENT" + index), value);
 		return result;
 	}
 
@@ -2046,14 +2018,14 @@ public class StaffMN : MonoBehaviour
 				int index = GameData.Instance._staffListObj.index;
 				GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 				GameData.StaffLoadData staffLoadData = GameData.Instance._staffLoadDataDic[index];
-				int num = (int)(50f * staffSaveData.fatigue * ((float)GameData.Instance._playerData.playerFameLevel + 1f) * (1f + (float)staffLoadData.grade * 0.1f));
-				if (num < 0)
+				int cost = (int)(50f * staffSaveData.fatigue * (GameData.Instance._playerData.playerFameLevel + 1f) * (1f + staffLoadData.grade * 0.1f));
+				if (cost < 0)
 				{
-					num = 0;
+					cost = 0;
 				}
-				string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FATIGUE_CLEAR"), $"{num:n0}", Localization.Get(staffLoadData.nameCode));
-				GameData.Instance._uiMN.NoticePopupOpen(1, values, base.gameObject, "FatigueCleareDone");
-				fatigueClearCost = num;
+				string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FATIGUE_CLEAR"), $"{cost:n0}", Localization.Get(staffLoadData.nameCode));
+				GameData.Instance._uiMN.NoticePopupOpen(1, values, gameObject, "FatigueCleareDone");
+				fatigueClearCost = cost;
 			}
 			else
 			{
@@ -2064,8 +2036,8 @@ public class StaffMN : MonoBehaviour
 		else
 		{
 			GameData.Instance._staffListObj = null;
-			string text2 = Localization.Get("STAFF_NONE");
-			GameData.Instance._uiMN.NoticePopupOpen(0, text2, null, string.Empty, 1);
+			string text = Localization.Get("STAFF_NONE");
+			GameData.Instance._uiMN.NoticePopupOpen(0, text, null, string.Empty, 1);
 		}
 	}
 
@@ -2132,17 +2104,17 @@ public class StaffMN : MonoBehaviour
 	{
 		GameData.StaffLoadData staffLoadData = GameData.Instance._staffLoadDataDic[type];
 		GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[type];
-		float num = staffSaveData.fatigue;
+		float fatigue = staffSaveData.fatigue;
 		float result = 0f;
-		if (num > 70f)
+		if (fatigue > 70f)
 		{
 			result = _veryBadGrilledFailRate[staffLoadData.grade - 1];
 		}
-		else if (num > 50f)
+		else if (fatigue > 50f)
 		{
 			result = _badGrilledFailRate[staffLoadData.grade - 1];
 		}
-		else if (num > 20f)
+		else if (fatigue > 20f)
 		{
 			result = _normalGrilledFailRate[staffLoadData.grade - 1];
 		}
@@ -2151,9 +2123,9 @@ public class StaffMN : MonoBehaviour
 
 	public string CurrentRateString(float fatigue, int grade)
 	{
-		float num = 0f;
-		num = ((!(fatigue > 70f)) ? ((!(fatigue > 50f)) ? ((!(fatigue > 20f)) ? 0f : _normalGrilledFailRate[grade - 1]) : _badGrilledFailRate[grade - 1]) : _veryBadGrilledFailRate[grade - 1]);
-		string result = num * 100f + "%";
+		float rate = 0f;
+		rate = fatigue > 70f ? _veryBadGrilledFailRate[grade - 1] : fatigue > 50f ? _badGrilledFailRate[grade - 1] : fatigue > 20f ? _normalGrilledFailRate[grade - 1] : 0f;
+		string result = rate * 100f + "%";
 		return result;
 	}
 
@@ -2190,20 +2162,20 @@ public class StaffMN : MonoBehaviour
 			_getStaffList[i].transform.parent = _tempList;
 			list.Add(CalculateTotalStatusFromIndex(_getStaffList[i].GetComponent<StaffListObj>().index));
 		}
-		float num = 0f;
-		GameObject gameObject = null;
+		float swapValue = 0f;
+		GameObject swapObj = null;
 		for (int j = 0; j < list.Count; j++)
 		{
 			for (int k = 0; k < list.Count - 1; k++)
 			{
 				if (list[k] < list[k + 1])
 				{
-					num = list[k];
+					swapValue = list[k];
 					list[k] = list[k + 1];
-					list[k + 1] = num;
-					gameObject = _getStaffList[k];
+					list[k + 1] = swapValue;
+					swapObj = _getStaffList[k];
 					_getStaffList[k] = _getStaffList[k + 1];
-					_getStaffList[k + 1] = gameObject;
+					_getStaffList[k + 1] = swapObj;
 				}
 			}
 		}
@@ -2225,20 +2197,20 @@ public class StaffMN : MonoBehaviour
 			_getStaffList[i].transform.parent = _tempList;
 			list.Add(CalcurateWorkingType(_getStaffList[i].GetComponent<StaffListObj>().index));
 		}
-		int num = 0;
-		GameObject gameObject = null;
+		int swapValue = 0;
+		GameObject swapObj = null;
 		for (int j = 0; j < list.Count; j++)
 		{
 			for (int k = 0; k < list.Count - 1; k++)
 			{
 				if (list[k] < list[k + 1])
 				{
-					num = list[k];
+					swapValue = list[k];
 					list[k] = list[k + 1];
-					list[k + 1] = num;
-					gameObject = _getStaffList[k];
+					list[k + 1] = swapValue;
+					swapObj = _getStaffList[k];
 					_getStaffList[k] = _getStaffList[k + 1];
-					_getStaffList[k + 1] = gameObject;
+					_getStaffList[k + 1] = swapObj;
 				}
 			}
 		}
@@ -2262,20 +2234,20 @@ public class StaffMN : MonoBehaviour
 			GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 			list.Add(staffSaveData.exp);
 		}
-		float num = 0f;
-		GameObject gameObject = null;
+		float swapValue = 0f;
+		GameObject swapObj = null;
 		for (int j = 0; j < list.Count; j++)
 		{
 			for (int k = 0; k < list.Count - 1; k++)
 			{
 				if (list[k] < list[k + 1])
 				{
-					num = list[k];
+					swapValue = list[k];
 					list[k] = list[k + 1];
-					list[k + 1] = num;
-					gameObject = _getStaffList[k];
+					list[k + 1] = swapValue;
+					swapObj = _getStaffList[k];
 					_getStaffList[k] = _getStaffList[k + 1];
-					_getStaffList[k + 1] = gameObject;
+					_getStaffList[k + 1] = swapObj;
 				}
 			}
 		}
@@ -2299,20 +2271,20 @@ public class StaffMN : MonoBehaviour
 			GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 			list.Add(staffSaveData.fatigue);
 		}
-		float num = 0f;
-		GameObject gameObject = null;
+		float swapValue = 0f;
+		GameObject swapObj = null;
 		for (int j = 0; j < list.Count; j++)
 		{
 			for (int k = j + 1; k < list.Count; k++)
 			{
 				if (list[j] > list[k])
 				{
-					num = list[j];
+					swapValue = list[j];
 					list[j] = list[k];
-					list[k] = num;
-					gameObject = _getStaffList[j];
+					list[k] = swapValue;
+					swapObj = _getStaffList[j];
 					_getStaffList[j] = _getStaffList[k];
-					_getStaffList[k] = gameObject;
+					_getStaffList[k] = swapObj;
 				}
 			}
 		}
