@@ -76,7 +76,7 @@ public class TaxMN : MonoBehaviour
 
 	private void Update()
 	{
-		if (GameData.Instance._gameLoadingState == 4 && _isCanCharggedTax && (float)_monthToMinute < _currentSpendTime)
+		if (GameData.Instance._gameLoadingState == 4 && _isCanCharggedTax && _monthToMinute < _currentSpendTime)
 		{
 			_isCanCharggedTax = false;
 			SaveTaxData(false);
@@ -164,26 +164,26 @@ public class TaxMN : MonoBehaviour
 		GameData.Instance._uiMN._labelList[25].text = string.Format("{0:n0}", _microDustDecreaseValue);
 		UIMN uiMN = GameData.Instance._uiMN;
 		uiMN._labelList[23].text = GameData.Instance._playerData._bankurupcyCount + 1 + "번째창업";
-		uiMN._labelList[29].text = _totalIncome.ToString() ?? "";
-		uiMN._labelList[30].text = (_purchaseFishCount + _purchaseOven).ToString() ?? "";
-		uiMN._labelList[31].text = (_totalIncome - (_purchaseFishCount + _purchaseOven)).ToString() ?? "";
+		uiMN._labelList[29].text = _totalIncome.ToString();
+		uiMN._labelList[30].text = (_purchaseFishCount + _purchaseOven).ToString();
+		uiMN._labelList[31].text = (_totalIncome - (_purchaseFishCount + _purchaseOven)).ToString();
 		SaveTaxData();
 	}
 
 	public void Bankurupcy()
 	{
-		int num = 0;
+		int ovenRefund = 0;
 		for (int i = 0; i < GameData.Instance._kitchenMN._ovenSpace.Count; i++)
 		{
-			EmptyOvenMN component = GameData.Instance._kitchenMN._ovenSpace[i].GetComponent<EmptyOvenMN>();
-			if (component._typeOven > 0)
+			EmptyOvenMN oven = GameData.Instance._kitchenMN._ovenSpace[i].GetComponent<EmptyOvenMN>();
+			if (oven._typeOven > 0)
 			{
-				if (component._btnOrder > 0)
+				if (oven._btnOrder > 0)
 				{
-					component.DeleteItem();
-					num += component.buyItemGold;
+					oven.DeleteItem();
+					ovenRefund += oven.buyItemGold;
 				}
-				component._ovenItem.ResetOvenItem(true);
+				oven._ovenItem.ResetOvenItem(true);
 			}
 		}
 		for (int j = 0; j < GameData.Instance._playerData._ovenSpaceDataDic.Count; j++)
@@ -217,9 +217,9 @@ public class TaxMN : MonoBehaviour
 		{
 			if (GameData.Instance._playerData._collectionDataList.ContainsKey(l))
 			{
-				GameData.CollectionData value2 = GameData.Instance._playerData._collectionDataList[l];
-				value2.count = 0;
-				GameData.Instance._playerData._collectionDataList[l] = value2;
+				GameData.CollectionData collectionData = GameData.Instance._playerData._collectionDataList[l];
+				collectionData.count = 0;
+				GameData.Instance._playerData._collectionDataList[l] = collectionData;
 			}
 		}
 		StaffMN staffMN = GameData.Instance._staffMN;
@@ -230,21 +230,21 @@ public class TaxMN : MonoBehaviour
 		}
 		for (int n = 0; n < staffMN._getStaffList.Count; n++)
 		{
-			Object.Destroy(staffMN._getStaffList[n]);
+			Destroy(staffMN._getStaffList[n]);
 		}
 		staffMN._getStaffList.Clear();
 		GameData.Instance._staffBuffMN.RemoveCount();
-		for (int num2 = 1; num2 < GameData.Instance._playerData._staffDataList.Count + 1; num2++)
+		for (int i = 1; i < GameData.Instance._playerData._staffDataList.Count + 1; i++)
 		{
-			GameData.StaffSaveData value3 = GameData.Instance._playerData._staffDataList[num2];
-			value3.purchased = false;
-			value3.workingType = 0;
-			GameData.Instance._playerData._staffDataList[num2] = value3;
+			GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[i];
+			staffSaveData.purchased = false;
+			staffSaveData.workingType = 0;
+			GameData.Instance._playerData._staffDataList[i] = staffSaveData;
 		}
 		GameData.Instance._managerMN.RemoveManager();
-		for (int num3 = 0; num3 < GameData.Instance._staffMN._staffDictonary.Count; num3++)
+		for (int i = 0; i < GameData.Instance._staffMN._staffDictonary.Count; i++)
 		{
-			GameData.Instance._staffMN._staffDictonary[num3].GetComponent<StaffListObj>().InitStaffInfo();
+			GameData.Instance._staffMN._staffDictonary[i].GetComponent<StaffListObj>().InitStaffInfo();
 		}
 		GameData.Instance._staffMN._staffScrollView.ResetPosition();
 		GameData.Instance._kitchenMN.InitKitchenData();
@@ -257,15 +257,15 @@ public class TaxMN : MonoBehaviour
 		GameData.Instance._currentSellCount = 0;
 		GameData.FameData fameData = GameData.Instance._fameDataDic[GameData.Instance._playerData.playerFameLevel];
 		_ = (int)(Mathf.Pow(GameData.Instance._playerData.playerFameLevel, 3f) * 50f);
-		int num4 = fameData.reopenHelpGold;
-		int num5 = fameData.reopenHelpDia;
+		int helpGold = fameData.reopenHelpGold;
+		int helpDia = fameData.reopenHelpDia;
 		GameData.Instance._playerData.gold = 0L;
 		GameData.Instance._playerData.playerFameLevel = 0;
 		GameData.Instance._playerData.totalFameExp = 0f;
 		GameData.Instance._playerData.microDust = 0.0;
 		GameData.Instance._playerData.totalFameExp *= 0.8f;
-		GameData.Instance._gm.GoldGet(num4 + num, true);
-		GameData.Instance._gm.DiaGet(num5 + (int)((float)GameData.Instance._playerData.totalUsingDia * 0.2f));
+		GameData.Instance._gm.GoldGet(helpGold + ovenRefund, true);
+		GameData.Instance._gm.DiaGet(helpDia + (int)(GameData.Instance._playerData.totalUsingDia * 0.2f));
 		GameData.Instance._gm._bankurupcySelectTimerChk = false;
 		GameData.Instance._playerData.nowLoan = false;
 		GameData.Instance._playerData.currentSelectLoan = 0;
@@ -273,14 +273,14 @@ public class TaxMN : MonoBehaviour
 		GameData.Instance._playerData.nowLoanTimer = 0f;
 		GameData.Instance._playerData.creaditPoint = 1;
 		GameData.Instance._playerData.totalUsingDia = 0L;
-		for (int num6 = 0; num6 < GameData.Instance._playerData._reOpenClienIndex.Count; num6++)
+		for (int i = 0; i < GameData.Instance._playerData._reOpenClienIndex.Count; i++)
 		{
-			int key = GameData.Instance._playerData._reOpenClienIndex[num6];
+			int key = GameData.Instance._playerData._reOpenClienIndex[i];
 			if (GameData.Instance._playerData._staffDataList.ContainsKey(key))
 			{
-				GameData.StaffSaveData value4 = GameData.Instance._playerData._staffDataList[key];
-				value4.purchased = true;
-				GameData.Instance._playerData._staffDataList[key] = value4;
+				GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[key];
+				staffSaveData.purchased = true;
+				GameData.Instance._playerData._staffDataList[key] = staffSaveData;
 			}
 		}
 		GameData.Instance._staffMN.StaffPopup();
@@ -297,18 +297,18 @@ public class TaxMN : MonoBehaviour
 
 	public void RestoreScene()
 	{
-		int num = 0;
+		int ovenRefund = 0;
 		for (int i = 0; i < GameData.Instance._kitchenMN._ovenSpace.Count; i++)
 		{
-			EmptyOvenMN component = GameData.Instance._kitchenMN._ovenSpace[i].GetComponent<EmptyOvenMN>();
-			if (component._typeOven > 0)
+			EmptyOvenMN oven = GameData.Instance._kitchenMN._ovenSpace[i].GetComponent<EmptyOvenMN>();
+			if (oven._typeOven > 0)
 			{
-				if (component._btnOrder > 0)
+				if (oven._btnOrder > 0)
 				{
-					component.DeleteItem();
-					num += component.buyItemGold;
+					oven.DeleteItem();
+					ovenRefund += oven.buyItemGold;
 				}
-				component._ovenItem.ResetOvenItem(true);
+				oven._ovenItem.ResetOvenItem(true);
 			}
 		}
 		for (int j = 0; j < GameData.Instance._playerData._ovenSpaceDataDic.Count; j++)
@@ -342,12 +342,12 @@ public class TaxMN : MonoBehaviour
 		{
 			for (int l = 1; l < GameData.Instance._playerData._fishDataList.Count + 1; l++)
 			{
-				GameData.FishSaveData value2 = GameData.Instance._playerData._fishDataList[l];
+				GameData.FishSaveData fishSaveData = GameData.Instance._playerData._fishDataList[l];
 				GameData.FishLoadData fishLoadData = GameData.Instance._fishLoadDataList[l];
-				value2.microdust = fishLoadData.microdust;
-				value2.tasteExp = fishLoadData.tasteExp;
-				value2.level = fishLoadData.level;
-				GameData.Instance._playerData._fishDataList[l] = value2;
+				fishSaveData.microdust = fishLoadData.microdust;
+				fishSaveData.tasteExp = fishLoadData.tasteExp;
+				fishSaveData.level = fishLoadData.level;
+				GameData.Instance._playerData._fishDataList[l] = fishSaveData;
 			}
 		}
 		StaffMN staffMN = GameData.Instance._staffMN;
@@ -361,13 +361,13 @@ public class TaxMN : MonoBehaviour
 		}
 		for (int n = 0; n < staffMN._getStaffList.Count; n++)
 		{
-			Object.Destroy(staffMN._getStaffList[n]);
+			Destroy(staffMN._getStaffList[n]);
 		}
 		staffMN._getStaffList.Clear();
 		GameData.Instance._managerMN.RemoveManager();
-		for (int num2 = 0; num2 < GameData.Instance._staffMN._staffDictonary.Count; num2++)
+		for (int i = 0; i < GameData.Instance._staffMN._staffDictonary.Count; i++)
 		{
-			GameData.Instance._staffMN._staffDictonary[num2].GetComponent<StaffListObj>().InitStaffInfo();
+			GameData.Instance._staffMN._staffDictonary[i].GetComponent<StaffListObj>().InitStaffInfo();
 		}
 		GameData.Instance._staffMN._staffScrollView.ResetPosition();
 		GameData.Instance._kitchenMN.InitKitchenData();
@@ -405,9 +405,9 @@ public class TaxMN : MonoBehaviour
 		UIMN uiMN = GameData.Instance._uiMN;
 		uiMN._labelList[25].text = string.Format("{0:n0}", _microDustDecreaseValue);
 		uiMN._labelList[23].text = GameData.Instance._playerData._bankurupcyCount + 1 + "번째창업";
-		uiMN._labelList[29].text = _totalIncome.ToString() ?? "";
-		uiMN._labelList[30].text = (_purchaseFishCount + _purchaseOven).ToString() ?? "";
-		uiMN._labelList[31].text = (_totalIncome - (_purchaseFishCount + _purchaseOven)).ToString() ?? "";
+		uiMN._labelList[29].text = _totalIncome.ToString();
+		uiMN._labelList[30].text = (_purchaseFishCount + _purchaseOven).ToString();
+		uiMN._labelList[31].text = (_totalIncome - (_purchaseFishCount + _purchaseOven)).ToString();
 	}
 
 	public void SaveTaxData(bool addORApply = true)
@@ -425,18 +425,16 @@ public class TaxMN : MonoBehaviour
 			_purchaseOven += intValue;
 			break;
 		case 2:
-		{
 			GameData.Instance._playerData.microDust += floatValue;
 			GameData.Instance._uiMN._labelList[25].text = string.Format("{0:n0}", _microDustDecreaseValue);
 			GameData.Instance._microdustMN.ApplyMicrodustState();
 			break;
-		}
 		case 3:
 			_totalIncome += intValue;
 			break;
 		case 4:
 			_currentSellCost += intValue;
-			_sellLevel -= (int)((float)intValue * 0.005f);
+			_sellLevel -= (int)(intValue * 0.005f);
 			break;
 		case 5:
 			GameData.Instance._taxData.ovenUpgrade += intValue;
@@ -479,8 +477,8 @@ public class TaxMN : MonoBehaviour
 		}
 		UIMN uiMN = GameData.Instance._uiMN;
 		uiMN._labelList[6].text = GameData.Instance._playerData.microDust.ToString("N1");
-		uiMN._labelList[29].text = _totalIncome.ToString() ?? "";
-		uiMN._labelList[30].text = (_purchaseFishCount + _purchaseOven).ToString() ?? "";
-		uiMN._labelList[31].text = (_totalIncome - (_purchaseFishCount + _purchaseOven)).ToString() ?? "";
+		uiMN._labelList[29].text = _totalIncome.ToString();
+		uiMN._labelList[30].text = (_purchaseFishCount + _purchaseOven).ToString();
+		uiMN._labelList[31].text = (_totalIncome - (_purchaseFishCount + _purchaseOven)).ToString();
 	}
 }
