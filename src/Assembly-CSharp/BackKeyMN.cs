@@ -1,4 +1,6 @@
-public class BackKeyMN : UnityEngine.MonoBehaviour
+using UnityEngine;
+
+public class BackKeyMN : MonoBehaviour
 {
 	public UIMN _uiMN;
 
@@ -6,7 +8,7 @@ public class BackKeyMN : UnityEngine.MonoBehaviour
 
 	public GM _gm;
 
-	public BackKeyMN.BackKeyState _backKeyState;
+	public BackKeyState _backKeyState;
 
 	private void Awake()
 	{
@@ -15,156 +17,154 @@ public class BackKeyMN : UnityEngine.MonoBehaviour
 
 	private void Update()
 	{
-		if (UnityEngine.Input.GetKeyDown(UnityEngine.KeyCode.Escape))
+		if (Input.GetKeyDown(KeyCode.Escape))
 		{
-			switch (this._backKeyState)
+			switch (_backKeyState)
 			{
-			case BackKeyMN.BackKeyState.tutorial:
-				if (this._uiMN._noticePopupState)
+			case BackKeyState.tutorial:
+				if (_uiMN._noticePopupState)
 				{
-					this._uiMN.CloseAllNoticePopup();
+					_uiMN.CloseAllNoticePopup();
 				}
 				else
 				{
-					this._tutorialMN.EndTutorial();
+					_tutorialMN.EndTutorial();
 				}
 				break;
-			case BackKeyMN.BackKeyState.oven_Staff_Manager:
+			case BackKeyState.oven_Staff_Manager:
 				if (GameData.Instance._gameLoadingState == 4)
 				{
-					if (this._uiMN._noticePopupState)
+					if (_uiMN._noticePopupState)
 					{
-						this._uiMN.CloseAllNoticePopup();
+						_uiMN.CloseAllNoticePopup();
 					}
 					else
 					{
-						if (this._uiMN._tweenPos[1].gameObject.transform.localPosition == new UnityEngine.Vector3(0f, 0f, 0f))
+						if (_uiMN._tweenPos[1].gameObject.transform.localPosition == new Vector3(0f, 0f, 0f))
 						{
-							this._uiMN.CloseAllPopup();
-							this._backKeyState = BackKeyMN.BackKeyState.normal;
+							_uiMN.CloseAllPopup();
+							_backKeyState = BackKeyState.normal;
 						}
-						if (this._uiMN._tweenPos[3].gameObject.transform.localPosition == new UnityEngine.Vector3(0f, 0f, 0f))
+						if (_uiMN._tweenPos[3].gameObject.transform.localPosition == new Vector3(0f, 0f, 0f))
 						{
 							GameData.Instance._soundMN._click.enabled = false;
-							this._uiMN.CloseAllPopup();
+							_uiMN.CloseAllPopup();
 							GameData.Instance._soundMN._click.enabled = true;
-							this._uiMN.OpenRecipePopup();
+							_uiMN.OpenRecipePopup();
 						}
-						if (this._uiMN._tweenPos[10].gameObject.transform.localPosition == new UnityEngine.Vector3(0f, 0f, 0f))
+						if (_uiMN._tweenPos[10].gameObject.transform.localPosition == new Vector3(0f, 0f, 0f))
 						{
-							this._uiMN.CloseManagerInfoPopup();
+							_uiMN.CloseManagerInfoPopup();
 						}
 					}
 				}
 				break;
-			case BackKeyMN.BackKeyState.staff_Manager:
+			case BackKeyState.staff_Manager:
 				if (GameData.Instance._gameLoadingState == 4)
 				{
-					if (this._uiMN._noticePopupState)
+					if (_uiMN._noticePopupState)
 					{
-						this._uiMN.CloseAllNoticePopup();
+						_uiMN.CloseAllNoticePopup();
 					}
 					else
 					{
-						if (this._uiMN._tweenPos[3].gameObject.transform.localPosition == new UnityEngine.Vector3(0f, 0f, 0f))
+						if (_uiMN._tweenPos[3].gameObject.transform.localPosition == new Vector3(0f, 0f, 0f))
 						{
-							this._uiMN.CloseAllPopup();
-							this._backKeyState = BackKeyMN.BackKeyState.normal;
+							_uiMN.CloseAllPopup();
+							_backKeyState = BackKeyState.normal;
 						}
-						if (this._uiMN._tweenPos[10].gameObject.transform.localPosition == new UnityEngine.Vector3(0f, 0f, 0f))
+						if (_uiMN._tweenPos[10].gameObject.transform.localPosition == new Vector3(0f, 0f, 0f))
 						{
-							this._uiMN.CloseManagerInfoPopup();
+							_uiMN.CloseManagerInfoPopup();
 						}
 					}
 				}
 				break;
-			case BackKeyMN.BackKeyState.normal:
+			case BackKeyState.normal:
 				if (GameData.Instance._gameLoadingState == 4)
 				{
-					this.BasicBackKey();
+					BasicBackKey();
 				}
 				break;
-			case BackKeyMN.BackKeyState.bankurupcy:
-				if (this._uiMN._popupState)
+			case BackKeyState.bankurupcy:
+				if (_uiMN._popupState)
 				{
-					if (this._uiMN._noticePopupState)
+					if (_uiMN._noticePopupState)
 					{
-						this._uiMN.CloseAllNoticePopup();
+						_uiMN.CloseAllNoticePopup();
 					}
 					else
 					{
-						string w = Localization.Get("BANKURUPCY_CONFIRM");
-						this._uiMN.NoticePopupOpen(1, w, base.gameObject, "BankurupcyConfirm", 0);
+						string message = Localization.Get("BANKURUPCY_CONFIRM");
+						_uiMN.NoticePopupOpen(1, message, gameObject, "BankurupcyConfirm", 0);
 					}
 				}
 				break;
-			case BackKeyMN.BackKeyState.bankurupcy_StaffPick:
-				if (this._uiMN._popupState)
+			case BackKeyState.bankurupcy_StaffPick:
+				if (_uiMN._popupState)
 				{
-					if (this._uiMN._noticePopupState)
+					if (_uiMN._noticePopupState)
 					{
-						this._uiMN.CloseAllNoticePopup();
+						_uiMN.CloseAllNoticePopup();
 					}
 					else
 					{
-						this._uiMN.OpenBankurupcyInfoPopup();
-						this.Bankurupcy();
+						_uiMN.OpenBankurupcyInfoPopup();
+						Bankurupcy();
 					}
 				}
 				break;
-			case BackKeyMN.BackKeyState.research_Bank:
-				if (this._uiMN._popupState)
+			case BackKeyState.research_Bank:
+				if (_uiMN._popupState)
 				{
-					if (this._uiMN._noticePopupState)
+					if (_uiMN._noticePopupState)
 					{
-						this._uiMN.CloseAllNoticePopup();
+						_uiMN.CloseAllNoticePopup();
 					}
 					else
 					{
-						this._uiMN.CloseAllPopup();
-						this._uiMN.OpenResearchCenterPopup();
-						this.Normal();
+						_uiMN.CloseAllPopup();
+						_uiMN.OpenResearchCenterPopup();
+						Normal();
 					}
 				}
 				break;
-			case BackKeyMN.BackKeyState.godBless:
-				if (this._uiMN._popupState)
+			case BackKeyState.godBless:
+				if (_uiMN._popupState)
 				{
-					this._uiMN.CloseAllPopup();
+					_uiMN.CloseAllPopup();
 					GameData.Instance._godBlessMN.CloseGodBless();
 				}
 				break;
-			case BackKeyMN.BackKeyState.canExit:
-			{
-				if (this._uiMN._noticePopupState)
+			case BackKeyState.canExit:
+				if (_uiMN._noticePopupState)
 				{
-					this._uiMN.CloseAllNoticePopup();
+					_uiMN.CloseAllNoticePopup();
 				}
 				else
 				{
-					string w2 = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
-					this._uiMN.NoticePopupOpen(1, w2, this._gm.gameObject, "EndGame", 0);
+					string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
+					_uiMN.NoticePopupOpen(1, message, _gm.gameObject, "EndGame", 0);
 				}
-				UnityEngine.Time.timeScale = 0f;
+				Time.timeScale = 0f;
 				break;
-			}
-			case BackKeyMN.BackKeyState.notice:
+			case BackKeyState.notice:
 				GameData.Instance._noticeMN.ReadChk();
 				break;
-			case BackKeyMN.BackKeyState.cloudLoadQuit:
+			case BackKeyState.cloudLoadQuit:
 				GameData.Instance._gm.LoadSceneAgain();
 				break;
-			case BackKeyMN.BackKeyState.microdustRegion:
-				this._uiMN.PopCloseMDLocal();
+			case BackKeyState.microdustRegion:
+				_uiMN.PopCloseMDLocal();
 				break;
-			case BackKeyMN.BackKeyState.specialPack:
+			case BackKeyState.specialPack:
 				GameData.Instance._inappPurchaseMN.SpecialPackageDone();
 				break;
-			case BackKeyMN.BackKeyState.seasonA:
+			case BackKeyState.seasonA:
 				GameData.Instance._inappPurchaseMN.WhiteDayPackageDone();
 				break;
-			case BackKeyMN.BackKeyState.specialExp:
-				this._uiMN.SpecialGuestBtn();
+			case BackKeyState.specialExp:
+				_uiMN.SpecialGuestBtn();
 				break;
 			}
 		}
@@ -172,114 +172,114 @@ public class BackKeyMN : UnityEngine.MonoBehaviour
 
 	public void SpecialExp()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.specialExp;
+		_backKeyState = BackKeyState.specialExp;
 	}
 
 	public void SeasonA()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.seasonA;
+		_backKeyState = BackKeyState.seasonA;
 	}
 
 	public void SpecialPcak()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.specialPack;
+		_backKeyState = BackKeyState.specialPack;
 	}
 
 	public void LoadCloudData()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.cloudLoadQuit;
+		_backKeyState = BackKeyState.cloudLoadQuit;
 	}
 
 	public void BankurupcyConfirm()
 	{
-		this.Normal();
+		Normal();
 		GameData.Instance._taxMN.Bankurupcy();
-		this._uiMN.CloseAllNoticePopup();
-		this._uiMN.CloseAllPopup();
+		_uiMN.CloseAllNoticePopup();
+		_uiMN.CloseAllPopup();
 	}
 
 	public void OvenStaffManager()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.oven_Staff_Manager;
+		_backKeyState = BackKeyState.oven_Staff_Manager;
 	}
 
 	public void Notice()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.notice;
+		_backKeyState = BackKeyState.notice;
 	}
 
 	public void None()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.none;
+		_backKeyState = BackKeyState.none;
 	}
 
 	public void CanExit()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.canExit;
+		_backKeyState = BackKeyState.canExit;
 	}
 
 	public void StaffManager()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.staff_Manager;
+		_backKeyState = BackKeyState.staff_Manager;
 	}
 
 	public void Tutorial()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.tutorial;
+		_backKeyState = BackKeyState.tutorial;
 	}
 
 	public void Normal()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.normal;
+		_backKeyState = BackKeyState.normal;
 	}
 
 	public void Bankurupcy()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.bankurupcy;
+		_backKeyState = BackKeyState.bankurupcy;
 	}
 
 	public void Bankurupcy_Staff()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.bankurupcy_StaffPick;
+		_backKeyState = BackKeyState.bankurupcy_StaffPick;
 	}
 
 	public void Research_Bank()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.research_Bank;
+		_backKeyState = BackKeyState.research_Bank;
 	}
 
 	public void GodBless()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.godBless;
+		_backKeyState = BackKeyState.godBless;
 	}
 
 	public void MicrodustRegion()
 	{
-		this._backKeyState = BackKeyMN.BackKeyState.microdustRegion;
+		_backKeyState = BackKeyState.microdustRegion;
 	}
 
 	public void BasicBackKey()
 	{
-		if (this._uiMN._popupState)
+		if (_uiMN._popupState)
 		{
-			if (this._uiMN._noticePopupState)
+			if (_uiMN._noticePopupState)
 			{
-				this._uiMN.CloseAllNoticePopup();
+				_uiMN.CloseAllNoticePopup();
 			}
 			else
 			{
-				this._uiMN.CloseAllPopup();
+				_uiMN.CloseAllPopup();
 				GameData.Instance._storeMN.StoreSkinSet();
 			}
 		}
-		else if (this._uiMN._noticePopupState)
+		else if (_uiMN._noticePopupState)
 		{
-			this._uiMN.CloseAllNoticePopup();
+			_uiMN.CloseAllNoticePopup();
 		}
 		else
 		{
-			string w = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
-			this._uiMN.NoticePopupOpen(1, w, this._gm.gameObject, "EndGame", 0);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("GAME_END_CHK"), Localization.Get("GAME_TITLE"));
+			_uiMN.NoticePopupOpen(1, message, _gm.gameObject, "EndGame", 0);
 		}
 	}
 
