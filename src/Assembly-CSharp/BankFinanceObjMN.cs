@@ -33,39 +33,38 @@ public class BankFinanceObjMN : MonoBehaviour
 
 	public void InitBankFinanceObj()
 	{
-		if (this.type == 0)
+		if (type == 0)
 		{
-			if (!this.onePlusOn)
+			if (!onePlusOn)
 			{
-				this.index = this.tempIndex - 5;
+				index = tempIndex - 5;
 			}
 			else
 			{
-				base.gameObject.SetActive(GameData.Instance._playerData._onePlusOneDia[this.index]);
+				gameObject.SetActive(GameData.Instance._playerData._onePlusOneDia[index]);
 			}
 		}
 	}
 
 	public void PurchaseDiaOrGold()
 	{
-		int type = this.type;
 		if (type != 0)
 		{
 			if (type == 1)
 			{
-				GameData.Instance._bankMN.PurchaseGoldToDia(this.index);
+				GameData.Instance._bankMN.PurchaseGoldToDia(index);
 			}
 		}
 		else
 		{
-			GameData.Instance._inappPurchaseMN._disOnePlusOne = this.onePlusOn;
-			if (this.onePlusOn)
+			GameData.Instance._inappPurchaseMN._disOnePlusOne = onePlusOn;
+			if (onePlusOn)
 			{
-				GameData.Instance._inappPurchaseMN.BuyDiaOnePlus(this.index, this.index);
+				GameData.Instance._inappPurchaseMN.BuyDiaOnePlus(index, index);
 			}
 			else
 			{
-				GameData.Instance._inappPurchaseMN.BuyDia(this.index, this.index, this.newChk);
+				GameData.Instance._inappPurchaseMN.BuyDia(index, index, newChk);
 			}
 		}
 	}

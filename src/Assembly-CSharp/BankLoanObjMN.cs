@@ -23,20 +23,20 @@ public class BankLoanObjMN : MonoBehaviour
 
 	public void InitBankLoanObj()
 	{
-		this._uiMN = GameData.Instance._uiMN;
-		this._bankMN = GameData.Instance._bankMN;
-		this._titleLabel.text = Localization.Get(this._bankMN._loanTitle[this.type]);
-		string b = (this.type <= 2) ? Localization.Get("UI_TITLE_98") : Localization.Get("UI_TITLE_99");
-		this._interestExplainLabel.text = Localization.Get("UI_TITLE_100") + b + this._bankMN._interest[this.type] + "%";
-		this._needCreaditPointLabel.text = this._bankMN._needCreaditPoint[this.type].ToString();
-		this._loanGoldLabel.text = this._bankMN._loanGold[this.type].ToString();
-		if (this.type <= 2)
+		_uiMN = GameData.Instance._uiMN;
+		_bankMN = GameData.Instance._bankMN;
+		_titleLabel.text = Localization.Get(_bankMN._loanTitle[type]);
+		string interestKind = (type <= 2) ? Localization.Get("UI_TITLE_98") : Localization.Get("UI_TITLE_99");
+		_interestExplainLabel.text = Localization.Get("UI_TITLE_100") + interestKind + _bankMN._interest[type] + "%";
+		_needCreaditPointLabel.text = _bankMN._needCreaditPoint[type].ToString();
+		_loanGoldLabel.text = _bankMN._loanGold[type].ToString();
+		if (type <= 2)
 		{
-			this._uiMN.ListOrder(this._bg, 0, true);
+			_uiMN.ListOrder(_bg, 0, true);
 		}
 		else
 		{
-			this._uiMN.ListOrder(this._bg, 1, true);
+			_uiMN.ListOrder(_bg, 1, true);
 		}
 	}
 
@@ -45,14 +45,14 @@ public class BankLoanObjMN : MonoBehaviour
 		if (GameData.Instance._bankLoanObjMN == null)
 		{
 			GameData.Instance._bankLoanObjMN = this;
-			this._select.SetActive(true);
+			_select.SetActive(true);
 		}
 		else
 		{
 			GameData.Instance._bankLoanObjMN._select.SetActive(false);
 			GameData.Instance._bankLoanObjMN = this;
-			this._select.SetActive(true);
+			_select.SetActive(true);
 		}
-		this._bankMN._currentLoanTitleLabel.text = Localization.Get(this._bankMN._loanTitle[this.type]);
+		_bankMN._currentLoanTitleLabel.text = Localization.Get(_bankMN._loanTitle[type]);
 	}
 }
