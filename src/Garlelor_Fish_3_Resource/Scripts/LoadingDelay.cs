@@ -14,10 +14,7 @@ public class LoadingDelay : MonoBehaviour {
 
 	void Update()
 	{
-		bool _chk = true;
-
-		bool _checker = loadingState;
-		if (!_checker) {
+		if (!loadingState) {
 
 			if(loadingTimer > 0f)
 			{
@@ -30,7 +27,7 @@ public class LoadingDelay : MonoBehaviour {
 
 				loadingState = false;
 			}
-		} else if (_checker == _chk) {
+		} else if (loadingState) {
 			
 			if(_loadingObj.activeInHierarchy)
 			{
@@ -47,17 +44,14 @@ public class LoadingDelay : MonoBehaviour {
 
 	public void LoadingOnOff(bool chk)
 	{
-		bool _chk = true;
-
-		bool _checker = chk;
-		if (!_checker) {
+		if (!chk) {
 			loadingTimer = 0.1f;
 
 			if(GameData.Instance._adsManager._adsType == 0)
 			{
 				GameData.Instance._adsManager._adsType = 1;
 			}
-		} else if (_checker == _chk) {
+		} else if (chk) {
 			loadingTimer = 0f;
 			_loadingObj.SetActive (chk);
 		}
