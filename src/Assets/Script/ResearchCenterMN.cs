@@ -200,8 +200,8 @@ public class ResearchCenterMN : MonoBehaviour {
         upgradeOrder = order;
         if (GameData.Instance._playerData._reserachLevel[order] < _maxLevel[order])
         {
-            int temp = (GameData.Instance._playerData._reserachLevel[order] + 1) * (GameData.Instance._playerData._reserachLevel[order] + 1);
-            int cost = temp * _levelUpPerDia[order];
+            int levelSquared = (GameData.Instance._playerData._reserachLevel[order] + 1) * (GameData.Instance._playerData._reserachLevel[order] + 1);
+            int cost = levelSquared * _levelUpPerDia[order];
             diaCostValue = cost;
 
 

@@ -594,7 +594,7 @@ public class OrderObj : MonoBehaviour
         bool orderExist = false;
 
         int sucessType = obj.GetComponent<Fish>()._type;
-        GameData.FishLoadData fishLoadData2 = GameData.Instance._fishLoadDataList[sucessType];
+        GameData.FishLoadData fishLoadData = GameData.Instance._fishLoadDataList[sucessType];
         for (int j = 0; j < orderTypeCount.Count; j++)
         {
             if (sucessType == orderTypeCount[j] || orderTypeCount[j] == 0)
@@ -613,7 +613,7 @@ public class OrderObj : MonoBehaviour
         bool orderExist = false;
 
         int sucessType = GameData.Instance._kitchenMN._grilledFishStack[0]._type;
-        GameData.FishLoadData fishLoadData2 = GameData.Instance._fishLoadDataList[sucessType];
+        GameData.FishLoadData fishLoadData = GameData.Instance._fishLoadDataList[sucessType];
         for (int j = 0; j < orderTypeCount.Count; j++)
         {
             if (sucessType == orderTypeCount[j] || orderTypeCount[j] == 0)
@@ -646,17 +646,17 @@ public class OrderObj : MonoBehaviour
                                 break;
 
                             case 6: //마이크로 더스트X
-                                _bonusEffect[0] += (float)fishLoadData2.microdustDC * -1.0f * (float)GameData.Instance._playerData.microDust;
+                                _bonusEffect[0] += (float)fishLoadData.microdustDC * -1.0f * (float)GameData.Instance._playerData.microDust;
                                 break;
                             case 7: //마이크로 더스트X
-                                _bonusEffect[0] += (float)fishLoadData2.microdustDC * -1.0f * (float)GameData.Instance._playerData.microDust;
+                                _bonusEffect[0] += (float)fishLoadData.microdustDC * -1.0f * (float)GameData.Instance._playerData.microDust;
                                 break;
                             case 8:
-                                _bonusEffect[1] += (int)((float)fishLoadData2.fameExpUp * GameData.Instance._playerData.totalFameExp);
+                                _bonusEffect[1] += (int)((float)fishLoadData.fameExpUp * GameData.Instance._playerData.totalFameExp);
                                 break;
 
                             case 9:
-                                _bonusEffect[1] += (int)((float)fishLoadData2.fameExpUp * GameData.Instance._playerData.totalFameExp);
+                                _bonusEffect[1] += (int)((float)fishLoadData.fameExpUp * GameData.Instance._playerData.totalFameExp);
                                 break;
 
                             case 10:
@@ -1030,18 +1030,18 @@ public class OrderObj : MonoBehaviour
 
     public string GrilledStateToLabel(int grillState)
     {
-        string temp = string.Empty;
+        string label = string.Empty;
         switch (grillState)
         {
             case -1:
-                temp = Localization.Get("GRILL_RARE");
+                label = Localization.Get("GRILL_RARE");
                 break;
 
             case 0:
-                temp = Localization.Get("GRILL_MEDIUM");
+                label = Localization.Get("GRILL_MEDIUM");
                 break;
         }
-        return temp;
+        return label;
     }
 
     public int CalculateSellCost(int grilledState)

@@ -41,7 +41,7 @@ public class TutorialMN : MonoBehaviour {
 	public List<int> _rewardDia = new List<int>();
 
 
-	private OvenItmeMN o;
+	private OvenItmeMN ovenItem;
 	
 
 	public List<Transform> _animParent = new List<Transform>(); 
@@ -472,9 +472,9 @@ public class TutorialMN : MonoBehaviour {
 							ColliderOnOff(1, 3);
 							ObjShowManage(false, true, true);
 							tutorialInit = true;
-							o = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
+							ovenItem = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
 						} else if(tutorialInit == true) {
-							if(o._ovenState == OvenItmeMN.OvenState.fishOn) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishOn) {
 								_currentTutorialProgress = 12;
 								tutorialInit = false;
 								_btnClick = true;
@@ -526,16 +526,16 @@ public class TutorialMN : MonoBehaviour {
 							ObjShowManage(false, true, true);
 							ColliderOnOff(1, 2);
 							Time.timeScale = 0f;	
-							o = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
+							ovenItem = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
 							tutorialInit = true;
 
 						} else if(tutorialInit == true) {
-							if(o._ovenState == OvenItmeMN.OvenState.fishRotate) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishRotate) {
 								_tutorialBtn[0].enabled = true;
 								_tutorialBtn[1].enabled = false;
 								_tutorialBtn[2].enabled = false;
 							}
-							if(o._ovenState == OvenItmeMN.OvenState.fishGrilledBack) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishGrilledBack) {
 								tutorialInit = false;
 								_btnClick = true;
 								_currentTutorialProgress = 16;
@@ -599,7 +599,7 @@ public class TutorialMN : MonoBehaviour {
 							GameData.Instance._managerMN.CountNeedFish();
 							
 						} else if(tutorialInit == true) {
-							if(o._ovenState == OvenItmeMN.OvenState.fishFin) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishFin) {
 								ColliderOnOff(1, 1000);
 								Time.timeScale = 1f;
 							}
@@ -1106,10 +1106,10 @@ public class TutorialMN : MonoBehaviour {
 								ObjShowManage(false, true, true);	
 								ColliderOnOff(1, 3);
 								Time.timeScale = 0f;
-								o = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
+								ovenItem = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
 								progress = 1;
 							} else if(progress == 1) {
-								if(o._ovenState == OvenItmeMN.OvenState.fishOn) {
+								if(ovenItem._ovenState == OvenItmeMN.OvenState.fishOn) {
 									tutorialInit = true;
 									ObjShowManage(false, true, false);
 									ColliderOnOff(1, 1000);
@@ -1129,8 +1129,8 @@ public class TutorialMN : MonoBehaviour {
 									oo.ExitClient();
 								}
 								
-								o = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
-								o.ResetOvenItem(false);
+								ovenItem = GameData.Instance._kitchenMN._ovenSpace[0].GetComponent<EmptyOvenMN>()._ovenItem;
+								ovenItem.ResetOvenItem(false);
 								_currentTutorialProgress = 40;
 								_tutorialTimer = 0f;
 								Time.timeScale = 0f;
@@ -1636,9 +1636,9 @@ public class TutorialMN : MonoBehaviour {
 							ColliderOnOff(1, 3);
 							ObjShowManage(false, true, true);
 							tutorialInit = true;
-							o = GameData.Instance._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>()._ovenItem;
+							ovenItem = GameData.Instance._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>()._ovenItem;
 						} else if(tutorialInit == true) {
-							if(o._ovenState == OvenItmeMN.OvenState.fishOn) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishOn) {
 								_currentTutorialProgress = 15;
 								tutorialInit = false;
 								_btnClick = true;
@@ -1672,17 +1672,17 @@ public class TutorialMN : MonoBehaviour {
 							ObjShowManage(false, true, true);
 							ColliderOnOff(1, 36);
 							Time.timeScale = 0f;	
-							o = GameData.Instance._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>()._ovenItem;
+							ovenItem = GameData.Instance._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>()._ovenItem;
 							tutorialInit = true;
 
 						} else if(tutorialInit == true) {
-							if(o._ovenState == OvenItmeMN.OvenState.fishRotate) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishRotate) {
 								_tutorialBtn[0].enabled = true;
 								_tutorialBtn[1].enabled = false;
 								_tutorialBtn[36].enabled = false;
 								Time.timeScale = 1f;
 							}
-							if(o._ovenState == OvenItmeMN.OvenState.fishGrilledBack) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishGrilledBack) {
 								tutorialInit = false;
 								_btnClick = true;
 								_currentTutorialProgress = 17;
@@ -1719,10 +1719,10 @@ public class TutorialMN : MonoBehaviour {
 							_tutorialTimerLimit = 4f;
 							tutorialInit = true;
 							Time.timeScale = 0f;
-							o = GameData.Instance._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>()._ovenItem;
+							ovenItem = GameData.Instance._kitchenMN._ovenSpace[1].GetComponent<EmptyOvenMN>()._ovenItem;
 							
 						} else if(tutorialInit == true) {
-							if(o._ovenState == OvenItmeMN.OvenState.fishFin) {
+							if(ovenItem._ovenState == OvenItmeMN.OvenState.fishFin) {
 								ColliderOnOff(1, 1000);
 								tutorialInit = false;
 								_currentTutorialProgress = 19;

@@ -363,8 +363,8 @@ public class MicrodustMN : MonoBehaviour {
             GameData.Instance._uiMN.PopUpMDLocal();   
         }
         else {
-            string temp = Localization.Get("UI_TITLE_251");
-            GameData.Instance._uiMN.NoticePopupOpen(0, temp, null, "CloseAllNoticePopup", 0);
+            string message = Localization.Get("UI_TITLE_251");
+            GameData.Instance._uiMN.NoticePopupOpen(0, message, null, "CloseAllNoticePopup", 0);
         }
     }
 

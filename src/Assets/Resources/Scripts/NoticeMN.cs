@@ -45,8 +45,8 @@ public class NoticeMN : MonoBehaviour {
             if (GameData.Instance._playerData._seasonItemB_Popup || GameData.Instance._playerData._seasonItemB_Taiwan) {
                 if (!GameData.Instance._playerData.staffSalaryFirstInfo) {
                     if (GameData.Instance._playerData.playerFameLevel < 5) {
-                        string temp = Localization.Get("UI_TITLE_241");
-                        GameData.Instance._uiMN.NoticePopupOpen(0, temp, null, "CloseAllNoticePopup", 0);
+                        string message = Localization.Get("UI_TITLE_241");
+                        GameData.Instance._uiMN.NoticePopupOpen(0, message, null, "CloseAllNoticePopup", 0);
                         Time.timeScale = 0f;
                     }
                     else {

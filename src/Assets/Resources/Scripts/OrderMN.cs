@@ -88,8 +88,8 @@ public class OrderMN : MonoBehaviour {
 
 
     public void GiveUpSpecialGuest() {
-        OrderObj temp = _currentOrderList[GameData.Instance._currentSelectClientOrder].GetComponent<OrderObj>();
-        temp.TimerZero();
+        OrderObj orderObj = _currentOrderList[GameData.Instance._currentSelectClientOrder].GetComponent<OrderObj>();
+        orderObj.TimerZero();
     }
 
     public void EndChallengeMode() {
@@ -230,7 +230,7 @@ public class OrderMN : MonoBehaviour {
     }
 
     public GameObject OrderListChk() {
-        GameObject temp = null;
+        GameObject client = null;
         int index = 0;
         for (int i = 0; i < _clientWaitingPool.Count; i++) {
             if (_clientWaitingPool[i].GetComponent<OrderObj>()._infoReset) {
@@ -238,9 +238,9 @@ public class OrderMN : MonoBehaviour {
                 break;
             }
         }
-        temp = _clientWaitingPool[index];
-        temp.SetActive(true);
-        return temp;
+        client = _clientWaitingPool[index];
+        client.SetActive(true);
+        return client;
     }
 
     public void ChallengeModeStart() {
@@ -261,29 +261,29 @@ public class OrderMN : MonoBehaviour {
     public void SaveOrderData() {
         GameData.Instance._playerData._clientDataList.Clear();
         for (int i = 0; i < _currentOrderList.Count; i++) {
-            OrderObj temp = _currentOrderList[i].GetComponent<OrderObj>();
-            if (!temp._specicalGuest) {
-                GameData.Instance._clientData.gold = temp.gold;
-                GameData.Instance._clientData.type = temp.type;
-                GameData.Instance._clientData.purhcaseCount = temp.purhcaseCount;
-                GameData.Instance._clientData.remainWatingTime = temp.remainTime;
-                GameData.Instance._clientData.taste = temp.taste;
-                GameData.Instance._clientData.waitingTime = temp.waitingTime;
-                GameData.Instance._clientData.orderType_0 = temp.orderTypeCount[0];
-                if (temp.orderTypeCount.Count > 1) {
-                    GameData.Instance._clientData.orderType_1 = temp.orderTypeCount[1];
+            OrderObj orderObj = _currentOrderList[i].GetComponent<OrderObj>();
+            if (!orderObj._specicalGuest) {
+                GameData.Instance._clientData.gold = orderObj.gold;
+                GameData.Instance._clientData.type = orderObj.type;
+                GameData.Instance._clientData.purhcaseCount = orderObj.purhcaseCount;
+                GameData.Instance._clientData.remainWatingTime = orderObj.remainTime;
+                GameData.Instance._clientData.taste = orderObj.taste;
+                GameData.Instance._clientData.waitingTime = orderObj.waitingTime;
+                GameData.Instance._clientData.orderType_0 = orderObj.orderTypeCount[0];
+                if (orderObj.orderTypeCount.Count > 1) {
+                    GameData.Instance._clientData.orderType_1 = orderObj.orderTypeCount[1];
                 }
-                if (temp.orderTypeCount.Count > 2) {
-                    GameData.Instance._clientData.orderType_2 = temp.orderTypeCount[2];
+                if (orderObj.orderTypeCount.Count > 2) {
+                    GameData.Instance._clientData.orderType_2 = orderObj.orderTypeCount[2];
                 }
-                GameData.Instance._clientData.orderCount_0 = temp.orderCount[0];
-                if (temp.orderCount.Count > 1) {
-                    GameData.Instance._clientData.orderCount_1 = temp.orderCount[1];
+                GameData.Instance._clientData.orderCount_0 = orderObj.orderCount[0];
+                if (orderObj.orderCount.Count > 1) {
+                    GameData.Instance._clientData.orderCount_1 = orderObj.orderCount[1];
                 }
-                if (temp.orderCount.Count > 2) {
-                    GameData.Instance._clientData.orderCount_2 = temp.orderCount[2];
+                if (orderObj.orderCount.Count > 2) {
+                    GameData.Instance._clientData.orderCount_2 = orderObj.orderCount[2];
                 }
-                GameData.Instance._clientData.orderTypeCount = temp.orderTypeCount.Count;
+                GameData.Instance._clientData.orderTypeCount = orderObj.orderTypeCount.Count;
 
                 GameData.Instance._playerData._clientDataList.Add(i, GameData.Instance._clientData);
             }
@@ -314,8 +314,8 @@ public class OrderMN : MonoBehaviour {
                         _orderTypeTemp.Clear();
                         _orderCountTemp.Clear();
 
-                        GameData.ClientData temp = GameData.Instance._playerData._clientDataList[i];
-                        int totalOrderTypeCount = temp.orderTypeCount;
+                        GameData.ClientData clientData = GameData.Instance._playerData._clientDataList[i];
+                        int totalOrderTypeCount = clientData.orderTypeCount;
 
                         _orderTypeTemp.Add(GameData.Instance._playerData._clientDataList[i].orderType_0);
                         if (totalOrderTypeCount > 1) {
