@@ -1476,15 +1476,15 @@ public class UIMN : MonoBehaviour {
 		}
 
 		else {
-			GameObject obj1 = Instantiate (obj);
-			obj1.transform.localScale = new Vector3 (0.0015626f , 0.0015626f , 0.0015626f);
-			obj1.transform.parent = pos;
-			obj1.transform.localPosition = new Vector3 (0 , 0 , 0);
+			GameObject copyObj = Instantiate (obj);
+			copyObj.transform.localScale = new Vector3 (0.0015626f , 0.0015626f , 0.0015626f);
+			copyObj.transform.parent = pos;
+			copyObj.transform.localPosition = new Vector3 (0 , 0 , 0);
 
-			_tweenPosition = obj1.GetComponent<TweenPosition>();
-			_tweenAlpha = obj1.GetComponent<TweenAlpha>();
+			_tweenPosition = copyObj.GetComponent<TweenPosition>();
+			_tweenAlpha = copyObj.GetComponent<TweenAlpha>();
 
-			Destroy (obj1 , 2.0f);
+			Destroy (copyObj , 2.0f);
 		}
 
 		_tweenPosition.ResetToBeginning ();
@@ -1557,7 +1557,7 @@ public class UIMN : MonoBehaviour {
 	
 	public void UIApply () {	// UI 를 새로 그려줍니다.
 		
-		int num = 0;
+		int remainCount = 0;
 
 
 		_labelList[1].text = GameData.Instance._kitchenMN._grilledFishStack.Count.ToString();		// 물고기 보유량
@@ -1565,13 +1565,13 @@ public class UIMN : MonoBehaviour {
 
 
 		if (GameData.Instance._orderMN._currentOrderList.Count > 5 ) {		// 카운트
-			num = GameData.Instance._orderMN._currentOrderList.Count - 5;
+			remainCount = GameData.Instance._orderMN._currentOrderList.Count - 5;
 		}
 		else {
-			num = 0;
+			remainCount = 0;
 		}
 		
-		ListOrder (_remainClientCount, num);		// 대기인원 숫자 존재 에러
+		ListOrder (_remainClientCount, remainCount);		// 대기인원 숫자 존재 에러
 		
 		_labelList[4].text = GameData.Instance._unitChangeMN.ChangeUnit (GameData.Instance._playerData.gold);
 		_labelList[5].text = GameData.Instance._playerData.diamond.ToString();
@@ -1691,9 +1691,9 @@ public class UIMN : MonoBehaviour {
 	}
 
 	public void StringToSprite (List<GameObject> _ten , List<GameObject> _one , int count) {
-		int tempValue = (int)Mathf.Floor (count * 0.1f);
+		int tens = (int)Mathf.Floor (count * 0.1f);
 
-		ListOrder (_ten , tempValue);
+		ListOrder (_ten , tens);
 		ListOrder (_one , count % 10);
 	}
 
