@@ -308,8 +308,8 @@ public class StaffMN : MonoBehaviour
 	{
 		int design = GameData.Instance._staffLoadDataDic[index].design;
 		string nameCode = GameData.Instance._staffLoadDataDic[index].nameCode;
-		string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_HIRE_COMPLETE"), Localization.Get(nameCode));
-		GameData.Instance._uiMN.OpenInterViewResultPopup(index, values);
+		string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_HIRE_COMPLETE"), Localization.Get(nameCode));
+		GameData.Instance._uiMN.OpenInterViewResultPopup(index, message);
 		for (int i = 0; i < _staffDictonary.Count; i++)
 		{
 			if (_staffDictonary[i].GetComponent<StaffListObj>().index == index)
@@ -364,10 +364,10 @@ public class StaffMN : MonoBehaviour
 		FireManager();
 		for (int i = 0; i < _getStaffList.Count; i++)
 		{
-			StaffListObj component = _getStaffList[i].GetComponent<StaffListObj>();
-			if (component.workingType == 1)
+			StaffListObj staffListObj = _getStaffList[i].GetComponent<StaffListObj>();
+			if (staffListObj.workingType == 1)
 			{
-				GameData.Instance._staffListObj = component;
+				GameData.Instance._staffListObj = staffListObj;
 				FireDone();
 			}
 		}
@@ -406,8 +406,8 @@ public class StaffMN : MonoBehaviour
 	{
 		if (GameData.Instance._emptyOvenMN._typeOven <= 0 || GameData.Instance._emptyOvenMN._typeOven >= 100)
 		{
-			string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION_ERR0"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, values, null, string.Empty, 1);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION_ERR0"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 1);
 			return;
 		}
 		if (GameData.Instance._staffListObj != null)
@@ -533,8 +533,8 @@ public class StaffMN : MonoBehaviour
 		}
 		else
 		{
-			string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION_NONE"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, values, null, string.Empty, 1);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION_NONE"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 1);
 		}
 	}
 
@@ -543,24 +543,24 @@ public class StaffMN : MonoBehaviour
 		int btnOrder = nowSelected;
 		GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[type];
 		GameData.StaffLoadData staffLoadData = GameData.Instance._staffLoadDataDic[type];
-		StaffObjMN component = GameData.Instance._staffMN._staffList[btnOrder].GetComponent<StaffObjMN>();
-		if (component._ovenItemMN._mptyOvenMN._typeOven < 100 && component._ovenItemMN._mptyOvenMN._typeOven > 0)
+		StaffObjMN staffObj = GameData.Instance._staffMN._staffList[btnOrder].GetComponent<StaffObjMN>();
+		if (staffObj._ovenItemMN._mptyOvenMN._typeOven < 100 && staffObj._ovenItemMN._mptyOvenMN._typeOven > 0)
 		{
-			component.type = staffSaveData.index;
-			component.grilledFishCount = staffSaveData.grilledFishCount;
-			component.grilledScoreTotal = staffSaveData.griiledScoreTotal;
-			component.sence = staffSaveData.sense;
-			component.crush = staffSaveData.crush;
-			component.workingExp = staffSaveData.exp;
-			component.skillType = staffLoadData.skillType;
-			component.skillValue = staffLoadData.skillTypeValue;
+			staffObj.type = staffSaveData.index;
+			staffObj.grilledFishCount = staffSaveData.grilledFishCount;
+			staffObj.grilledScoreTotal = staffSaveData.griiledScoreTotal;
+			staffObj.sence = staffSaveData.sense;
+			staffObj.crush = staffSaveData.crush;
+			staffObj.workingExp = staffSaveData.exp;
+			staffObj.skillType = staffLoadData.skillType;
+			staffObj.skillValue = staffLoadData.skillTypeValue;
 			GameData.Instance._totalStepCount++;
-			component.purchased = true;
-			component.currentOrder = btnOrder;
-			component.workingType = 1;
+			staffObj.purchased = true;
+			staffObj.currentOrder = btnOrder;
+			staffObj.workingType = 1;
 			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION"), Localization.Get(staffLoadData.nameCode), (GameData.Instance._emptyOvenMN._btnOrder + 1).ToString());
 			GameData.Instance._uiMN.ToastPopup(message);
-			component.InitStepObj();
+			staffObj.InitStepObj();
 		}
 	}
 
@@ -569,24 +569,24 @@ public class StaffMN : MonoBehaviour
 		int num = nowSelected;
 		GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[type];
 		GameData.StaffLoadData staffLoadData = GameData.Instance._staffLoadDataDic[type];
-		StaffObjMN component = GameData.Instance._staffMN._staffList[ovenOrder].GetComponent<StaffObjMN>();
-		if (component._ovenItemMN._mptyOvenMN._typeOven < 100 && component._ovenItemMN._mptyOvenMN._typeOven > 0)
+		StaffObjMN staffObj = GameData.Instance._staffMN._staffList[ovenOrder].GetComponent<StaffObjMN>();
+		if (staffObj._ovenItemMN._mptyOvenMN._typeOven < 100 && staffObj._ovenItemMN._mptyOvenMN._typeOven > 0)
 		{
-			component.type = staffSaveData.index;
-			component.grilledFishCount = staffSaveData.grilledFishCount;
-			component.grilledScoreTotal = staffSaveData.griiledScoreTotal;
-			component.sence = staffSaveData.sense;
-			component.crush = staffSaveData.crush;
-			component.workingExp = staffSaveData.exp;
-			component.skillType = staffLoadData.skillType;
-			component.skillValue = staffLoadData.skillTypeValue;
+			staffObj.type = staffSaveData.index;
+			staffObj.grilledFishCount = staffSaveData.grilledFishCount;
+			staffObj.grilledScoreTotal = staffSaveData.griiledScoreTotal;
+			staffObj.sence = staffSaveData.sense;
+			staffObj.crush = staffSaveData.crush;
+			staffObj.workingExp = staffSaveData.exp;
+			staffObj.skillType = staffLoadData.skillType;
+			staffObj.skillValue = staffLoadData.skillTypeValue;
 			GameData.Instance._totalStepCount++;
-			component.purchased = true;
-			component.currentOrder = ovenOrder;
-			component.workingType = 1;
+			staffObj.purchased = true;
+			staffObj.currentOrder = ovenOrder;
+			staffObj.workingType = 1;
 			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_POSITION"), Localization.Get(staffLoadData.nameCode), (ovenOrder + 1).ToString());
 			GameData.Instance._uiMN.ToastPopup(message);
-			component.InitStepObj();
+			staffObj.InitStepObj();
 		}
 	}
 
@@ -712,8 +712,8 @@ public class StaffMN : MonoBehaviour
 
 	public void FireStep()
 	{
-		string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_RELEASE"));
-		GameData.Instance._uiMN.NoticePopupOpen(1, values, GameData.Instance._staffMN.gameObject, "FireDone");
+		string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_WORK_RELEASE"));
+		GameData.Instance._uiMN.NoticePopupOpen(1, message, GameData.Instance._staffMN.gameObject, "FireDone");
 	}
 
 	public void FireDone()
@@ -722,8 +722,8 @@ public class StaffMN : MonoBehaviour
 		GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 		int currentOrder = staffSaveData.currentOrder;
 		GameData.Instance._totalStepCount--;
-		StaffObjMN component = GameData.Instance._staffMN._staffList[currentOrder].GetComponent<StaffObjMN>();
-		component.RemoveToOven(false);
+		StaffObjMN staffObj = GameData.Instance._staffMN._staffList[currentOrder].GetComponent<StaffObjMN>();
+		staffObj.RemoveToOven(false);
 		GameData.Instance._uiMN.HomeScene();
 		if (GameData.Instance._staffListObj != null)
 		{
@@ -734,17 +734,17 @@ public class StaffMN : MonoBehaviour
 
 	public IEnumerator LoadStaffData()
 	{
-		TextAsset t = (TextAsset)Resources.Load(_fileName, typeof(TextAsset));
-		yield return t;
-		yield return StartCoroutine(GetStaffData(t.text));
+		TextAsset staffText = (TextAsset)Resources.Load(_fileName, typeof(TextAsset));
+		yield return staffText;
+		yield return StartCoroutine(GetStaffData(staffText.text));
 		if (GameData.Instance._playerData._staffDataList.Count != GameData.Instance._staffLoadDataDic.Count)
 		{
 			yield return StartCoroutine(SetSaveMonsterData());
 		}
 		yield return StartCoroutine(ApplySavedata());
-		TextAsset t2 = (TextAsset)Resources.Load(_filename_ment, typeof(TextAsset));
-		yield return t2;
-		yield return StartCoroutine(GetStaffmentData(t2.text));
+		TextAsset mentText = (TextAsset)Resources.Load(_filename_ment, typeof(TextAsset));
+		yield return mentText;
+		yield return StartCoroutine(GetStaffmentData(mentText.text));
 		StaffPopup();
 		GameData.Instance._staffBuffMN.InitManagerState();
 	}
@@ -983,25 +983,25 @@ public class StaffMN : MonoBehaviour
 				GameObject listObj = Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				listObj.transform.parent = _gridParent[0].transform;
 				listObj.transform.localScale = new Vector3(1f, 1f, 1f);
-				StaffListObj component = listObj.GetComponent<StaffListObj>();
+				StaffListObj staffListObj = listObj.GetComponent<StaffListObj>();
 				if (GameData.Instance._staffListObj == null)
 				{
-					GameData.Instance._staffListObj = component;
+					GameData.Instance._staffListObj = staffListObj;
 				}
-				component.index = staffSaveData.index;
-				component.workingType = staffSaveData.workingType;
-				component.staffName = Localization.Get(staffLoadData.nameCode);
-				component.grade = staffLoadData.grade;
-				component.designType = staffLoadData.design;
-				component.skillType = staffLoadData.skillType;
-				component.totalStatus = (int)CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
-				component.purchased = true;
-				component.firstGetDia = true;
+				staffListObj.index = staffSaveData.index;
+				staffListObj.workingType = staffSaveData.workingType;
+				staffListObj.staffName = Localization.Get(staffLoadData.nameCode);
+				staffListObj.grade = staffLoadData.grade;
+				staffListObj.designType = staffLoadData.design;
+				staffListObj.skillType = staffLoadData.skillType;
+				staffListObj.totalStatus = (int)CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
+				staffListObj.purchased = true;
+				staffListObj.firstGetDia = true;
 				if (staffSaveData.purchased)
 				{
-					component._characterTexture = _characterTexture[staffLoadData.design];
+					staffListObj._characterTexture = _characterTexture[staffLoadData.design];
 				}
-				component.InitStaffInfo();
+				staffListObj.InitStaffInfo();
 				_getStaffList.Add(listObj);
 				staffAdded = true;
 			}
@@ -1176,21 +1176,21 @@ public class StaffMN : MonoBehaviour
 						GameObject listObj = Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
 						listObj.transform.parent = _gridParent[2].transform;
 						listObj.transform.localScale = new Vector3(1f, 1f, 1f);
-						StaffListObj component = listObj.GetComponent<StaffListObj>();
-						component.index = ssd.index;
-						component.purchased = ssd.purchased;
-						component.workingType = ssd.workingType;
-						component.staffName = Localization.Get(sld.nameCode);
-						component.grade = sld.grade;
-						component.designType = sld.design;
-						component.skillType = sld.skillType;
-						component.totalStatus = (int)GameData.Instance._staffMN.CalculateTotalStatus(ssd.sense, ssd.exp, ssd.crush, ssd.fatigue);
-						component.firstGetDia = ssd.firstGet;
+						StaffListObj staffListObj = listObj.GetComponent<StaffListObj>();
+						staffListObj.index = ssd.index;
+						staffListObj.purchased = ssd.purchased;
+						staffListObj.workingType = ssd.workingType;
+						staffListObj.staffName = Localization.Get(sld.nameCode);
+						staffListObj.grade = sld.grade;
+						staffListObj.designType = sld.design;
+						staffListObj.skillType = sld.skillType;
+						staffListObj.totalStatus = (int)GameData.Instance._staffMN.CalculateTotalStatus(ssd.sense, ssd.exp, ssd.crush, ssd.fatigue);
+						staffListObj.firstGetDia = ssd.firstGet;
 						if (ssd.purchased)
 						{
-							component._characterTexture = _characterTexture[sld.design];
+							staffListObj._characterTexture = _characterTexture[sld.design];
 						}
-						component.InitStaffInfo();
+						staffListObj.InitStaffInfo();
 						_staffDictonary.Add(listObj);
 						list.Remove(list[l]);
 						break;
@@ -1264,7 +1264,7 @@ public class StaffMN : MonoBehaviour
 			GameObject item = Instantiate(_staffGrid, new Vector3(0f, 0f, 0f), Quaternion.identity, _gridParent[parentOrder]);
 			_gridList.Add(item);
 		}
-		int index = (int)Mathf.Floor((float)order * 0.2f);
+		int index = (int)Mathf.Floor(order * 0.2f);
 		return _gridList[index].transform;
 	}
 
@@ -1470,9 +1470,9 @@ public class StaffMN : MonoBehaviour
 				GameData.Instance._staffListObj.firstGetDia = false;
 				GameData.Instance._playerData._staffDataList[index] = staffSaveData;
 				_firstStaffGetDiabtn.SetActive(false);
-				GameData.Instance._gm.DiaGet(1L);
-				string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FIRST_DIA"));
-				GameData.Instance._uiMN.NoticePopupOpen(0, values, null, "CloseAllNoticePopup");
+				GameData.Instance._gm.DiaGet(1);
+				string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FIRST_DIA"));
+				GameData.Instance._uiMN.NoticePopupOpen(0, message, null, "CloseAllNoticePopup");
 				GameData.Instance._staffListObj.ShowCharacterInfo();
 				return;
 			}
@@ -1490,9 +1490,9 @@ public class StaffMN : MonoBehaviour
 			staffSaveData.expMaxRewardGet = true;
 			GameData.Instance._playerData._staffDataList[index] = staffSaveData;
 			_expmaxGetDiaBtn.SetActive(false);
-			GameData.Instance._gm.DiaGet(10L);
-			string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_EXPMAX_DIA"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, values, null, "CloseAllNoticePopup");
+			GameData.Instance._gm.DiaGet(10);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_EXPMAX_DIA"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, "CloseAllNoticePopup");
 		}
 		else
 		{
@@ -1661,8 +1661,8 @@ public class StaffMN : MonoBehaviour
 	{
 		for (int i = 0; i < _getStaffList.Count; i++)
 		{
-			StaffListObj component = _getStaffList[i].GetComponent<StaffListObj>();
-			int index = component.index;
+			StaffListObj staffListObj = _getStaffList[i].GetComponent<StaffListObj>();
+			int index = staffListObj.index;
 			GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 			if (staffSaveData.workingType == 0 && direction)
 			{
@@ -1727,8 +1727,8 @@ public class StaffMN : MonoBehaviour
 	{
 		for (int i = 0; i < _getStaffList.Count; i++)
 		{
-			StaffListObj component = _getStaffList[i].GetComponent<StaffListObj>();
-			int index = component.index;
+			StaffListObj staffListObj = _getStaffList[i].GetComponent<StaffListObj>();
+			int index = staffListObj.index;
 			GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 			if (staffSaveData.fatigue > 0f)
 			{
@@ -1794,28 +1794,28 @@ public class StaffMN : MonoBehaviour
 			_getStaffList_Temp.Clear();
 			for (int k = 0; k < _getStaffList.Count; k++)
 			{
-				StaffListObj component = _getStaffList[k].GetComponent<StaffListObj>();
-				GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[component.index];
+				StaffListObj source = _getStaffList[k].GetComponent<StaffListObj>();
+				GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[source.index];
 				GameObject listObj = Instantiate(_staffGotchaListObj, new Vector3(0f, 0f, 0f), Quaternion.identity);
 				listObj.transform.parent = _reopenStaffGrid.transform;
 				listObj.transform.localScale = new Vector3(1f, 1f, 1f);
 				listObj.transform.localPosition = new Vector3(0f, 0f, 0f);
-				StaffListObj component2 = listObj.GetComponent<StaffListObj>();
-				component2.index = staffSaveData.index;
-				component2.workingType = staffSaveData.workingType;
-				component2.staffName = component.staffName;
-				component2.grade = component.grade;
-				component2.designType = component.designType;
-				component2.skillType = component.skillType;
-				component2.totalStatus = (int)GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
-				component2.purchased = true;
-				component2.firstGetDia = true;
-				component2._reopenStaffSelect.SetActive(ChkSelectStaff(component2.index));
+				StaffListObj staffListObj = listObj.GetComponent<StaffListObj>();
+				staffListObj.index = staffSaveData.index;
+				staffListObj.workingType = staffSaveData.workingType;
+				staffListObj.staffName = source.staffName;
+				staffListObj.grade = source.grade;
+				staffListObj.designType = source.designType;
+				staffListObj.skillType = source.skillType;
+				staffListObj.totalStatus = (int)GameData.Instance._staffMN.CalculateTotalStatus(staffSaveData.sense, staffSaveData.exp, staffSaveData.crush, staffSaveData.fatigue);
+				staffListObj.purchased = true;
+				staffListObj.firstGetDia = true;
+				staffListObj._reopenStaffSelect.SetActive(ChkSelectStaff(staffListObj.index));
 				if (staffSaveData.purchased)
 				{
-					component2._characterTexture = _characterTexture[component.designType];
+					staffListObj._characterTexture = _characterTexture[source.designType];
 				}
-				component2.InitStaffInfo();
+				staffListObj.InitStaffInfo();
 				_getStaffList_Temp.Add(listObj);
 			}
 		}
@@ -1830,8 +1830,8 @@ public class StaffMN : MonoBehaviour
 		{
 			for (int i = 0; i < _getStaffList_Temp.Count; i++)
 			{
-				StaffListObj component = _getStaffList_Temp[i].GetComponent<StaffListObj>();
-				component._reopenStaffSelect.SetActive(ChkSelectStaff(component.index));
+				StaffListObj staffListObj = _getStaffList_Temp[i].GetComponent<StaffListObj>();
+				staffListObj._reopenStaffSelect.SetActive(ChkSelectStaff(staffListObj.index));
 			}
 		}
 	}
@@ -1856,12 +1856,12 @@ public class StaffMN : MonoBehaviour
 		if (ReopenStaffListChk())
 		{
 			int index = GameData.Instance._reOpenStaffGetSlotObj.index;
-			ReopenStaffGetSlotObj component = _reOpenStaffSlot[index].GetComponent<ReopenStaffGetSlotObj>();
-			component._anim.gameObject.SetActive(true);
-			component._anim._texture = _characterTexture[GameData.Instance._staffListObj.designType];
-			component._anim.InitTexture();
-			component._anim.InitAnimation(1);
-			GameData.Instance._playerData._reOpenClienIndex[component.index] = GameData.Instance._staffListObj.index;
+			ReopenStaffGetSlotObj slot = _reOpenStaffSlot[index].GetComponent<ReopenStaffGetSlotObj>();
+			slot._anim.gameObject.SetActive(true);
+			slot._anim._texture = _characterTexture[GameData.Instance._staffListObj.designType];
+			slot._anim.InitTexture();
+			slot._anim.InitAnimation(1);
+			GameData.Instance._playerData._reOpenClienIndex[slot.index] = GameData.Instance._staffListObj.index;
 			GameData.Instance.SaveData();
 			GameData.Instance._uiMN.OpenBankurupcyInfoPopup();
 		}
@@ -1901,13 +1901,13 @@ public class StaffMN : MonoBehaviour
 			GameData.Instance._playerData._canGetClientSlot[reOpenDiaOrder] = true;
 			GameData.Instance._gm.DiaGet(_diaForSlot[reOpenDiaOrder - 1] * -1);
 			InitReOpenStaffSlot();
-			string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("INAPP_REOPEN_SLOT"), (reOpenDiaOrder + 1).ToString());
-			GameData.Instance._uiMN.NoticePopupOpen(0, values, null, string.Empty, 0);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("INAPP_REOPEN_SLOT"), (reOpenDiaOrder + 1).ToString());
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 0);
 		}
 		else
 		{
-			string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("DIA_LACK"));
-			GameData.Instance._uiMN.NoticePopupOpen(0, values, null, string.Empty, 1);
+			string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("DIA_LACK"));
+			GameData.Instance._uiMN.NoticePopupOpen(0, message, null, string.Empty, 1);
 		}
 	}
 
@@ -2023,8 +2023,8 @@ public class StaffMN : MonoBehaviour
 				{
 					cost = 0;
 				}
-				string values = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FATIGUE_CLEAR"), $"{cost:n0}", Localization.Get(staffLoadData.nameCode));
-				GameData.Instance._uiMN.NoticePopupOpen(1, values, gameObject, "FatigueCleareDone");
+				string message = GameData.Instance._localizationBuilder.SentenceBuild(Localization.Get("STAFF_FATIGUE_CLEAR"), $"{cost:n0}", Localization.Get(staffLoadData.nameCode));
+				GameData.Instance._uiMN.NoticePopupOpen(1, message, gameObject, "FatigueCleareDone");
 				fatigueClearCost = cost;
 			}
 			else
@@ -2090,12 +2090,12 @@ public class StaffMN : MonoBehaviour
 	{
 		for (int i = 0; i < _getStaffList.Count; i++)
 		{
-			StaffListObj component = _getStaffList[i].GetComponent<StaffListObj>();
-			int index = component.index;
+			StaffListObj staffListObj = _getStaffList[i].GetComponent<StaffListObj>();
+			int index = staffListObj.index;
 			GameData.StaffSaveData staffSaveData = GameData.Instance._playerData._staffDataList[index];
 			staffSaveData.fatigue = 0f;
 			GameData.Instance._playerData._staffDataList[index] = staffSaveData;
-			component.InitStaffInfo();
+			staffListObj.InitStaffInfo();
 		}
 		WorkingStaffFatigue(true);
 	}
