@@ -188,23 +188,23 @@ public class TaxMN : MonoBehaviour
 		}
 		for (int j = 0; j < GameData.Instance._playerData._ovenSpaceDataDic.Count; j++)
 		{
-			GameData.OvenSpaceData value = GameData.Instance._playerData._ovenSpaceDataDic[j];
-			if (value.order == 0)
+			GameData.OvenSpaceData ovenSpaceData = GameData.Instance._playerData._ovenSpaceDataDic[j];
+			if (ovenSpaceData.order == 0)
 			{
-				value.type = 1;
+				ovenSpaceData.type = 1;
 			}
-			else if (value.order == 1)
+			else if (ovenSpaceData.order == 1)
 			{
-				value.purchased = true;
-				value.type = 0;
+				ovenSpaceData.purchased = true;
+				ovenSpaceData.type = 0;
 			}
 			else
 			{
-				value.purchased = false;
-				value.type = 0;
+				ovenSpaceData.purchased = false;
+				ovenSpaceData.type = 0;
 			}
-			value.level = 1;
-			GameData.Instance._playerData._ovenSpaceDataDic[j] = value;
+			ovenSpaceData.level = 1;
+			GameData.Instance._playerData._ovenSpaceDataDic[j] = ovenSpaceData;
 		}
 		for (int k = 0; k < GameData.Instance._orderMN._clientWaitingPool.Count; k++)
 		{
@@ -313,23 +313,23 @@ public class TaxMN : MonoBehaviour
 		}
 		for (int j = 0; j < GameData.Instance._playerData._ovenSpaceDataDic.Count; j++)
 		{
-			GameData.OvenSpaceData value = GameData.Instance._playerData._ovenSpaceDataDic[j];
-			if (value.order == 0)
+			GameData.OvenSpaceData ovenSpaceData = GameData.Instance._playerData._ovenSpaceDataDic[j];
+			if (ovenSpaceData.order == 0)
 			{
-				value.type = 1;
+				ovenSpaceData.type = 1;
 			}
-			else if (value.order == 1)
+			else if (ovenSpaceData.order == 1)
 			{
-				value.purchased = true;
-				value.type = 0;
+				ovenSpaceData.purchased = true;
+				ovenSpaceData.type = 0;
 			}
 			else
 			{
-				value.purchased = false;
-				value.type = 0;
+				ovenSpaceData.purchased = false;
+				ovenSpaceData.type = 0;
 			}
-			value.level = 1;
-			GameData.Instance._playerData._ovenSpaceDataDic[j] = value;
+			ovenSpaceData.level = 1;
+			GameData.Instance._playerData._ovenSpaceDataDic[j] = ovenSpaceData;
 		}
 		for (int k = 0; k < GameData.Instance._orderMN._clientWaitingPool.Count; k++)
 		{
