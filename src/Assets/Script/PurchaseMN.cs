@@ -69,7 +69,7 @@ public class PurchaseMN : MonoBehaviour
 
     public void AddOrderObj()
     {
-        GameObject obj = Instantiate(_purhcaseObj, new Vector3(0f, 0f, 0f), Quaternion.identity, _parent) as GameObject;
+        GameObject obj = Instantiate(_purhcaseObj, new Vector3(0f, 0f, 0f), Quaternion.identity, _parent);
         _currentPurchaseObjList.Add(obj);
 
         ResetScroll();

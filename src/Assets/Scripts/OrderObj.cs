@@ -142,7 +142,7 @@ public class OrderObj : MonoBehaviour
                                 }
                                 else
                                 {
-                                    GameObject obj = Instantiate(_fishGetEffect, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                                    GameObject obj = Instantiate(_fishGetEffect, new Vector3(0, 0, 0), Quaternion.identity);
                                     obj.transform.parent = transform;
                                     obj.transform.localPosition = new Vector3(0, 0, 0);
 
@@ -747,7 +747,7 @@ public class OrderObj : MonoBehaviour
         tasteAvr += (int)(GameData.Instance._kitchenMN._grilledFishStack[0].GetComponent<Fish>()._taste * GameData.Instance._storeMN.StoreSkin_Skill1() + manager);
         _totalGrilledState += GameData.Instance._kitchenMN._grilledFishStack[0]._grilledState;
 
-        GameObject resultService = Instantiate(_raputationResultObj, GameData.Instance._uiMN._resultObjParent) as GameObject;
+        GameObject resultService = Instantiate(_raputationResultObj, GameData.Instance._uiMN._resultObjParent);
         resultService.transform.localPosition = transform.localPosition;
         resultService.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         resultService.GetComponent<ResultObjMN>().SetObj(tasteAvr);
@@ -795,7 +795,7 @@ public class OrderObj : MonoBehaviour
             purchaseCost *= GameData.Instance._gm._feverCostRate;
         }
 
-        GameObject resultCoin = Instantiate(_coinResultObj, GameData.Instance._uiMN._resultObjParent) as GameObject;
+        GameObject resultCoin = Instantiate(_coinResultObj, GameData.Instance._uiMN._resultObjParent);
         resultCoin.transform.localPosition = transform.localPosition;
         resultCoin.transform.localScale = new Vector3(1.0f, 1.0f, 1.0f);
         resultCoin.GetComponent<ResultObjMN>().SetObj(purchaseCost);
@@ -1134,7 +1134,7 @@ public class OrderObj : MonoBehaviour
     {
         if (currentAnim == null)
         {
-            currentAnim = Instantiate(_clientAnim, new Vector3(0.0f, 22.0f, 0.0f), Quaternion.identity, transform) as GameObject;
+            currentAnim = Instantiate(_clientAnim, new Vector3(0.0f, 22.0f, 0.0f), Quaternion.identity, transform);
             currentAnim.GetComponent<SpriteAnim>()._texture = GameData.Instance._staffMN._characterTexture[type];
             currentAnim.GetComponent<SpriteAnim>().InitTexture();
         }

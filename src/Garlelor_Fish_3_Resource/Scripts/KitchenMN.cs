@@ -311,7 +311,7 @@ public class KitchenMN : MonoBehaviour
 
 		if (GameData.Instance._playerData._grilledFishData.Count != 0) {
 			for (int i = 0; i < GameData.Instance._playerData._grilledFishData.Count; i++) {
-				GameObject fish = Instantiate (_grilledFishPrefab [Order (GameData.Instance._playerData._grilledFishData [i].grilledState)], new Vector3 (0, 0, 0), Quaternion.identity) as GameObject;
+				GameObject fish = Instantiate (_grilledFishPrefab [Order (GameData.Instance._playerData._grilledFishData [i].grilledState)], new Vector3 (0, 0, 0), Quaternion.identity);
 				fish.GetComponent<Fish> ().SettingGrilledFish (GameData.Instance._playerData._grilledFishData [i].type, GameData.Instance._playerData._grilledFishData [i].grilledState, GameData.Instance._playerData._grilledFishData [i].price, _tasteRate [GameData.Instance._playerData._grilledFishData [i].type], _microDustRate [GameData.Instance._playerData._grilledFishData [i].type], GameData.Instance._playerData._grilledFishData [i].taste, 0);
 				fish.transform.localScale = new Vector3 (0.0015f, 0.0015f, 0.0015f);
 				GrilledFishAdd (fish.GetComponent<Fish> (), true);

@@ -30,7 +30,7 @@ public class LoadingMN : MonoBehaviour
 		gd._uiMN.ReadyForLoadingUI();
 		for (int i = 0; i < _clientCount; i++)
 		{
-			GameObject client = Instantiate(_loadingClient) as GameObject;
+			GameObject client = Instantiate(_loadingClient);
 			client.transform.SetParent(gd._orderMN._clientWaitingPoint[i]);
 			_loadingClientList.Add(client);
 			client.GetComponent<LoadingClient>().SettingClient(Random.Range(0, gd._staffMN._characterTexture.Count));
@@ -93,15 +93,15 @@ public class LoadingMN : MonoBehaviour
 			return;
 		}
 		fishTimer = 0;
-		GameObject fish = Instantiate(_fallingFish) as GameObject;
+		GameObject fish = Instantiate(_fallingFish);
 		fish.transform.SetParent(_fallingFishParent);
 		_fallingFishList.Add(fish);
-		FallingFish ff = fish.GetComponent<FallingFish>();
-		ff.FishSetting(Random.Range(0, ff._fishTexture.Count));
+		FallingFish fallingFish = fish.GetComponent<FallingFish>();
+		fallingFish.FishSetting(Random.Range(0, fallingFish._fishTexture.Count));
 		TweenPosition fall = fish.GetComponent<TweenPosition>();
 		fall.ResetToBeginning();
 		fall.PlayForward();
-		fall.AddOnFinished(ff.ArriveEndDestroy);
+		fall.AddOnFinished(fallingFish.ArriveEndDestroy);
 	}
 
 	// Into play: the loading screen goes, the tutorial starts for a new player, the status loop runs.
